@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Density {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Density", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Density", resourceCulture);
             }
         }
         
@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Density_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Density_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Density_SN", resourceCulture);
             }
         }
         
@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Flowrate {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Flowrate", resourceCulture);
             }
         }
         
@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Flowrate_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Flowrate_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Flowrate_SN", resourceCulture);
             }
         }
         
@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_gas_Surface_Tension {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_gas_Surface_Tension", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_gas_Surface_Tension", resourceCulture);
             }
         }
         
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_gas_Surface_Tension_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_gas_Surface_Tension_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_gas_Surface_Tension_SN", resourceCulture);
             }
         }
         
@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Heat_Capacity {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Heat_Capacity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Heat_Capacity", resourceCulture);
             }
         }
         
@@ -74,7 +74,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Heat_Capacity_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Heat_Capacity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Heat_Capacity_SN", resourceCulture);
             }
         }
         
@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Mass_Flowrate {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Mass_Flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Mass_Flowrate", resourceCulture);
             }
         }
         
@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Mass_Flowrate_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Mass_Flowrate_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Mass_Flowrate_SN", resourceCulture);
             }
         }
         
@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Viscosity {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Viscosity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Viscosity", resourceCulture);
             }
         }
         
@@ -110,7 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Viscosity_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Viscosity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Viscosity_SN", resourceCulture);
             }
         }
         
@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Volume_Flowrate {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Volume_Flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Volume_Flowrate", resourceCulture);
             }
         }
         
@@ -128,7 +128,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Water_Volume_Flowrate_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Volume_Flowrate_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Water_Volume_Flowrate_SN", resourceCulture);
             }
         }
         
@@ -137,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Watercut {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Watercut", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Watercut", resourceCulture);
             }
         }
         
@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Watercut_at_NA_point {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Watercut_at_NA_point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Watercut_at_NA_point", resourceCulture);
             }
         }
         
@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Watercut_at_NA_point_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Watercut_at_NA_point_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Watercut_at_NA_point_SN", resourceCulture);
             }
         }
         
@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_Watercut_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Watercut_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_Watercut_SN", resourceCulture);
             }
         }
         
@@ -173,7 +173,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_WCT {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_WCT", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_WCT", resourceCulture);
             }
         }
         
@@ -182,7 +182,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_WCT_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_WCT_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_WCT_SN", resourceCulture);
             }
         }
         
@@ -191,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowing_WGR {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_WGR", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowing_WGR", resourceCulture);
             }
         }
         
@@ -200,7 +200,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowrate_factor {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowrate_factor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowrate_factor", resourceCulture);
             }
         }
         
@@ -209,7 +209,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowrate_factor_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowrate_factor_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowrate_factor_SN", resourceCulture);
             }
         }
         
@@ -218,7 +218,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowrate_Residual {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowrate_Residual", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowrate_Residual", resourceCulture);
             }
         }
         
@@ -227,7 +227,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Flowrate_Residual_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowrate_Residual_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Flowrate_Residual_SN", resourceCulture);
             }
         }
         
@@ -236,7 +236,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Enthalpy {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Enthalpy", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Enthalpy", resourceCulture);
             }
         }
         
@@ -245,7 +245,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Enthalpy_at_NA_point {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Enthalpy_at_NA_point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Enthalpy_at_NA_point", resourceCulture);
             }
         }
         
@@ -254,7 +254,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Enthalpy_at_NA_point_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Enthalpy_at_NA_point_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Enthalpy_at_NA_point_SN", resourceCulture);
             }
         }
         
@@ -263,7 +263,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Enthalpy_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Enthalpy_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Enthalpy_SN", resourceCulture);
             }
         }
         
@@ -272,7 +272,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Mean_Coef_Of_Expansion {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Mean_Coef_Of_Expansion", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Mean_Coef_Of_Expansion", resourceCulture);
             }
         }
         
@@ -281,7 +281,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Mean_Coef_Of_Expansion_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Mean_Coef_Of_Expansion_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Mean_Coef_Of_Expansion_SN", resourceCulture);
             }
         }
         
@@ -290,7 +290,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Mean_Velocity {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Mean_Velocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Mean_Velocity", resourceCulture);
             }
         }
         
@@ -299,7 +299,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Mean_Velocity_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Mean_Velocity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Mean_Velocity_SN", resourceCulture);
             }
         }
         
@@ -308,7 +308,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Temperature {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Temperature", resourceCulture);
             }
         }
         
@@ -317,7 +317,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_temperature_at_segment_inlet {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_inlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_inlet", resourceCulture);
             }
         }
         
@@ -326,7 +326,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_temperature_at_segment_inlet_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_inlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_inlet_SN", resourceCulture);
             }
         }
         
@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_temperature_at_segment_mid_point {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_mid_point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_mid_point", resourceCulture);
             }
         }
         
@@ -344,7 +344,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_temperature_at_segment_mid_point_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_mid_point_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_mid_point_SN", resourceCulture);
             }
         }
         
@@ -353,7 +353,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_temperature_at_segment_outlet {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_outlet", resourceCulture);
             }
         }
         
@@ -362,7 +362,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_temperature_at_segment_outlet_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_temperature_at_segment_outlet_SN", resourceCulture);
             }
         }
         
@@ -371,7 +371,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fluid_Temperature_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Temperature_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fluid_Temperature_SN", resourceCulture);
             }
         }
         
@@ -380,7 +380,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Forced_Convection_Temperature_Gradient {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Forced_Convection_Temperature_Gradient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Forced_Convection_Temperature_Gradient", resourceCulture);
             }
         }
         
@@ -389,7 +389,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Forced_Convection_Temperature_Gradient_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Forced_Convection_Temperature_Gradient_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Forced_Convection_Temperature_Gradient_SN", resourceCulture);
             }
         }
         
@@ -398,7 +398,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fraction_Liquid_at_NA_point {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fraction_Liquid_at_NA_point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fraction_Liquid_at_NA_point", resourceCulture);
             }
         }
         
@@ -407,7 +407,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Fraction_Liquid_at_NA_point_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fraction_Liquid_at_NA_point_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Fraction_Liquid_at_NA_point_SN", resourceCulture);
             }
         }
         
@@ -416,7 +416,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Free_Convection_Temperature_Gradient {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Free_Convection_Temperature_Gradient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Free_Convection_Temperature_Gradient", resourceCulture);
             }
         }
         
@@ -425,7 +425,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Free_Convection_Temperature_Gradient_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Free_Convection_Temperature_Gradient_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Free_Convection_Temperature_Gradient_SN", resourceCulture);
             }
         }
         
@@ -434,7 +434,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Friction_DP_for_PNET {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_DP_for_PNET", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_DP_for_PNET", resourceCulture);
             }
         }
         
@@ -443,7 +443,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Friction_DP_for_PNET_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_DP_for_PNET_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_DP_for_PNET_SN", resourceCulture);
             }
         }
         
@@ -452,7 +452,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Friction_Pressure_Drop_ratio {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_Pressure_Drop_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_Pressure_Drop_ratio", resourceCulture);
             }
         }
         
@@ -461,7 +461,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Friction_Pressure_Drop_ratio_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_Pressure_Drop_ratio_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_Pressure_Drop_ratio_SN", resourceCulture);
             }
         }
         
@@ -470,7 +470,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Friction_Pressure_Gradient {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_Pressure_Gradient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_Pressure_Gradient", resourceCulture);
             }
         }
         
@@ -479,7 +479,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Friction_Pressure_Gradient_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_Pressure_Gradient_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Friction_Pressure_Gradient_SN", resourceCulture);
             }
         }
         
@@ -488,7 +488,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Frictional_Resistance {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance", resourceCulture);
             }
         }
         
@@ -497,7 +497,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Frictional_Resistance_in_PNET {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_in_PNET", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_in_PNET", resourceCulture);
             }
         }
         
@@ -506,7 +506,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Frictional_Resistance_in_PNET_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_in_PNET_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_in_PNET_SN", resourceCulture);
             }
         }
         
@@ -515,7 +515,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Frictional_Resistance_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_SN", resourceCulture);
             }
         }
         
@@ -524,7 +524,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Frictional_Resistance_square_term {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_square_term", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_square_term", resourceCulture);
             }
         }
         
@@ -533,7 +533,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Frictional_Resistance_square_term_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_square_term_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Frictional_Resistance_square_term_SN", resourceCulture);
             }
         }
         
@@ -542,7 +542,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Coef_Of_Expansion {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Coef_Of_Expansion", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Coef_Of_Expansion", resourceCulture);
             }
         }
         
@@ -551,7 +551,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Coef_Of_Expansion_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Coef_Of_Expansion_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Coef_Of_Expansion_SN", resourceCulture);
             }
         }
         
@@ -560,7 +560,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_density {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_density", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_density", resourceCulture);
             }
         }
         
@@ -569,7 +569,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_density_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_density_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_density_SN", resourceCulture);
             }
         }
         
@@ -578,7 +578,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Distributed_P_I_ {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Distributed_P_I_", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Distributed_P_I_", resourceCulture);
             }
         }
         
@@ -587,7 +587,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Distributed_P_I__SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Distributed_P_I__SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Distributed_P_I__SN", resourceCulture);
             }
         }
         
@@ -596,7 +596,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_DP_across_Injection_Valve {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_DP_across_Injection_Valve", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_DP_across_Injection_Valve", resourceCulture);
             }
         }
         
@@ -605,7 +605,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_DP_across_Injection_Valve_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_DP_across_Injection_Valve_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_DP_across_Injection_Valve_SN", resourceCulture);
             }
         }
         
@@ -614,7 +614,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_DT_across_injection_valve {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_DT_across_injection_valve", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_DT_across_injection_valve", resourceCulture);
             }
         }
         
@@ -623,7 +623,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_DT_across_injection_valve_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_DT_across_injection_valve_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_DT_across_injection_valve_SN", resourceCulture);
             }
         }
         
@@ -632,7 +632,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_HEEL {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Flowrate_at_HEEL", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Flowrate_at_HEEL", resourceCulture);
             }
         }
         
@@ -641,7 +641,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_HEEL_SN {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Flowrate_at_HEEL_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Flowrate_at_HEEL_SN", resourceCulture);
             }
         }
         
@@ -650,7 +650,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_Inlet {
             get {
-                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Flowrate_at_Inlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString(@"STANDARD_DOMAIN.VECTOR_UH_.VALUE_TYPES.OV_Gas_Flowrate_at_Inlet", resourceCulture);
             }
         }
     }

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_Inlet_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Flowrate_at_Inlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Flowrate_at_Inlet_SN", resourceCulture);
             }
         }
         
@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_NA_point {
             get {
-                return ResourceManager.GetString("OV_Gas_Flowrate_at_NA_point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Flowrate_at_NA_point", resourceCulture);
             }
         }
         
@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_NA_point_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Flowrate_at_NA_point_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Flowrate_at_NA_point_SN", resourceCulture);
             }
         }
         
@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_Outlet {
             get {
-                return ResourceManager.GetString("OV_Gas_Flowrate_at_Outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Flowrate_at_Outlet", resourceCulture);
             }
         }
         
@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_Outlet_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Flowrate_at_Outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Flowrate_at_Outlet_SN", resourceCulture);
             }
         }
         
@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_Wellhead {
             get {
-                return ResourceManager.GetString("OV_Gas_Flowrate_at_Wellhead", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Flowrate_at_Wellhead", resourceCulture);
             }
         }
         
@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Flowrate_at_Wellhead_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Flowrate_at_Wellhead_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Flowrate_at_Wellhead_SN", resourceCulture);
             }
         }
         
@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Froude_number {
             get {
-                return ResourceManager.GetString("OV_Gas_Froude_number", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Froude_number", resourceCulture);
             }
         }
         
@@ -81,7 +81,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Froude_number_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Froude_number_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Froude_number_SN", resourceCulture);
             }
         }
         
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_FVF {
             get {
-                return ResourceManager.GetString("OV_Gas_FVF", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_FVF", resourceCulture);
             }
         }
         
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_FVF_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_FVF_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_FVF_SN", resourceCulture);
             }
         }
         
@@ -108,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Injection_depth {
             get {
-                return ResourceManager.GetString("OV_Gas_Injection_depth", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Injection_depth", resourceCulture);
             }
         }
         
@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Injection_depth_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Injection_depth_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Injection_depth_SN", resourceCulture);
             }
         }
         
@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_Film_Grashof_Number {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_Film_Grashof_Number", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_Film_Grashof_Number", resourceCulture);
             }
         }
         
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_Film_Grashof_Number_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_Film_Grashof_Number_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_Film_Grashof_Number_SN", resourceCulture);
             }
         }
         
@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_film_heat_xfer_coef_ {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_film_heat_xfer_coef_", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_film_heat_xfer_coef_", resourceCulture);
             }
         }
         
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_film_heat_xfer_coef__SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_film_heat_xfer_coef__SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_film_heat_xfer_coef__SN", resourceCulture);
             }
         }
         
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_film_Nusselt_number {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_film_Nusselt_number", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_film_Nusselt_number", resourceCulture);
             }
         }
         
@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_film_Nusselt_number_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_film_Nusselt_number_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_film_Nusselt_number_SN", resourceCulture);
             }
         }
         
@@ -180,7 +180,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_film_Prandtl_number {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_film_Prandtl_number", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_film_Prandtl_number", resourceCulture);
             }
         }
         
@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_film_Prandtl_number_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_film_Prandtl_number_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_film_Prandtl_number_SN", resourceCulture);
             }
         }
         
@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_film_Reynolds_number {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_film_Reynolds_number", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_film_Reynolds_number", resourceCulture);
             }
         }
         
@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Inside_film_Reynolds_number_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Inside_film_Reynolds_number_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Inside_film_Reynolds_number_SN", resourceCulture);
             }
         }
         
@@ -216,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Liquid_Ratio_at_Outlet {
             get {
-                return ResourceManager.GetString("OV_Gas_Liquid_Ratio_at_Outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Liquid_Ratio_at_Outlet", resourceCulture);
             }
         }
         
@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Liquid_Ratio_at_Outlet_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Liquid_Ratio_at_Outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Liquid_Ratio_at_Outlet_SN", resourceCulture);
             }
         }
         
@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Liquid_slip_ratio {
             get {
-                return ResourceManager.GetString("OV_Gas_Liquid_slip_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Liquid_slip_ratio", resourceCulture);
             }
         }
         
@@ -243,7 +243,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Liquid_slip_ratio_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Liquid_slip_ratio_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Liquid_slip_ratio_SN", resourceCulture);
             }
         }
         
@@ -252,7 +252,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Specific_Gravity_at_Outlet {
             get {
-                return ResourceManager.GetString("OV_Gas_Specific_Gravity_at_Outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Specific_Gravity_at_Outlet", resourceCulture);
             }
         }
         
@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Specific_Gravity_at_Outlet_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Specific_Gravity_at_Outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Specific_Gravity_at_Outlet_SN", resourceCulture);
             }
         }
         
@@ -270,7 +270,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Superficial_Velocity {
             get {
-                return ResourceManager.GetString("OV_Gas_Superficial_Velocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Superficial_Velocity", resourceCulture);
             }
         }
         
@@ -279,7 +279,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Superficial_Velocity_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Superficial_Velocity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Superficial_Velocity_SN", resourceCulture);
             }
         }
         
@@ -288,7 +288,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Velocity {
             get {
-                return ResourceManager.GetString("OV_Gas_Velocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Velocity", resourceCulture);
             }
         }
         
@@ -297,7 +297,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Velocity_at_Inlet {
             get {
-                return ResourceManager.GetString("OV_Gas_Velocity_at_Inlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Velocity_at_Inlet", resourceCulture);
             }
         }
         
@@ -306,7 +306,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Velocity_at_Inlet_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Velocity_at_Inlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Velocity_at_Inlet_SN", resourceCulture);
             }
         }
         
@@ -315,7 +315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Velocity_at_Outlet {
             get {
-                return ResourceManager.GetString("OV_Gas_Velocity_at_Outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Velocity_at_Outlet", resourceCulture);
             }
         }
         
@@ -324,7 +324,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Velocity_at_Outlet_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Velocity_at_Outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Velocity_at_Outlet_SN", resourceCulture);
             }
         }
         
@@ -333,7 +333,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Velocity_maximum {
             get {
-                return ResourceManager.GetString("OV_Gas_Velocity_maximum", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Velocity_maximum", resourceCulture);
             }
         }
         
@@ -342,7 +342,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Velocity_maximum_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Velocity_maximum_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Velocity_maximum_SN", resourceCulture);
             }
         }
         
@@ -351,7 +351,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Velocity_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Velocity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Velocity_SN", resourceCulture);
             }
         }
         
@@ -360,7 +360,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_viscosity {
             get {
-                return ResourceManager.GetString("OV_Gas_viscosity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_viscosity", resourceCulture);
             }
         }
         
@@ -369,7 +369,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_viscosity_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_viscosity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_viscosity_SN", resourceCulture);
             }
         }
         
@@ -378,7 +378,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Z_factor {
             get {
-                return ResourceManager.GetString("OV_Gas_Z_factor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Z_factor", resourceCulture);
             }
         }
         
@@ -387,7 +387,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Gas_Z_factor_SN {
             get {
-                return ResourceManager.GetString("OV_Gas_Z_factor_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Gas_Z_factor_SN", resourceCulture);
             }
         }
         
@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_gravelpack_skin {
             get {
-                return ResourceManager.GetString("OV_gravelpack_skin", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_gravelpack_skin", resourceCulture);
             }
         }
         
@@ -405,7 +405,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_gravelpack_skin_SN {
             get {
-                return ResourceManager.GetString("OV_gravelpack_skin_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_gravelpack_skin_SN", resourceCulture);
             }
         }
         
@@ -414,7 +414,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ground_conductivity {
             get {
-                return ResourceManager.GetString("OV_Ground_conductivity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ground_conductivity", resourceCulture);
             }
         }
         
@@ -423,7 +423,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ground_conductivity_SN {
             get {
-                return ResourceManager.GetString("OV_Ground_conductivity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ground_conductivity_SN", resourceCulture);
             }
         }
         
@@ -432,7 +432,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ground_heat_xfer_coefficient {
             get {
-                return ResourceManager.GetString("OV_Ground_heat_xfer_coefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ground_heat_xfer_coefficient", resourceCulture);
             }
         }
         
@@ -441,7 +441,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ground_heat_xfer_coefficient_SN {
             get {
-                return ResourceManager.GetString("OV_Ground_heat_xfer_coefficient_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ground_heat_xfer_coefficient_SN", resourceCulture);
             }
         }
         
@@ -450,7 +450,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ground_HTC__no_adjustment_by_area_ratio {
             get {
-                return ResourceManager.GetString("OV_Ground_HTC__no_adjustment_by_area_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ground_HTC__no_adjustment_by_area_ratio", resourceCulture);
             }
         }
         
@@ -459,7 +459,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ground_HTC__no_adjustment_by_area_ratio_SN {
             get {
-                return ResourceManager.GetString("OV_Ground_HTC__no_adjustment_by_area_ratio_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ground_HTC__no_adjustment_by_area_ratio_SN", resourceCulture);
             }
         }
         
@@ -468,7 +468,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_H2_at_outlet {
             get {
-                return ResourceManager.GetString("OV_H2_at_outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_H2_at_outlet", resourceCulture);
             }
         }
         
@@ -477,7 +477,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_H2_at_outlet_SN {
             get {
-                return ResourceManager.GetString("OV_H2_at_outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_H2_at_outlet_SN", resourceCulture);
             }
         }
         
@@ -486,7 +486,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_H2S_at_outlet {
             get {
-                return ResourceManager.GetString("OV_H2S_at_outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_H2S_at_outlet", resourceCulture);
             }
         }
         
@@ -495,7 +495,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_H2S_at_outlet_SN {
             get {
-                return ResourceManager.GetString("OV_H2S_at_outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_H2S_at_outlet_SN", resourceCulture);
             }
         }
         
@@ -504,7 +504,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Head {
             get {
-                return ResourceManager.GetString("OV_Head", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Head", resourceCulture);
             }
         }
         
@@ -513,7 +513,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Head_factor {
             get {
-                return ResourceManager.GetString("OV_Head_factor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Head_factor", resourceCulture);
             }
         }
         
@@ -522,7 +522,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Head_factor_SN {
             get {
-                return ResourceManager.GetString("OV_Head_factor_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Head_factor_SN", resourceCulture);
             }
         }
         
@@ -531,7 +531,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Head_SN {
             get {
-                return ResourceManager.GetString("OV_Head_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Head_SN", resourceCulture);
             }
         }
         
@@ -540,7 +540,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Heat_Transfer_Coeficient {
             get {
-                return ResourceManager.GetString("OV_Heat_Transfer_Coeficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Heat_Transfer_Coeficient", resourceCulture);
             }
         }
         
@@ -549,7 +549,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Heat_Transfer_Coeficient_SN {
             get {
-                return ResourceManager.GetString("OV_Heat_Transfer_Coeficient_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Heat_Transfer_Coeficient_SN", resourceCulture);
             }
         }
         
@@ -558,7 +558,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Horizontal_Distance {
             get {
-                return ResourceManager.GetString("OV_Horizontal_Distance", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Horizontal_Distance", resourceCulture);
             }
         }
         
@@ -567,7 +567,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Horizontal_Distance_SN {
             get {
-                return ResourceManager.GetString("OV_Horizontal_Distance_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Horizontal_Distance_SN", resourceCulture);
             }
         }
         
@@ -576,7 +576,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Horizontal_Position {
             get {
-                return ResourceManager.GetString("OV_Horizontal_Position", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Horizontal_Position", resourceCulture);
             }
         }
         
@@ -585,13 +585,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Horizontal_Position_SN {
             get {
-                return ResourceManager.GetString("OV_Horizontal_Position_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Horizontal_Position_SN", resourceCulture);
             }
         }
         
         public static string OV_Hydrate_Formation_Temperature {
             get {
-                return ResourceManager.GetString("OV_Hydrate_Formation_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Hydrate_Formation_Temperature", resourceCulture);
             }
         }
         
@@ -600,7 +600,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Hydrate_Formation_Temperature_SN {
             get {
-                return ResourceManager.GetString("OV_Hydrate_Formation_Temperature_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Hydrate_Formation_Temperature_SN", resourceCulture);
             }
         }
         
@@ -609,7 +609,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Hydrate_Sub_Cooling_Delta_Temperature {
             get {
-                return ResourceManager.GetString("OV_Hydrate_Sub_Cooling_Delta_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Hydrate_Sub_Cooling_Delta_Temperature", resourceCulture);
             }
         }
         
@@ -618,7 +618,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Hydrate_Sub_Cooling_Delta_Temperature_SN {
             get {
-                return ResourceManager.GetString("OV_Hydrate_Sub_Cooling_Delta_Temperature_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Hydrate_Sub_Cooling_Delta_Temperature_SN", resourceCulture);
             }
         }
         
@@ -627,7 +627,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Hydrostatic_Head {
             get {
-                return ResourceManager.GetString("OV_Hydrostatic_Head", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Hydrostatic_Head", resourceCulture);
             }
         }
         
@@ -636,7 +636,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Hydrostatic_Head_SN {
             get {
-                return ResourceManager.GetString("OV_Hydrostatic_Head_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Hydrostatic_Head_SN", resourceCulture);
             }
         }
         
@@ -645,7 +645,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Inflow__ideal__gas_flowrate {
             get {
-                return ResourceManager.GetString("OV_Inflow__ideal__gas_flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Inflow__ideal__gas_flowrate", resourceCulture);
             }
         }
         
@@ -654,7 +654,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Inflow__ideal__gas_flowrate_SN {
             get {
-                return ResourceManager.GetString("OV_Inflow__ideal__gas_flowrate_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Inflow__ideal__gas_flowrate_SN", resourceCulture);
             }
         }
         
@@ -663,7 +663,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Inflow_Bubble_Point_Pressure {
             get {
-                return ResourceManager.GetString("OV_Inflow_Bubble_Point_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Inflow_Bubble_Point_Pressure", resourceCulture);
             }
         }
         
@@ -672,7 +672,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Inflow_Bubble_Point_Pressure_SN {
             get {
-                return ResourceManager.GetString("OV_Inflow_Bubble_Point_Pressure_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Inflow_Bubble_Point_Pressure_SN", resourceCulture);
             }
         }
         
@@ -681,7 +681,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Inflow_Enthalpy {
             get {
-                return ResourceManager.GetString("OV_Inflow_Enthalpy", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Inflow_Enthalpy", resourceCulture);
             }
         }
         /// <summary>
@@ -689,7 +689,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Inflow_Enthalpy_SN {
             get {
-                return ResourceManager.GetString("OV_Inflow_Enthalpy_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Inflow_Enthalpy_SN", resourceCulture);
             }
         }
     }

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌӏԉӍқӌ۬ӫәҀǫͦ͜ ǭͥ͠ԧͮ", 59459), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌӏԉӍқӌ۬ӫәҀǫͦ͜ ǭͥ͠ԧͮ", 59459), resourceCulture);
             }
         }
         public static string OV_Mass_fraction_gas_at_outlet
@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "҆ӪҫӈҰҲӐғӟӆӏҀӈԋӏҀӇӋԇӐӌ۬˘ǙͣͨǬͤ͠", 62201), uhp59whgk_4xvh5);
+            "҆ӪҫӈҰҲӐғӟӆӏҀӈԋӏҀӇӋԇӐӌ۬˘ǙͣͨǬͤ͠", 62201), resourceCulture);
             }
         }
         public static string OV_Mass_fraction_gas_at_outlet_SN
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉӍқӂԅӋۮڞ֜ҍǥ͗ͪĪ", 28739), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉӍқӂԅӋۮڞ֜ҍǥ͗ͪĪ", 28739), resourceCulture);
             }
         }
         public static string OV_Max__heat_transfer_coefficient
@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҀӞһгӓӏ۳҄ӖԇӈқӖӅӈԈӏӇӋԇқӌ۬˨ͨͦͤͥ", 31817), uhp59whgk_4xvh5);
+            "ҀӞһгӓӏ۳҄ӖԇӈқӖӅӈԈӏӇӋԇқӌ۬˨ͨͦͤͥ", 31817), resourceCulture);
             }
         }
         public static string OV_Max__heat_transfer_coefficient_SN
@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌӉԏқԅӆҖ۠ԅɮ̧ͪͦ͡͡͡", 12501), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌӉԏқԅӆҖ۠ԅɮ̧ͪͦ͡͡͡", 12501), resourceCulture);
             }
         }
         public static string OV_Max__Wax_deposition_rate
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "һӵԙԩӆԪԈ۠ԭԻԽԷԵԯӺԾԬԨԩ۴ƙ͑̀ͪ", 29449), uhp59whgk_4xvh5);
+            "һӵԙԩӆԪԈ۠ԭԻԽԷԵԯӺԾԬԨԩ۴ƙ͑̀ͪ", 29449), resourceCulture);
             }
         }
         public static string OV_Max__Wax_deposition_rate_SN
@@ -57,7 +57,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌӉԏқԅӆҖۭۧڧ˒̀̌ͭ", 61977), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌӉԏқԅӆҖۭۧڧ˒̀̌ͭ", 61977), resourceCulture);
             }
         }
         public static string OV_Maximum_Asphaltene_sub_cooling_DT
@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "Иєүіӑҏ۹ԘѽѐѐҐѢҏҔғӏӑӛں֯Рġ͗̓͗ͪͥ", 40939), uhp59whgk_4xvh5);
+            "Иєүіӑҏ۹ԘѽѐѐҐѢҏҔғӏӑӛں֯Рġ͗̓͗ͪͥ", 40939), resourceCulture);
             }
         }
         public static string OV_Maximum_Asphaltene_sub_cooling_DT_SN
@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌӓӏҎӎҙӊӍӍڳ֛Ѡʪ̈́ͮ", 14037), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌӓӏҎӎҙӊӍӍڳ֛Ѡʪ̈́ͮ", 14037), resourceCulture);
             }
         }
         public static string OV_Maximum_Hydrate_sub_cooling_DT
@@ -81,7 +81,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ГҀӞգӍӌӈӅ۴ӤӇӍӎӈӆӤԨӏ֍𞴝𞴟͋ͥ", 1671), uhp59whgk_4xvh5);
+            "ГҀӞգӍӌӈӅ۴ӤӇӍӎӈӆӤԨӏ֍𞴝𞴟͋ͥ", 1671), resourceCulture);
             }
         }
         public static string OV_Maximum_Hydrate_sub_cooling_DT_SN
@@ -89,7 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ӔȳԙӗӜӌחӈӅӄԬӎӌӈӆӤԨӏڰ֬پפڞ̧̦", 21625), uhp59whgk_4xvh5);
+            "ӔȳԙӗӜӌחӈӅӄԬӎӌӈӆӤԨӏڰ֬پפڞ̧̦", 21625), resourceCulture);
             }
         }
         public static string OV_Maximum_MAOP_Ratio
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "҆ӊӈӎԤԪԩ۸ӹԩԬԽԨԸԪԹڽ֓Ϧ̦̤ͥ", 62831), uhp59whgk_4xvh5);
+            "҆ӊӈӎԤԪԩ۸ӹԩԬԽԨԸԪԹڽ֓Ϧ̦̤ͥ", 62831), resourceCulture);
             }
         }
         public static string OV_Maximum_MAOP_Ratio_SN
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۼϫʉ͇͞", 52943), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۼϫʉ͇͞", 52943), resourceCulture);
             }
         }
         public static string OV_Maximum_MAOP_Risk
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "൑ӹԽӁԤԪԩ߆ԥӝӉӇԫȯ̧֖̣͗͑", 37523), uhp59whgk_4xvh5);
+            "൑ӹԽӁԤԪԩ߆ԥӝӉӇԫȯ̧֖̣͗͑", 37523), resourceCulture);
             }
         }
         public static string OV_Maximum_MAOP_Risk_SN
@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "JSZHd}lhphZHDJUZWlvnZVK", 5), uhp59whgk_4xvh5);
+            "JSZHd}lhphZHDJUZWlvnZVK", 5), resourceCulture);
             }
         }
         public static string OV_Maximum_Wax_sub_cooling_DT
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҀӰժӻԸԨԪ۶ԤԮԷұԴԤԲփԪԲԷڵ֣ˢ̤˝ͦ", 12190), uhp59whgk_4xvh5);
+            "ҀӰժӻԸԨԪ۶ԤԮԷұԴԤԲփԪԲԷڵ֣ˢ̤˝ͦ", 12190), resourceCulture);
             }
         }
         public static string OV_Maximum_Wax_sub_cooling_DT_SN
@@ -137,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڻ۫ʹ˘͝ȣ", 13527), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڻ۫ʹ˘͝ȣ", 13527), resourceCulture);
             }
         }
         public static string OV_Mean_Absolute_Pressure_Difference
@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
             "࣫நؼށČ؜لؕފ؜؞ކ"
-              + "ڊظދْؑڕތࣟ۷̲՜͗ͭ͠", 54896), uhp59whgk_4xvh5);
+              + "ڊظދْؑڕތࣟ۷̲՜͗ͭ͠", 54896), resourceCulture);
             }
         }
         public static string OV_Mean_Absolute_Pressure_Difference_SN
@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۯӼˍ̤˚ͭ", 9052), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۯӼˍ̤˚ͭ", 9052), resourceCulture);
             }
         }
         public static string OV_Mean_Arithmetic_Pressure_Difference
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଐсԧƋӹԽӁԤԪԩ߆ԥӝӉӇԫȷ̬Йͥͣ", 50560), uhp59whgk_4xvh5);
+            "ଐсԧƋӹԽӁԤԪԩ߆ԥӝӉӇԫȷ̬Йͥͣ", 50560), resourceCulture);
             }
         }
         public static string OV_Mean_Arithmetic_Pressure_Difference_SN
@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڻӾףά̑͑ͭ", 5906), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڻӾףά̑͑ͭ", 5906), resourceCulture);
             }
         }
         public static string OV_Mean_Friction_factor
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "࠙ࢩࠜऑࠚࠖࠅ࣑ࠞ\u0871ࠅ࠸ࠓࠡࠗࠛࠑౚÞͤǬͤ͠", 23267), uhp59whgk_4xvh5);
+            "࠙ࢩࠜऑࠚࠖࠅ࣑ࠞ\u0871ࠅ࠸ࠓࠡࠗࠛࠑౚÞͤǬͤ͠", 23267), resourceCulture);
             }
         }
         public static string OV_Mean_Friction_factor_SN
@@ -186,7 +186,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ܉࡙࠙\u086a࠶࠹࠾඼þΚʧ", 3893), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ܉࡙࠙\u086a࠶࠹࠾඼þΚʧ", 3893), resourceCulture);
             }
         }
         public static string OV_Mean_Inside_film_heat_xfer_coef_
@@ -194,7 +194,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଭ\u0be0੦\u0a31\u0a31੷ੲਫ਼\u0a00ੲ\u0a39ੴ\u0a29\u0a3a\u0a32ਬцϥͨϣͩͥ", 17539), uhp59whgk_4xvh5);
+            "ଭ\u0be0੦\u0a31\u0a31੷ੲਫ਼\u0a00ੲ\u0a39ੴ\u0a29\u0a3a\u0a32ਬцϥͨϣͩͥ", 17539), resourceCulture);
             }
         }
         public static string OV_Mean_Inside_film_heat_xfer_coef__SN
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڻم࠲\u082fࠨ୍ࠩࠬʝ̧̤̠ۚ", 39446), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڻم࠲\u082fࠨ୍ࠩࠬʝ̧̤̠ۚ", 39446), resourceCulture);
             }
         }
         public static string OV_Mean_Reynolds_number
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "஢ணઌȓ੥ੵ੤੮\u0a79ੴ૤\u0ac3ੴੲੵ૜Ρͦͥͣ", 57962), uhp59whgk_4xvh5);
+            "஢ணઌȓ੥ੵ੤੮\u0a79ੴ૤\u0ac3ੴੲੵ૜Ρͦͥͣ", 57962), resourceCulture);
             }
         }
         public static string OV_Mean_Reynolds_number_SN
@@ -218,7 +218,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۯȶӴΧӽͥ", 20119), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۯȶӴΧӽͥ", 20119), resourceCulture);
             }
         }
         public static string OV_Mean_Slug_Frequency
@@ -226,7 +226,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ତޫ߅ࡳࠃࠇࠍࠁࠥ\u082cࡼࠃ࠘߼ࠒࠐࠁɠʧβ͡", 17178), uhp59whgk_4xvh5);
+            "ତޫ߅ࡳࠃࠇࠍࠁࠥ\u082cࡼࠃ࠘߼ࠒࠐࠁɠʧβ͡", 17178), resourceCulture);
             }
         }
         public static string OV_Mean_Slug_Frequency_SN
@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڧߘࠎࡰࠀࠄࠊࠎࠒʜ̬ͤͧ", 25693), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڧߘࠎࡰࠀࠄࠊࠎࠒʜ̬ͤͧ", 25693), resourceCulture);
             }
         }
         public static string OV_Mean_Slug_Length
@@ -242,7 +242,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ߧࡷࠑࡧࠖࠚࠐ\u082bࡼࠃ࠘߂࠿࠿ࡵʽɢʣ", 40255), uhp59whgk_4xvh5);
+            "ߧࡷࠑࡧࠖࠚࠐ\u082bࡼࠃ࠘߂࠿࠿ࡵʽɢʣ", 40255), resourceCulture);
             }
         }
         public static string OV_Mean_Slug_Length_SN
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃָۭѣϰљ", 48515), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃָۭѣϰљ", 48515), resourceCulture);
             }
         }
         public static string OV_Mean_Slug_Volume
@@ -258,7 +258,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଳഡࡻࠇࡵࡻࠎࠗࠆࠊࠇࠀࡅǣ͏˵", 44733), uhp59whgk_4xvh5);
+            "ଳഡࡻࠇࡵࡻࠎࠗࠆࠊࠇࠀࡅǣ͏˵", 44733), resourceCulture);
             }
         }
         public static string OV_Mean_Slug_Volume_SN
@@ -266,7 +266,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۉӳԓך̛͖͛", 9871), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۉӳԓך̛͖͛", 9871), resourceCulture);
             }
         }
         public static string OV_Measured_Depth
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଢজƅԤԪԩ߆ԥӝӉӇԫʯΪ̣͑̚", 54320), uhp59whgk_4xvh5);
+            "ଢজƅԤԪԩ߆ԥӝӉӇԫʯΪ̣͑̚", 54320), resourceCulture);
             }
         }
         public static string OV_Measured_Depth_SN
@@ -282,7 +282,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۢٹɠɩɫ", 8636), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۢٹɠɩɫ", 8636), resourceCulture);
             }
         }
         public static string OV_Measured_Liquid_Holdup
@@ -290,7 +290,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ରฅΔԤԪԩ߆ԷԿ۠ԵԴԩۥۀۻۼχΖώ͞όϏ", 13262), uhp59whgk_4xvh5);
+            "ରฅΔԤԪԩ߆ԷԿ۠ԵԴԩۥۀۻۼχΖώ͞όϏ", 13262), resourceCulture);
             }
         }
         public static string OV_Measured_Liquid_Holdup_SN
@@ -298,7 +298,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۘٝ˕Л͕ͮ̚", 38627), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۘٝ˕Л͕ͮ̚", 38627), resourceCulture);
             }
         }
         public static string OV_Measured_Pressure
@@ -306,7 +306,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଫഫԨԩԬԧԩ߼ԥԹԶԿ۠ԽԧʲΧ̠ͮ", 32581), uhp59whgk_4xvh5);
+            "ଫഫԨԩԬԧԩ߼ԥԹԶԿ۠ԽԧʲΧ̠ͮ", 32581), resourceCulture);
             }
         }
         public static string OV_Measured_Pressure_SN
@@ -314,7 +314,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۓ٣Ϙͣː", 28947), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۓ٣Ϙͣː", 28947), resourceCulture);
             }
         }
         public static string OV_Measured_Temperature
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "żťŬžŖŒŀņŁŖŗŬŧŖŞŃŖŁŒŇņŁŖ", 307), uhp59whgk_4xvh5);
+            "żťŬžŖŒŀņŁŖŗŬŧŖŞŃŖŁŒŇņŁŖ", 307), resourceCulture);
             }
         }
         public static string OV_Measured_Temperature_SN
@@ -330,7 +330,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۹ڲ۪٭ڴץҎₙТͬ", 5249), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۹ڲ۪٭ڴץҎₙТͬ", 5249), resourceCulture);
             }
         }
         public static string OV_mechanical_skin
@@ -338,7 +338,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଠ௫౤ఱతల\u0c52ఀ\u0c4f\u0c52఩؂\u0bfeؚؖؔ٣̵Ө", 28044), uhp59whgk_4xvh5);
+            "ଠ௫౤ఱతల\u0c52ఀ\u0c4f\u0c52఩؂\u0bfeؚؖؔ٣̵Ө", 28044), resourceCulture);
             }
         }
         public static string OV_mechanical_skin_SN
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڽׇАӌʿϥ(", 51160), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڽׇАӌʿϥ(", 51160), resourceCulture);
             }
         }
         public static string OV_Min__Wax_Internal_Diameter
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "১పඝกඞසවඕรण්\u0d81වඔඌඟචඕɭͩ˯͕", 14491), uhp59whgk_4xvh5);
+            "১పඝกඞසවඕรण්\u0d81වඔඌඟචඕɭͩ˯͕", 14491), resourceCulture);
             }
         }
         public static string OV_Min__Wax_Internal_Diameter_SN
@@ -362,7 +362,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۻًۓቝቖቑ۱̻̞̼ͣ", 44663), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۻًۓቝቖቑ۱̻̞̼ͣ", 44663), resourceCulture);
             }
         }
         public static string OV_Minimum_MAOP
@@ -370,7 +370,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "দప්ъආЎһӷԮԨԬԧԩ۴Խڪ˩̿̽", 14865), uhp59whgk_4xvh5);
+            "দప්ъආЎһӷԮԨԬԧԩ۴Խڪ˩̿̽", 14865), resourceCulture);
             }
         }
         public static string OV_Minimum_MAOP_SN
@@ -378,7 +378,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڧ٘؛ૣ̤̫", 16060), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڧ٘؛ૣ̤̫", 16060), resourceCulture);
             }
         }
         public static string OV_Mixture_velocity_at_heel
@@ -386,7 +386,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଁஹৎৣাররর\u09e9ৣলவŤͩǬͥ", 42397), uhp59whgk_4xvh5);
+            "ଁஹৎৣাররর\u09e9ৣলவŤͩǬͥ", 42397), resourceCulture);
             }
         }
         public static string OV_Mixture_velocity_at_heel_SN
@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۉӗӢɜ͏Θͦ", 11849), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۉӗӢɜ͏Θͦ", 11849), resourceCulture);
             }
         }
         public static string OV_Mixture_Velocity_at_Inlet
@@ -402,7 +402,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଡॼ९ॸূৢৢড\u09fa৮৷ొီــڑˮ˰ͣǬͥ", 47678), uhp59whgk_4xvh5);
+            "ଡॼ९ॸূৢৢড\u09fa৮৷ొီــڑˮ˰ͣǬͥ", 47678), resourceCulture);
             }
         }
         public static string OV_Mixture_Velocity_at_Inlet_SN
@@ -410,7 +410,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۟ӪӦŧͣͤͪ", 41440), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۟ӪӦŧͣͤͪ", 41440), resourceCulture);
             }
         }
         public static string OV_Mixture_Velocity_at_NA_point
@@ -418,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଶॶৡ\u09f8ਸਊও\u0a33ਗ\u0a72\u0a38ਚǧͤ", 37612), uhp59whgk_4xvh5);
+            "ଶॶৡ\u09f8ਸਊও\u0a33ਗ\u0a72\u0a38ਚǧͤ", 37612), resourceCulture);
             }
         }
         public static string OV_Mixture_Velocity_at_NA_point_SN
@@ -426,7 +426,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۛŎÚ̡̩ͣ", 13999), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۛŎÚ̡̩ͣ", 13999), resourceCulture);
             }
         }
         public static string OV_Mixture_Velocity_at_Outlet
@@ -434,7 +434,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ବέ৲\u09d1৻ৠৠபககஎ௴Ӏ۱ڡۤ࢒ͭͥͣός", 64994), uhp59whgk_4xvh5);
+            "ବέ৲\u09d1৻ৠৠபககஎ௴Ӏ۱ڡۤ࢒ͭͥͣός", 64994), resourceCulture);
             }
         }
         public static string OV_Mixture_Velocity_at_Outlet_SN
@@ -442,7 +442,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۩ӗӒϩ͗ͫͦΐ", 37152), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۩ӗӒϩ͗ͫͦΐ", 37152), resourceCulture);
             }
         }
         public static string OV_Mixture_velocity_at_the_toe
@@ -450,7 +450,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "үจุฒฉธทŤͩǬͥǡͤ", 6910), uhp59whgk_4xvh5);
+            "үจุฒฉธทŤͩǬͥǡͤ", 6910), resourceCulture);
             }
         }
         public static string OV_Mixture_velocity_at_the_toe_SN
@@ -458,7 +458,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڏӔӬɈɞͮ", 18544), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڏӔӬɈɞͮ", 18544), resourceCulture);
             }
         }
         public static string OV_Mixture_Velocity_maximum
@@ -466,7 +466,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଭଦ্ያষหستหฌฏฑอššࢸþ̟΃ͧ͜͠", 54894), uhp59whgk_4xvh5);
+            "ଭଦ্ያষหستหฌฏฑอššࢸþ̟΃ͧ͜͠", 54894), resourceCulture);
             }
         }
         public static string OV_Mixture_Velocity_maximum_SN
@@ -474,7 +474,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۳ӫǪž³", 63306), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۳ӫǪž³", 63306), resourceCulture);
             }
         }
         public static string OV_Molecular_Weight_of_total_stream
@@ -482,7 +482,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "଑஁఑ఠజ\u0c47\u0c28\u0c4d\u0c2c\u0c40\u0c38\u0c4d\u0c4f༖ʛ͉Ҏଡ\u0c30\u0c35\u0c42జ\u0c38\u0c3f\u0c35\u0c4b\u0c3frown\u0c4b\u0c41ɭ̦࠼", 8001), uhp59whgk_4xvh5);
+            "଑஁఑ఠజ\u0c47\u0c28\u0c4d\u0c2c\u0c40\u0c38\u0c4d\u0c4f༖ʛ͉Ҏଡ\u0c30\u0c35\u0c42జ\u0c38\u0c3f\u0c35\u0c4b\u0c3frown\u0c4b\u0c41ɭ̦࠼", 8001), resourceCulture);
             }
         }
         public static string OV_Molecular_Weight_of_total_stream_SN
@@ -490,7 +490,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃߛ\u0889Ρ̲齚\u0c66\u0c23\u0c4b\u0c31\u0c3f\u0c21\u0c4b\u0c29\u0c4c\u0c31෉̱Ϊ", 33183), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃߛ\u0889Ρ̲齚\u0c66\u0c23\u0c4b\u0c31\u0c3f\u0c21\u0c4b\u0c29\u0c4c\u0c31෉̱Ϊ", 33183), resourceCulture);
             }
         }
         public static string OV_Moving_liquid_in_section
@@ -498,7 +498,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ؚވࣺ߈ޒߋޑߊ߈ޕߋޗߑߐߏ߁ߐʭ̯̌͠", 46293), uhp59whgk_4xvh5);
+            "ؚވࣺ߈ޒߋޑߊ߈ޕߋޗߑߐߏ߁ߐʭ̯̌͠", 46293), resourceCulture);
             }
         }
         public static string OV_Moving_liquid_in_section_SN
@@ -506,7 +506,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۰߀߆܉ߑߐ߆߆ߟὒʰ", 36626), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۰߀߆܉ߑߐ߆߆ߟὒʰ", 36626), resourceCulture);
             }
         }
         public static string OV_Mudline_temperature
@@ -514,7 +514,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଅӐۨ۬۫۔۞ۋۓۖۂۡ\u0760ۇ۝Ü٧ۂ۝ۇڝۗۈۤϠ", 15090), uhp59whgk_4xvh5);
+            "ଅӐۨ۬۫۔۞ۋۓۖۂۡ\u0760ۇ۝Ü٧ۂ۝ۇڝۗۈۤϠ", 15090), resourceCulture);
             }
         }
         public static string OV_Mudline_temperature_SN
@@ -522,7 +522,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڀӆۦ۬ۮ۔۞ۋ۔ۘۂ۱۵۵\u0760ۇ۝Õ۠ߊԡ", 30287), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڀӆۦ۬ۮ۔۞ۋ۔ۘۂ۱۵۵\u0760ۇ۝Õ۠ߊԡ", 30287), resourceCulture);
             }
         }
         public static string OV_MultiPhase_Flow_Warning_gross_total
@@ -530,7 +530,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "଺કଲଳଶଳ଱\u0b5aଳ\u0b5eଞଲଳଣଝଶŌ͟ʖĦ͸", 58962), uhp59whgk_4xvh5);
+            "଺કଲଳଶଳ଱\u0b5aଳ\u0b5eଞଲଳଣଝଶŌ͟ʖĦ͸", 58962), resourceCulture);
             }
         }
         public static string OV_MultiPhase_Flow_Warning_gross_total_SN
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۥҝҤľ̤ͫ", 56732), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃۥҝҤľ̤ͫ", 56732), resourceCulture);
             }
         }
         public static string OV_MultiPhase_Flow_Warning_net_total
@@ -546,7 +546,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "଻\u0b55଀଄଻଀଀ଗ଩ᭃ଀ଘଞ଀ଃ଄ଜǮ̨̥̤ʣ", 12223), uhp59whgk_4xvh5);
+            "଻\u0b55଀଄଻଀଀ଗ଩ᭃ଀ଘଞ଀ଃ଄ଜǮ̨̥̤ʣ", 12223), resourceCulture);
             }
         }
         public static string OV_MultiPhase_Flow_Warning_net_total_SN
@@ -554,7 +554,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ\u07ffҜԁ̩̬̤ͭ", 46409), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ\u07ffҜԁ̩̬̤ͭ", 46409), resourceCulture);
             }
         }
         public static string OV_N2_at_outlet
@@ -562,7 +562,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "҉Ӭ\u0557ӿӺӸӵӞӠӾӏҎӓӆӎӉ۠עɈͥͨǬͤ͠", 61954), uhp59whgk_4xvh5);
+            "҉Ӭ\u0557ӿӺӸӵӞӠӾӏҎӓӆӎӉ۠עɈͥͨǬͤ͠", 61954), resourceCulture);
             }
         }
         public static string OV_N2_at_outlet_SN
@@ -570,7 +570,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۠мțŏè", 1104), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۠мțŏè", 1104), resourceCulture);
             }
         }
         public static string OV_Node_Number
@@ -578,7 +578,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ଶԡԯяӂѥҟҍӒђҔҝҔ۪׫ǤǥǪǧǫ", 28037), uhp59whgk_4xvh5);
+            "ଶԡԯяӂѥҟҍӒђҔҝҔ۪׫ǤǥǪǧǫ", 28037), resourceCulture);
             }
         }
         public static string OV_Node_Number_SN
@@ -586,42 +586,42 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr(
-            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۴٤٩٧ƴʨ͜ű", 14331), uhp59whgk_4xvh5);
+            "ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃ۴٤٩٧ƴʨ͜ű", 14331), resourceCulture);
             }
         }
         public static string OV_Oil_density
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ІԣӞӜӞӟխżɬ͕͚͑ͪ", 34022), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ІԣӞӜӞӟխżɬ͕͚͑ͪ", 34022), resourceCulture);
             }
         }
         public static string OV_Oil_density_SN
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩۓҞȧǪ̞͐", 53712), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩۓҞȧǪ̞͐", 53712), resourceCulture);
             }
         }
         public static string OV_Oil_Formation_Vol__Factor
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("काॶहझळमछॵ\u093bागैॠॖप۠ڡ۱ई", 4308), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("काॶहझळमछॵ\u093bागैॠॖप۠ڡ۱ई", 4308), resourceCulture);
             }
         }
         public static string OV_Oil_Formation_Vol__Factor_SN
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڜࡌমएखःছऐणৎभڹ۰तþǦʧͯ", 11455), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҏțҀғӝȋӌӍҀӋӏҍӓҀӌԉԩԬԧԩڒڃڜࡌমएखःছऐणৎभڹ۰तþǦʧͯ", 11455), resourceCulture);
             }
         }
         public static string OV_Oil_FVF
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ଳԶպԶԶԪǡ͑̑͊͗Ϣ", 44944), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ଳԶպԶԶԪǡ͑̑͊͗Ϣ", 44944), resourceCulture);
             }
         }
     }

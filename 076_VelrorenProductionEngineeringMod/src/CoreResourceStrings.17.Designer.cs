@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_System_Outlet_Pressure {
             get {
-                return ResourceManager.GetString("OV_System_Outlet_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_System_Outlet_Pressure", resourceCulture);
             }
         }
         
@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_System_Outlet_Pressure_SN {
             get {
-                return ResourceManager.GetString("OV_System_Outlet_Pressure_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_System_Outlet_Pressure_SN", resourceCulture);
             }
         }
 
@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_System_Outlet_Temperature {
             get {
-                return ResourceManager.GetString("OV_System_Outlet_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_System_Outlet_Temperature", resourceCulture);
             }
         }
         
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_System_Outlet_Temperature_SN {
             get {
-                return ResourceManager.GetString("OV_System_Outlet_Temperature_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_System_Outlet_Temperature_SN", resourceCulture);
             }
         }
 
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_System_Pressure_Loss {
             get {
-                return ResourceManager.GetString("OV_System_Pressure_Loss", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_System_Pressure_Loss", resourceCulture);
             }
         }
         
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_System_Pressure_Loss_SN {
             get {
-                return ResourceManager.GetString("OV_System_Pressure_Loss_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_System_Pressure_Loss_SN", resourceCulture);
             }
         }
 
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature {
             get {
-                return ResourceManager.GetString("OV_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature", resourceCulture);
             }
         }
 
@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_Inj__Point {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_Inj__Point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_Inj__Point", resourceCulture);
             }
         }
         
@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_Inj__Point_SN {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_Inj__Point_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_Inj__Point_SN", resourceCulture);
             }
         }
 
@@ -94,7 +94,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_NA_point {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_NA_point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_NA_point", resourceCulture);
             }
         }
         
@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_NA_point_SN {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_NA_point_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_NA_point_SN", resourceCulture);
             }
         }
 
@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_the_heel {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_the_heel", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_the_heel", resourceCulture);
             }
         }
         
@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_the_heel_SN {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_the_heel_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_the_heel_SN", resourceCulture);
             }
         }
 
@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_the_toe {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_the_toe", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_the_toe", resourceCulture);
             }
         }
         
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_the_toe_SN {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_the_toe_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_the_toe_SN", resourceCulture);
             }
         }
 
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_Wellhead {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_Wellhead", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_Wellhead", resourceCulture);
             }
         }
         
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_at_Wellhead_SN {
             get {
-                return ResourceManager.GetString("OV_Temperature_at_Wellhead_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_at_Wellhead_SN", resourceCulture);
             }
         }
 
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_temperature_for_fluid_props {
             get {
-                return ResourceManager.GetString("OV_temperature_for_fluid_props", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_temperature_for_fluid_props", resourceCulture);
             }
         }
         
@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_temperature_for_fluid_props_SN {
             get {
-                return ResourceManager.GetString("OV_temperature_for_fluid_props_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_temperature_for_fluid_props_SN", resourceCulture);
             }
         }
 
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_Gradient_Ground {
             get {
-                return ResourceManager.GetString("OV_Temperature_Gradient_Ground", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_Gradient_Ground", resourceCulture);
             }
         }
         
@@ -193,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_Gradient_Ground_SN {
             get {
-                return ResourceManager.GetString("OV_Temperature_Gradient_Ground_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_Gradient_Ground_SN", resourceCulture);
             }
         }
 
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_In {
             get {
-                return ResourceManager.GetString("OV_Temperature_In", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_In", resourceCulture);
             }
         }
 
@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_Out {
             get {
-                return ResourceManager.GetString("OV_Temperature_Out", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_Out", resourceCulture);
             }
         }
 
@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Temperature_SN {
             get {
-                return ResourceManager.GetString("OV_Temperature_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Temperature_SN", resourceCulture);
             }
         }
 
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Time____HOURS {
             get {
-                return ResourceManager.GetString("OV_Time____HOURS", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Time____HOURS", resourceCulture);
             }
         }
         
@@ -238,7 +238,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Time____HOURS_SN {
             get {
-                return ResourceManager.GetString("OV_Time____HOURS_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Time____HOURS_SN", resourceCulture);
             }
         }
 
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total__liquid_in_section {
             get {
-                return ResourceManager.GetString("OV_Total__liquid_in_section", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total__liquid_in_section", resourceCulture);
             }
         }
         
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total__liquid_in_section_SN {
             get {
-                return ResourceManager.GetString("OV_Total__liquid_in_section_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total__liquid_in_section_SN", resourceCulture);
             }
         }
 
@@ -265,7 +265,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Acceleration_DeltaP {
             get {
-                return ResourceManager.GetString("OV_Total_Acceleration_DeltaP", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Acceleration_DeltaP", resourceCulture);
             }
         }
         
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Acceleration_DeltaP_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Acceleration_DeltaP_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Acceleration_DeltaP_SN", resourceCulture);
             }
         }
 
@@ -283,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Acceleration_Pressure_Drop {
             get {
-                return ResourceManager.GetString("OV_Total_Acceleration_Pressure_Drop", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Acceleration_Pressure_Drop", resourceCulture);
             }
         }
         
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Acceleration_Pressure_Drop_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Acceleration_Pressure_Drop_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Acceleration_Pressure_Drop_SN", resourceCulture);
             }
         }
 
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Completion_Pressure_Drop {
             get {
-                return ResourceManager.GetString("OV_Total_Completion_Pressure_Drop", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Completion_Pressure_Drop", resourceCulture);
             }
         }
         
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Completion_Pressure_Drop_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Completion_Pressure_Drop_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Completion_Pressure_Drop_SN", resourceCulture);
             }
         }
 
@@ -319,7 +319,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Distance {
             get {
-                return ResourceManager.GetString("OV_Total_Distance", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Distance", resourceCulture);
             }
         }
 
@@ -328,7 +328,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Distance_at_segment_inlet {
             get {
-                return ResourceManager.GetString("OV_Total_Distance_at_segment_inlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Distance_at_segment_inlet", resourceCulture);
             }
         }
         
@@ -337,7 +337,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Distance_at_segment_inlet_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Distance_at_segment_inlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Distance_at_segment_inlet_SN", resourceCulture);
             }
         }
 
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Distance_at_segment_mid_point {
             get {
-                return ResourceManager.GetString("OV_Total_Distance_at_segment_mid_point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Distance_at_segment_mid_point", resourceCulture);
             }
         }
         
@@ -355,7 +355,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Distance_at_segment_mid_point_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Distance_at_segment_mid_point_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Distance_at_segment_mid_point_SN", resourceCulture);
             }
         }
 
@@ -364,7 +364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Distance_at_segment_outlet {
             get {
-                return ResourceManager.GetString("OV_Total_Distance_at_segment_outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Distance_at_segment_outlet", resourceCulture);
             }
         }
         
@@ -373,7 +373,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Distance_at_segment_outlet_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Distance_at_segment_outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Distance_at_segment_outlet_SN", resourceCulture);
             }
         }
 
@@ -382,7 +382,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Distance_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Distance_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Distance_SN", resourceCulture);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Elevation_DeltaP {
             get {
-                return ResourceManager.GetString("OV_Total_Elevation_DeltaP", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Elevation_DeltaP", resourceCulture);
             }
         }
         
@@ -400,7 +400,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Elevation_DeltaP_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Elevation_DeltaP_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Elevation_DeltaP_SN", resourceCulture);
             }
         }
 
@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Elevational_Pressure_Drop {
             get {
-                return ResourceManager.GetString("OV_Total_Elevational_Pressure_Drop", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Elevational_Pressure_Drop", resourceCulture);
             }
         }
         
@@ -418,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Elevational_Pressure_Drop_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Elevational_Pressure_Drop_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Elevational_Pressure_Drop_SN", resourceCulture);
             }
         }
 
@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Friction_DeltaP {
             get {
-                return ResourceManager.GetString("OV_Total_Friction_DeltaP", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Friction_DeltaP", resourceCulture);
             }
         }
         
@@ -436,7 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Friction_DeltaP_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Friction_DeltaP_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Friction_DeltaP_SN", resourceCulture);
             }
         }
 
@@ -445,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Frictional__Pressure_Drop {
             get {
-                return ResourceManager.GetString("OV_Total_Frictional__Pressure_Drop", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Frictional__Pressure_Drop", resourceCulture);
             }
         }
         
@@ -454,7 +454,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Frictional__Pressure_Drop_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Frictional__Pressure_Drop_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Frictional__Pressure_Drop_SN", resourceCulture);
             }
         }
 
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Gas_Holdup {
             get {
-                return ResourceManager.GetString("OV_Total_Gas_Holdup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Gas_Holdup", resourceCulture);
             }
         }
         
@@ -472,7 +472,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Gas_Holdup_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Gas_Holdup_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Gas_Holdup_SN", resourceCulture);
             }
         }
 
@@ -481,7 +481,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Injection_Gas {
             get {
-                return ResourceManager.GetString("OV_Total_Injection_Gas", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Injection_Gas", resourceCulture);
             }
         }
         
@@ -490,7 +490,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Injection_Gas_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Injection_Gas_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Injection_Gas_SN", resourceCulture);
             }
         }
 
@@ -499,7 +499,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Liquid_Holdup {
             get {
-                return ResourceManager.GetString("OV_Total_Liquid_Holdup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Liquid_Holdup", resourceCulture);
             }
         }
         
@@ -508,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Liquid_Holdup_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Liquid_Holdup_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Liquid_Holdup_SN", resourceCulture);
             }
         }
 
@@ -517,7 +517,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Moving_Liquid_Volume {
             get {
-                return ResourceManager.GetString("OV_Total_Moving_Liquid_Volume", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Moving_Liquid_Volume", resourceCulture);
             }
         }
         
@@ -526,7 +526,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Moving_Liquid_Volume_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Moving_Liquid_Volume_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Moving_Liquid_Volume_SN", resourceCulture);
             }
         }
 
@@ -535,7 +535,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Oil_Holdup {
             get {
-                return ResourceManager.GetString("OV_Total_Oil_Holdup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Oil_Holdup", resourceCulture);
             }
         }
         
@@ -544,7 +544,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Oil_Holdup_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Oil_Holdup_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Oil_Holdup_SN", resourceCulture);
             }
         }
 
@@ -553,7 +553,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Pipeline_Volume {
             get {
-                return ResourceManager.GetString("OV_Total_Pipeline_Volume", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Pipeline_Volume", resourceCulture);
             }
         }
         
@@ -562,7 +562,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Pipeline_Volume_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Pipeline_Volume_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Pipeline_Volume_SN", resourceCulture);
             }
         }
 
@@ -571,7 +571,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Pressure_Drop_ratio {
             get {
-                return ResourceManager.GetString("OV_Total_Pressure_Drop_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Pressure_Drop_ratio", resourceCulture);
             }
         }
         
@@ -580,7 +580,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Pressure_Drop_ratio_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Pressure_Drop_ratio_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Pressure_Drop_ratio_SN", resourceCulture);
             }
         }
 
@@ -589,7 +589,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_SGLV_Dumping_Time_So_Far {
             get {
-                return ResourceManager.GetString("OV_Total_SGLV_Dumping_Time_So_Far", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_SGLV_Dumping_Time_So_Far", resourceCulture);
             }
         }
         
@@ -598,7 +598,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_SGLV_Dumping_Time_So_Far_SN {
             get {
-                return ResourceManager.GetString("OV_Total_SGLV_Dumping_Time_So_Far_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_SGLV_Dumping_Time_So_Far_SN", resourceCulture);
             }
         }
 
@@ -607,7 +607,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_SGLV_so_far {
             get {
-                return ResourceManager.GetString("OV_Total_SGLV_so_far", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_SGLV_so_far", resourceCulture);
             }
         }
         
@@ -616,7 +616,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_SGLV_so_far_SN {
             get {
-                return ResourceManager.GetString("OV_Total_SGLV_so_far_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_SGLV_so_far_SN", resourceCulture);
             }
         }
 
@@ -625,7 +625,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Sphere_Transit_Time_So_Far {
             get {
-                return ResourceManager.GetString("OV_Total_Sphere_Transit_Time_So_Far", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Sphere_Transit_Time_So_Far", resourceCulture);
             }
         }
         
@@ -634,7 +634,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Sphere_Transit_Time_So_Far_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Sphere_Transit_Time_So_Far_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Sphere_Transit_Time_So_Far_SN", resourceCulture);
             }
         }
 
@@ -643,7 +643,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Static_Liquid_Volume {
             get {
-                return ResourceManager.GetString("OV_Total_Static_Liquid_Volume", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Static_Liquid_Volume", resourceCulture);
             }
         }
         
@@ -652,7 +652,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Static_Liquid_Volume_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Static_Liquid_Volume_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Static_Liquid_Volume_SN", resourceCulture);
             }
         }
 
@@ -661,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Volume_of_section {
             get {
-                return ResourceManager.GetString("OV_Total_Volume_of_section", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Volume_of_section", resourceCulture);
             }
         }
         
@@ -670,7 +670,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Volume_of_section_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Volume_of_section_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Volume_of_section_SN", resourceCulture);
             }
         }
 
@@ -679,7 +679,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Water_Holdup {
             get {
-                return ResourceManager.GetString("OV_Total_Water_Holdup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Water_Holdup", resourceCulture);
             }
         }
         
@@ -688,7 +688,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Total_Water_Holdup_SN {
             get {
-                return ResourceManager.GetString("OV_Total_Water_Holdup_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Total_Water_Holdup_SN", resourceCulture);
             }
         }
 
@@ -697,7 +697,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_True_Vertical_Depth {
             get {
-                return ResourceManager.GetString("OV_True_Vertical_Depth", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_True_Vertical_Depth", resourceCulture);
             }
         }
     }

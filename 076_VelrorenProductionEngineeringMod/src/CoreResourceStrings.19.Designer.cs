@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Coefficient_A {
             get {
-                return ResourceManager.GetString("SV_Coefficient_A", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Coefficient_A", resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Coefficient_F {
             get {
-                return ResourceManager.GetString("SV_Coefficient_F", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Coefficient_F", resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Compacted_zone_permeability {
             get {
-                return ResourceManager.GetString("SV_Compacted_zone_permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Compacted_zone_permeability", resourceCulture);
             }
         }
         
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Compacted_zone_permeability_ratio {
             get {
-                return ResourceManager.GetString("SV_Compacted_zone_permeability_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Compacted_zone_permeability_ratio", resourceCulture);
             }
         }
         
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Completion_interval {
             get {
-                return ResourceManager.GetString("SV_Completion_interval", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Completion_interval", resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Completion_interval_ratio {
             get {
-                return ResourceManager.GetString("SV_Completion_interval_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Completion_interval_ratio", resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Compressibility {
             get {
-                return ResourceManager.GetString("SV_Compressibility", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Compressibility", resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Compressor_Efficiency {
             get {
-                return ResourceManager.GetString("SV_Compressor_Efficiency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Compressor_Efficiency", resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Constant_C {
             get {
-                return ResourceManager.GetString("SV_Constant_C", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Constant_C", resourceCulture);
             }
         }
         
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Critical_pressure_ratio {
             get {
-                return ResourceManager.GetString("SV_Critical_pressure_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Critical_pressure_ratio", resourceCulture);
             }
         }
         
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Damaged_zone_permeability {
             get {
-                return ResourceManager.GetString("SV_Damaged_zone_permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Damaged_zone_permeability", resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Damaged_zone_permeability_ratio {
             get {
-                return ResourceManager.GetString("SV_Damaged_zone_permeability_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Damaged_zone_permeability_ratio", resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Discharge_coefficient {
             get {
-                return ResourceManager.GetString("SV_Discharge_coefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Discharge_coefficient", resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Discharge_Pressure {
             get {
-                return ResourceManager.GetString("SV_Discharge_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Discharge_Pressure", resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Discharge_temperature {
             get {
-                return ResourceManager.GetString("SV_Discharge_temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Discharge_temperature", resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Distributed_Gas_PI {
             get {
-                return ResourceManager.GetString("SV_Distributed_Gas_PI", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Distributed_Gas_PI", resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Distributed_Liquid_PI {
             get {
-                return ResourceManager.GetString("SV_Distributed_Liquid_PI", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Distributed_Liquid_PI", resourceCulture);
             }
         }
         
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Drainage_radius {
             get {
-                return ResourceManager.GetString("SV_Discharge_coefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Discharge_coefficient", resourceCulture);
             }
         }
         
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Duty {
             get {
-                return ResourceManager.GetString("SV_Duty", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Duty", resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Efficiency {
             get {
-                return ResourceManager.GetString("SV_Efficiency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Efficiency", resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Equivalent_Choke_Area {
             get {
-                return ResourceManager.GetString("SV_Equivalent_Choke_Area", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Equivalent_Choke_Area", resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_FlowControlValve_CriticalPressureRatio {
             get {
-                return ResourceManager.GetString("SV_FlowControlValve_CriticalPressureRatio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_FlowControlValve_CriticalPressureRatio", resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_FlowControlValve_NumberOfPorts {
             get {
-                return ResourceManager.GetString("SV_FlowControlValve_NumberOfPorts", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_FlowControlValve_NumberOfPorts", resourceCulture);
             }
         }
         
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_FlowControlValve_PortDiameter {
             get {
-                return ResourceManager.GetString("SV_FlowControlValve_PortDiameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_FlowControlValve_PortDiameter", resourceCulture);
             }
         }
         
@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_FlowControlValve_Valve_Position {
             get {
-                return ResourceManager.GetString("SV_FlowControlValve_Valve_Position", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_FlowControlValve_Valve_Position", resourceCulture);
             }
         }
         
@@ -241,7 +241,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_FlowRate_Factor {
             get {
-                return ResourceManager.GetString("SV_FlowRate_Factor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_FlowRate_Factor", resourceCulture);
             }
         }
         
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Fluid_heat_capacity_ratio_Cp__Cv {
             get {
-                return ResourceManager.GetString("SV_Fluid_heat_capacity_ratio_Cp__Cv", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Fluid_heat_capacity_ratio_Cp__Cv", resourceCulture);
             }
         }
         
@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Fracture_choke_length {
             get {
-                return ResourceManager.GetString("SV_Fracture_choke_length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Fracture_choke_length", resourceCulture);
             }
         }
         
@@ -268,7 +268,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Fracture_choke_permeability {
             get {
-                return ResourceManager.GetString("SV_Fracture_choke_permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Fracture_choke_permeability", resourceCulture);
             }
         }
         
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Fracture_damage_depth {
             get {
-                return ResourceManager.GetString("SV_Fracture_damage_depth", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Fracture_damage_depth", resourceCulture);
             }
         }
         
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Fracture_face_damage_permeability {
             get {
-                return ResourceManager.GetString("SV_Fracture_face_damage_permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Fracture_face_damage_permeability", resourceCulture);
             }
         }
         
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Fracture_half_length {
             get {
-                return ResourceManager.GetString("SV_Fracture_half_length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Fracture_half_length", resourceCulture);
             }
         }
         
@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Fracture_Permeability {
             get {
-                return ResourceManager.GetString("SV_Fracture_Permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Fracture_Permeability", resourceCulture);
             }
         }
         
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Fracture_proppant_permeability {
             get {
-                return ResourceManager.GetString("SV_Fracture_proppant_permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Fracture_proppant_permeability", resourceCulture);
             }
         }
         
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Fracture_width {
             get {
-                return ResourceManager.GetString("SV_Critical_pressure_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Critical_pressure_ratio", resourceCulture);
             }
         }
         
@@ -331,7 +331,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_Coefficient_A {
             get {
-                return ResourceManager.GetString("SV_Gas_Coefficient_A", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_Coefficient_A", resourceCulture);
             }
         }
         
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_Coefficient_B {
             get {
-                return ResourceManager.GetString("SV_Gas_Coefficient_B", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_Coefficient_B", resourceCulture);
             }
         }
         
@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_expansion_factor_at_critical_flow {
             get {
-                return ResourceManager.GetString("SV_Gas_expansion_factor_at_critical_flow", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_expansion_factor_at_critical_flow", resourceCulture);
             }
         }
         
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_Flow_Coefficient {
             get {
-                return ResourceManager.GetString("SV_Gas_Flow_Coefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_Flow_Coefficient", resourceCulture);
             }
         }
         
@@ -367,7 +367,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_flowrate {
             get {
-                return ResourceManager.GetString("SV_Gas_flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_flowrate", resourceCulture);
             }
         }
         
@@ -376,7 +376,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_phase_flow_coefficient {
             get {
-                return ResourceManager.GetString("SV_Gas_phase_flow_coefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_phase_flow_coefficient", resourceCulture);
             }
         }
         
@@ -385,7 +385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_PI {
             get {
-                return ResourceManager.GetString("SV_Gas_PI", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_PI", resourceCulture);
             }
         }
         
@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_Separator_Efficiency {
             get {
-                return ResourceManager.GetString("SV_Gas_Separator_Efficiency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_Separator_Efficiency", resourceCulture);
             }
         }
         
@@ -403,7 +403,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_Specific_Gravity {
             get {
-                return ResourceManager.GetString("SV_Gas_Specific_Gravity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_Specific_Gravity", resourceCulture);
             }
         }
         
@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gas_Water_Ratio_GWR {
             get {
-                return ResourceManager.GetString("SV_Gas_Water_Ratio_GWR", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gas_Water_Ratio_GWR", resourceCulture);
             }
         }
         
@@ -421,7 +421,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gravel_pack_casing_inside_diameter {
             get {
-                return ResourceManager.GetString("SV_Gravel_pack_casing_inside_diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gravel_pack_casing_inside_diameter", resourceCulture);
             }
         }
         
@@ -430,7 +430,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gravel_pack_permeability {
             get {
-                return ResourceManager.GetString("SV_Gravel_pack_permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gravel_pack_permeability", resourceCulture);
             }
         }
         
@@ -439,7 +439,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gravel_pack_screen_diameter {
             get {
-                return ResourceManager.GetString("SV_Gravel_pack_screen_diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gravel_pack_screen_diameter", resourceCulture);
             }
         }
         
@@ -448,7 +448,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Gravel_pack_tunnel_length {
             get {
-                return ResourceManager.GetString("SV_Gravel_pack_tunnel_length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Gravel_pack_tunnel_length", resourceCulture);
             }
         }
         
@@ -457,7 +457,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Ground_conductivity {
             get {
-                return ResourceManager.GetString("SV_Ground_conductivity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Ground_conductivity", resourceCulture);
             }
         }
         
@@ -466,7 +466,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Head_Factor {
             get {
-                return ResourceManager.GetString("SV_Head_Factor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Head_Factor", resourceCulture);
             }
         }
         
@@ -475,7 +475,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Horizontal_Well_Length {
             get {
-                return ResourceManager.GetString("SV_Horizontal_Well_Length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Horizontal_Well_Length", resourceCulture);
             }
         }
         
@@ -484,7 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Injection_gas_GLR {
             get {
-                return ResourceManager.GetString("SV_Injection_gas_GLR", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Injection_gas_GLR", resourceCulture);
             }
         }
         
@@ -493,7 +493,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Injection_gas_GLRIncrease {
             get {
-                return ResourceManager.GetString("SV_Injection_gas_GLRIncrease", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Injection_gas_GLRIncrease", resourceCulture);
             }
         }
         
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Injection_gas_rate {
             get {
-                return ResourceManager.GetString("SV_Injection_gas_rate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Injection_gas_rate", resourceCulture);
             }
         }
         
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Injection_gas_sg {
             get {
-                return ResourceManager.GetString("SV_Injection_gas_sg", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Injection_gas_sg", resourceCulture);
             }
         }
         
@@ -520,7 +520,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Inlet_Pressure {
             get {
-                return ResourceManager.GetString("SV_Inlet_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Inlet_Pressure", resourceCulture);
             }
         }
         
@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Inner_Pipe_Outside_Diameter {
             get {
-                return ResourceManager.GetString("SV_Inner_Pipe_Outside_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Inner_Pipe_Outside_Diameter", resourceCulture);
             }
         }
         
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Inside_Diameter {
             get {
-                return ResourceManager.GetString("SV_Inside_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Inside_Diameter", resourceCulture);
             }
         }
         
@@ -547,7 +547,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Liquid_Coefficient_A {
             get {
-                return ResourceManager.GetString("SV_Liquid_Coefficient_A", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Liquid_Coefficient_A", resourceCulture);
             }
         }
         
@@ -556,7 +556,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Liquid_Coefficient_B {
             get {
-                return ResourceManager.GetString("SV_Liquid_Coefficient_B", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Liquid_Coefficient_B", resourceCulture);
             }
         }
         
@@ -565,7 +565,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Liquid_Flow_Coefficient {
             get {
-                return ResourceManager.GetString("SV_Liquid_Flow_Coefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Liquid_Flow_Coefficient", resourceCulture);
             }
         }
         
@@ -574,7 +574,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Liquid_flowrate {
             get {
-                return ResourceManager.GetString("SV_Liquid_flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Liquid_flowrate", resourceCulture);
             }
         }
         
@@ -583,7 +583,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Liquid_phase_flow_coefficient {
             get {
-                return ResourceManager.GetString("SV_Liquid_phase_flow_coefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Liquid_phase_flow_coefficient", resourceCulture);
             }
         }
         
@@ -592,7 +592,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Liquid_PI {
             get {
-                return ResourceManager.GetString("SV_Liquid_PI", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Liquid_PI", resourceCulture);
             }
         }
         
@@ -601,7 +601,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Location_Eccentricity {
             get {
-                return ResourceManager.GetString("SV_Location_Eccentricity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Location_Eccentricity", resourceCulture);
             }
         }
         
@@ -610,7 +610,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Location_LocationXPos {
             get {
-                return ResourceManager.GetString("SV_Location_LocationXPos", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Location_LocationXPos", resourceCulture);
             }
         }
         
@@ -619,7 +619,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Location_LocationYPos {
             get {
-                return ResourceManager.GetString("SV_Location_LocationYPos", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Location_LocationYPos", resourceCulture);
             }
         }
         
@@ -628,7 +628,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Location_LocationZPos {
             get {
-                return ResourceManager.GetString("SV_Location_LocationZPos", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Location_LocationZPos", resourceCulture);
             }
         }
         
@@ -637,7 +637,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Location_X_Pos {
             get {
-                return ResourceManager.GetString("SV_Location_X_Pos", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Location_X_Pos", resourceCulture);
             }
         }
         
@@ -646,7 +646,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Location_Y_Pos {
             get {
-                return ResourceManager.GetString("SV_Location_Y_Pos", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Location_Y_Pos", resourceCulture);
             }
         }
         
@@ -655,7 +655,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Location_Z_Pos {
             get {
-                return ResourceManager.GetString("SV_Location_Z_Pos", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Location_Z_Pos", resourceCulture);
             }
         }
         
@@ -664,7 +664,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Mass_flowrate {
             get {
-                return ResourceManager.GetString("SV_Mass_flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Mass_flowrate", resourceCulture);
             }
         }
         
@@ -673,7 +673,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Max_DP {
             get {
-                return ResourceManager.GetString("SV_Max_DP", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Max_DP", resourceCulture);
             }
         }
         
@@ -682,7 +682,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Max_Gas_Flow_Through_Valve {
             get {
-                return ResourceManager.GetString("SV_Max_Gas_Flow_Through_Valve", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Max_Gas_Flow_Through_Valve", resourceCulture);
             }
         }
         
@@ -691,7 +691,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Max_Liquid_Flow_Through_Valve {
             get {
-                return ResourceManager.GetString("SV_Max_Liquid_Flow_Through_Valve", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Max_Liquid_Flow_Through_Valve", resourceCulture);
             }
         }
         
@@ -700,7 +700,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Max_Mass_Flow_Through_Valve {
             get {
-                return ResourceManager.GetString("SV_Max_Mass_Flow_Through_Valve", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Max_Mass_Flow_Through_Valve", resourceCulture);
             }
         }
         
@@ -709,7 +709,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Max_Power {
             get {
-                return ResourceManager.GetString("SV_Max_Power", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Max_Power", resourceCulture);
             }
         }
         
@@ -718,7 +718,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Max_Temperature {
             get {
-                return ResourceManager.GetString("SV_Max_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Max_Temperature", resourceCulture);
             }
         }
         
@@ -727,7 +727,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Maximum_Injection_Rate {
             get {
-                return ResourceManager.GetString("SV_Maximum_Injection_Rate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Maximum_Injection_Rate", resourceCulture);
             }
         }
         
@@ -736,7 +736,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Mechanical_skin {
             get {
-                return ResourceManager.GetString("SV_Mechanical_skin", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Mechanical_skin", resourceCulture);
             }
         }
         
@@ -745,7 +745,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Minimum_Injection_Rate {
             get {
-                return ResourceManager.GetString("SV_Minimum_Injection_Rate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Minimum_Injection_Rate", resourceCulture);
             }
         }
         
@@ -754,7 +754,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_n_exponent {
             get {
-                return ResourceManager.GetString("SV_n_exponent", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_n_exponent", resourceCulture);
             }
         }
         
@@ -763,7 +763,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Nominal_Flowrate {
             get {
-                return ResourceManager.GetString("SV_Nominal_Flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Nominal_Flowrate", resourceCulture);
             }
         }
     }

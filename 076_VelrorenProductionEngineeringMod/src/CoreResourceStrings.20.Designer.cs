@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Number_of_Stages {
             get {
-                return ResourceManager.GetString("SV_Number_of_Stages", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Number_of_Stages", resourceCulture);
             }
         }
         
@@ -21,13 +21,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Number_Parallel_Boosters {
             get {
-                return ResourceManager.GetString("SV_Number_Parallel_Boosters", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Number_Parallel_Boosters", resourceCulture);
             }
         }
         
         public static string SV_Number_Units_WetGas {
             get {
-                return ResourceManager.GetString("SV_Number_Units_WetGas", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Number_Units_WetGas", resourceCulture);
             }
         }
         
@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Operating_Frequency {
             get {
-                return ResourceManager.GetString("SV_Operating_Frequency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Operating_Frequency", resourceCulture);
             }
         }
         
@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Operating_Speed {
             get {
-                return ResourceManager.GetString("SV_Operating_Speed", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Operating_Speed", resourceCulture);
             }
         }
         
@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Outer_Pipe_Inside_Diameter {
             get {
-                return ResourceManager.GetString("SV_Outer_Pipe_Inside_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Outer_Pipe_Inside_Diameter", resourceCulture);
             }
         }
         
@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Outer_Pipe_Wall_Thickness {
             get {
-                return ResourceManager.GetString("SV_Outer_Pipe_Wall_Thickness", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Outer_Pipe_Wall_Thickness", resourceCulture);
             }
         }
         
@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Outlet_Pressure {
             get {
-                return ResourceManager.GetString("SV_Outlet_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Outlet_Pressure", resourceCulture);
             }
         }
         
@@ -81,7 +81,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Partial_penetration_vertical_permeability {
             get {
-                return ResourceManager.GetString("SV_Partial_penetration_vertical_permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Partial_penetration_vertical_permeability", resourceCulture);
             }
         }
         
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Partial_penetration_vertical_permeability_ratio {
             get {
-                return ResourceManager.GetString("SV_Partial_penetration_vertical_permeability_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Partial_penetration_vertical_permeability_ratio", resourceCulture);
             }
         }
         
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Penetration_depth_of_perforation {
             get {
-                return ResourceManager.GetString("SV_Penetration_depth_of_perforation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Penetration_depth_of_perforation", resourceCulture);
             }
         }
         
@@ -108,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Perforation_Diameter {
             get {
-                return ResourceManager.GetString("SV_Perforation_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Perforation_Diameter", resourceCulture);
             }
         }
         
@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Perforation_Phase_Angle {
             get {
-                return ResourceManager.GetString("SV_Perforation_Phase_Angle", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Perforation_Phase_Angle", resourceCulture);
             }
         }
         
@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Perforation_Shot_Density {
             get {
-                return ResourceManager.GetString("SV_Perforation_Shot_Density", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Perforation_Shot_Density", resourceCulture);
             }
         }
         
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Pipe_burial_depth {
             get {
-                return ResourceManager.GetString("SV_Pipe_burial_depth", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Pipe_burial_depth", resourceCulture);
             }
         }
         
@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Pipe_conductivity {
             get {
-                return ResourceManager.GetString("SV_Pipe_conductivity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Pipe_conductivity", resourceCulture);
             }
         }
         
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Plunger_Diameter {
             get {
-                return ResourceManager.GetString("SV_Plunger_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Plunger_Diameter", resourceCulture);
             }
         }
         
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Porosity {
             get {
-                return ResourceManager.GetString("SV_Porosity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Porosity", resourceCulture);
             }
         }
         
@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Power {
             get {
-                return ResourceManager.GetString("SV_Power", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Power", resourceCulture);
             }
         }
         
@@ -180,7 +180,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Pressure {
             get {
-                return ResourceManager.GetString("SV_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Pressure", resourceCulture);
             }
         }
         
@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Pressure_Differential {
             get {
-                return ResourceManager.GetString("SV_Pressure_Differential", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Pressure_Differential", resourceCulture);
             }
         }
         
@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Pressure_Drop_Ratio {
             get {
-                return ResourceManager.GetString("SV_Pressure_Drop_Ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Pressure_Drop_Ratio", resourceCulture);
             }
         }
         
@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Pressure_Ratio {
             get {
-                return ResourceManager.GetString("SV_Pressure_Ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Pressure_Ratio", resourceCulture);
             }
         }
         
@@ -216,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Pump_Efficiency {
             get {
-                return ResourceManager.GetString("SV_Pump_Efficiency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Pump_Efficiency", resourceCulture);
             }
         }
         
@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Rate_dependent_gas_skin {
             get {
-                return ResourceManager.GetString("SV_Rate_dependent_gas_skin", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Rate_dependent_gas_skin", resourceCulture);
             }
         }
         
@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Rate_dependent_liquid_skin {
             get {
-                return ResourceManager.GetString("SV_Rate_dependent_liquid_skin", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Rate_dependent_liquid_skin", resourceCulture);
             }
         }
         
@@ -243,7 +243,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Recirc_Flowrate {
             get {
-                return ResourceManager.GetString("SV_Recirc_Flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Recirc_Flowrate", resourceCulture);
             }
         }
         
@@ -252,7 +252,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Recirc_Rate {
             get {
-                return ResourceManager.GetString("SV_Recirc_Rate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Recirc_Rate", resourceCulture);
             }
         }
         
@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Reservoir_area {
             get {
-                return ResourceManager.GetString("SV_Reservoir_area", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Reservoir_area", resourceCulture);
             }
         }
         
@@ -270,7 +270,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Reservoir_Extent {
             get {
-                return ResourceManager.GetString("SV_Reservoir_Extent", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Reservoir_Extent", resourceCulture);
             }
         }
         
@@ -279,13 +279,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Reservoir_permeability {
             get {
-                return ResourceManager.GetString("SV_Reservoir_permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Reservoir_permeability", resourceCulture);
             }
         }
         
         public static string SV_Reservoir_Pressure {
             get {
-                return ResourceManager.GetString("SV_Reservoir_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Reservoir_Pressure", resourceCulture);
             }
         }
         
@@ -294,7 +294,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Reservoir_Radius {
             get {
-                return ResourceManager.GetString("SV_Reservoir_Radius", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Reservoir_Radius", resourceCulture);
             }
         }
         
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Reservoir_Temperature {
             get {
-                return ResourceManager.GetString("SV_Reservoir_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Reservoir_Temperature", resourceCulture);
             }
         }
         
@@ -312,7 +312,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Reservoir_Thickness {
             get {
-                return ResourceManager.GetString("SV_Reservoir_Thickness", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Reservoir_Thickness", resourceCulture);
             }
         }
         
@@ -321,7 +321,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Reservoir_X_Dim {
             get {
-                return ResourceManager.GetString("SV_Reservoir_X_Dim", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Reservoir_X_Dim", resourceCulture);
             }
         }
         
@@ -330,7 +330,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Reservoir_Y_Dim {
             get {
-                return ResourceManager.GetString("SV_Reservoir_Y_Dim", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Reservoir_Y_Dim", resourceCulture);
             }
         }
         
@@ -339,7 +339,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Rod_Diameter {
             get {
-                return ResourceManager.GetString("SV_Rod_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Rod_Diameter", resourceCulture);
             }
         }
         
@@ -348,13 +348,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Roughness {
             get {
-                return ResourceManager.GetString("SV_Roughness", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Roughness", resourceCulture);
             }
         }
         
         public static string SV_Scaler {
             get {
-                return ResourceManager.GetString("SV_Scaler", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Scaler", resourceCulture);
             }
         }
         
@@ -363,7 +363,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Shape_factor {
             get {
-                return ResourceManager.GetString("SV_Shape_factor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Shape_factor", resourceCulture);
             }
         }
         
@@ -372,7 +372,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Slip_Coefficient {
             get {
-                return ResourceManager.GetString("SV_Slip_Coefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Slip_Coefficient", resourceCulture);
             }
         }
         
@@ -381,7 +381,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Slip_Factor {
             get {
-                return ResourceManager.GetString("SV_Slip_Factor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Slip_Factor", resourceCulture);
             }
         }
         
@@ -390,7 +390,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Slope_n {
             get {
-                return ResourceManager.GetString("SV_Slope_n", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Slope_n", resourceCulture);
             }
         }
         
@@ -399,7 +399,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Specified_Skin {
             get {
-                return ResourceManager.GetString("SV_Specified_Skin", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Specified_Skin", resourceCulture);
             }
         }
         
@@ -408,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Speed_Limit {
             get {
-                return ResourceManager.GetString("SV_Speed_Limit", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Speed_Limit", resourceCulture);
             }
         }
         
@@ -417,7 +417,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Speed_Set_Point {
             get {
-                return ResourceManager.GetString("SV_Speed_Set_Point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Speed_Set_Point", resourceCulture);
             }
         }
         
@@ -426,7 +426,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Stroke_Length {
             get {
-                return ResourceManager.GetString("SV_Stroke_Length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Stroke_Length", resourceCulture);
             }
         }
         
@@ -435,7 +435,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Strokes_Per_Minute {
             get {
-                return ResourceManager.GetString("SV_Strokes_Per_Minute", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Strokes_Per_Minute", resourceCulture);
             }
         }
         
@@ -444,7 +444,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Surface_gas_injection_MinValveInjectionDP {
             get {
-                return ResourceManager.GetString("SV_Surface_gas_injection_MinValveInjectionDP", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Surface_gas_injection_MinValveInjectionDP", resourceCulture);
             }
         }
         
@@ -453,7 +453,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Surface_gas_injection_pressure {
             get {
-                return ResourceManager.GetString("SV_Surface_gas_injection_pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Surface_gas_injection_pressure", resourceCulture);
             }
         }
         
@@ -462,7 +462,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Surface_gas_injection_SurfaceInjectionRate {
             get {
-                return ResourceManager.GetString("SV_Surface_gas_injection_SurfaceInjectionRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Surface_gas_injection_SurfaceInjectionRate", resourceCulture);
             }
         }
         
@@ -471,7 +471,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Surface_gas_injection_TargetInjectionRate {
             get {
-                return ResourceManager.GetString("SV_Surface_gas_injection_TargetInjectionRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Surface_gas_injection_TargetInjectionRate", resourceCulture);
             }
         }
         
@@ -480,7 +480,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Surrounding_Fluid_Velocity {
             get {
-                return ResourceManager.GetString("SV_Surrounding_Fluid_Velocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Surrounding_Fluid_Velocity", resourceCulture);
             }
         }
         
@@ -489,7 +489,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Temperature {
             get {
-                return ResourceManager.GetString("SV_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Temperature", resourceCulture);
             }
         }
         
@@ -498,7 +498,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Temperature_differential {
             get {
-                return ResourceManager.GetString("SV_Temperature_differential", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Temperature_differential", resourceCulture);
             }
         }
         
@@ -507,7 +507,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Time {
             get {
-                return ResourceManager.GetString("SV_Time", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Time", resourceCulture);
             }
         }
         
@@ -516,7 +516,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Tolerance {
             get {
-                return ResourceManager.GetString("SV_Tolerance", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Tolerance", resourceCulture);
             }
         }
         
@@ -525,7 +525,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_TotalPower {
             get {
-                return ResourceManager.GetString("SV_TotalPower", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_TotalPower", resourceCulture);
             }
         }
         
@@ -534,7 +534,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Tuning_Factor {
             get {
-                return ResourceManager.GetString("SV_Tuning_Factor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Tuning_Factor", resourceCulture);
             }
         }
         
@@ -543,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Upstream_Pipe_ID {
             get {
-                return ResourceManager.GetString("SV_Upstream_Pipe_ID", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Upstream_Pipe_ID", resourceCulture);
             }
         }
         
@@ -552,7 +552,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Valve_port_diameter {
             get {
-                return ResourceManager.GetString("SV_Valve_port_diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Valve_port_diameter", resourceCulture);
             }
         }
         
@@ -561,7 +561,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Valve_Position {
             get {
-                return ResourceManager.GetString("SV_Valve_Position", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Valve_Position", resourceCulture);
             }
         }
         
@@ -570,7 +570,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Vogel_Coefficient {
             get {
-                return ResourceManager.GetString("SV_Vogel_Coefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Vogel_Coefficient", resourceCulture);
             }
         }
         
@@ -579,7 +579,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Wall_Thickness {
             get {
-                return ResourceManager.GetString("SV_Wall_Thickness", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Wall_Thickness", resourceCulture);
             }
         }
         
@@ -588,7 +588,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Water_Cut {
             get {
-                return ResourceManager.GetString("SV_Water_Cut", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Water_Cut", resourceCulture);
             }
         }
         
@@ -597,7 +597,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Water_Specific_Gravity {
             get {
-                return ResourceManager.GetString("SV_Water_Specific_Gravity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Water_Specific_Gravity", resourceCulture);
             }
         }
         
@@ -606,7 +606,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SV_Well_Length {
             get {
-                return ResourceManager.GetString("SV_Well_Length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SV_Well_Length", resourceCulture);
             }
         }
         
@@ -615,7 +615,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SymmetryReleaseLicenseFailure {
             get {
-                return ResourceManager.GetString("SymmetryReleaseLicenseFailure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SymmetryReleaseLicenseFailure", resourceCulture);
             }
         }
         
@@ -624,7 +624,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SystemPerformance_CaseRunFinished {
             get {
-                return ResourceManager.GetString("SystemPerformance_CaseRunFinished", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SystemPerformance_CaseRunFinished", resourceCulture);
             }
         }
         
@@ -633,7 +633,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string SystemPerformance_StartRunningCases {
             get {
-                return ResourceManager.GetString("SystemPerformance_StartRunningCases", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("SystemPerformance_StartRunningCases", resourceCulture);
             }
         }
         
@@ -642,7 +642,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string TailPipeLabel {
             get {
-                return ResourceManager.GetString("TailPipeLabel", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("TailPipeLabel", resourceCulture);
             }
         }
         
@@ -651,7 +651,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Temperature {
             get {
-                return ResourceManager.GetString("Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Temperature", resourceCulture);
             }
         }
         
@@ -660,7 +660,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string TemperatureDifference {
             get {
-                return ResourceManager.GetString("TemperatureDifference", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("TemperatureDifference", resourceCulture);
             }
         }
         
@@ -669,7 +669,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string TemperatureDifferential {
             get {
-                return ResourceManager.GetString("TemperatureDifferential", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("TemperatureDifferential", resourceCulture);
             }
         }
         
@@ -678,7 +678,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string TemperatureDrop {
             get {
-                return ResourceManager.GetString("TemperatureDrop", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("TemperatureDrop", resourceCulture);
             }
         }
         
@@ -687,7 +687,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string ThermalData {
             get {
-                return ResourceManager.GetString("ThermalData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ThermalData", resourceCulture);
             }
         }
         
@@ -696,7 +696,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string ToeDrawdown {
             get {
-                return ResourceManager.GetString("ToeDrawdown", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ToeDrawdown", resourceCulture);
             }
         }
         
@@ -705,7 +705,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string ToolTip_UseCasingCatalog {
             get {
-                return ResourceManager.GetString("ToolTip_UseCasingCatalog", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ToolTip_UseCasingCatalog", resourceCulture);
             }
         }
         
@@ -714,7 +714,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string ToolTip_UseTubingCatalog {
             get {
-                return ResourceManager.GetString("ToolTip_UseTubingCatalog", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ToolTip_UseTubingCatalog", resourceCulture);
             }
         }
         
@@ -723,7 +723,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Total_Injection_Gas {
             get {
-                return ResourceManager.GetString("Total_Injection_Gas", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Total_Injection_Gas", resourceCulture);
             }
         }
         
@@ -732,7 +732,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Total_Injection_Gas_SN {
             get {
-                return ResourceManager.GetString("Total_Injection_Gas_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Total_Injection_Gas_SN", resourceCulture);
             }
         }
         
@@ -741,7 +741,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string TotalDistance {
             get {
-                return ResourceManager.GetString("TotalDistance", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("TotalDistance", resourceCulture);
             }
         }
         
@@ -750,7 +750,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string TotalPressureDifference {
             get {
-                return ResourceManager.GetString("TotalPressureDifference", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("TotalPressureDifference", resourceCulture);
             }
         }
         
@@ -759,7 +759,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string TotalVolume {
             get {
-                return ResourceManager.GetString("TotalVolume", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("TotalVolume", resourceCulture);
             }
         }
         
@@ -768,7 +768,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string TotalVolumeRate_Abbreviation {
             get {
-                return ResourceManager.GetString("TotalVolumeRate_Abbreviation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("TotalVolumeRate_Abbreviation", resourceCulture);
             }
         }
         
@@ -777,7 +777,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Type {
             get {
-                return ResourceManager.GetString("Type", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Type", resourceCulture);
             }
         }
         
@@ -786,7 +786,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Unsupported_Downhole_Equipment {
             get {
-                return ResourceManager.GetString("Unsupported_Downhole_Equipment", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Unsupported_Downhole_Equipment", resourceCulture);
             }
         }
     }

@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpdateProductionDataFailedMessage {
             get {
-                return ResourceManager.GetString("UpdateProductionDataFailedMessage", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpdateProductionDataFailedMessage", resourceCulture);
             }
         }
         
@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Upgrade_To_Latest_olgas {
             get {
-                return ResourceManager.GetString("Upgrade_To_Latest_olgas", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Upgrade_To_Latest_olgas", resourceCulture);
             }
         }
         
@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Upgrade_To_UType_UserDefined {
             get {
-                return ResourceManager.GetString("Upgrade_To_UType_UserDefined", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Upgrade_To_UType_UserDefined", resourceCulture);
             }
         }
         
@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpgradeInactiveFlowlineMessage {
             get {
-                return ResourceManager.GetString("UpgradeInactiveFlowlineMessage", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpgradeInactiveFlowlineMessage", resourceCulture);
             }
         }
         
@@ -48,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpstreamCoolerDuty {
             get {
-                return ResourceManager.GetString("UpstreamCoolerDuty", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpstreamCoolerDuty", resourceCulture);
             }
         }
         
@@ -57,7 +57,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpstreamDensity {
             get {
-                return ResourceManager.GetString("UpstreamDensity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpstreamDensity", resourceCulture);
             }
         }
         
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpstreamHeatCapacityRatio {
             get {
-                return ResourceManager.GetString("UpstreamHeatCapacityRatio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpstreamHeatCapacityRatio", resourceCulture);
             }
         }
         
@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpstreamMachNumber {
             get {
-                return ResourceManager.GetString("UpstreamMachNumber", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpstreamMachNumber", resourceCulture);
             }
         }
         
@@ -84,7 +84,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpstreamPipeID {
             get {
-                return ResourceManager.GetString("UpstreamPipeID", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpstreamPipeID", resourceCulture);
             }
         }
         
@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpstreamPressure {
             get {
-                return ResourceManager.GetString("UpstreamPressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpstreamPressure", resourceCulture);
             }
         }
         
@@ -102,7 +102,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpstreamSonicVelocity {
             get {
-                return ResourceManager.GetString("UpstreamSonicVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpstreamSonicVelocity", resourceCulture);
             }
         }
         
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpstreamVelocity {
             get {
-                return ResourceManager.GetString("UpstreamVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpstreamVelocity", resourceCulture);
             }
         }
         
@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UpstreamVelocityRatioCritical {
             get {
-                return ResourceManager.GetString("UpstreamVelocityRatioCritical", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UpstreamVelocityRatioCritical", resourceCulture);
             }
         }
         
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string User_Prefix {
             get {
-                return ResourceManager.GetString("User_Prefix", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("User_Prefix", resourceCulture);
             }
         }
         
@@ -138,7 +138,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UValue {
             get {
-                return ResourceManager.GetString("UValue", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UValue", resourceCulture);
             }
         }
         
@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string UValueMultiplier {
             get {
-                return ResourceManager.GetString("UValueMultiplier", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("UValueMultiplier", resourceCulture);
             }
         }
         
@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string ValidateTubularDensity {
             get {
-                return ResourceManager.GetString("ValidateTubularDensity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ValidateTubularDensity", resourceCulture);
             }
         }
         
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation {
             get {
-                return ResourceManager.GetString("Validation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation", resourceCulture);
             }
         }
         
@@ -174,7 +174,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AdvancedWell_Multi_Artificial {
             get {
-                return ResourceManager.GetString("Validation_AdvancedWell_Multi_Artificial", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AdvancedWell_Multi_Artificial", resourceCulture);
             }
         }
         
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AdvancedWell_NotSupportPCPAndRodPump {
             get {
-                return ResourceManager.GetString("Validation_AdvancedWell_NotSupportPCPAndRodPump", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AdvancedWell_NotSupportPCPAndRodPump", resourceCulture);
             }
         }
         
@@ -192,7 +192,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AirTemperature {
             get {
-                return ResourceManager.GetString("Validation_AirTemperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AirTemperature", resourceCulture);
             }
         }
         
@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AnonymousAndSpace {
             get {
-                return ResourceManager.GetString("Validation_AnonymousAndSpace", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AnonymousAndSpace", resourceCulture);
             }
         }
         
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AnonymousConstraintNode {
             get {
-                return ResourceManager.GetString("Validation_AnonymousConstraintNode", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AnonymousConstraintNode", resourceCulture);
             }
         }
         
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AnonymousEquipment {
             get {
-                return ResourceManager.GetString("Validation_AnonymousEquipment", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AnonymousEquipment", resourceCulture);
             }
         }
         
@@ -228,7 +228,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AnonymousFluid {
             get {
-                return ResourceManager.GetString("Validation_AnonymousFluid", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AnonymousFluid", resourceCulture);
             }
         }
         
@@ -237,7 +237,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AnonymousNApoint {
             get {
-                return ResourceManager.GetString("Validation_AnonymousNApoint", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AnonymousNApoint", resourceCulture);
             }
         }
         
@@ -246,7 +246,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AnonymousObject {
             get {
-                return ResourceManager.GetString("Validation_AnonymousObject", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AnonymousObject", resourceCulture);
             }
         }
         
@@ -255,7 +255,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_ArtificialLiftEquipment {
             get {
-                return ResourceManager.GetString("Validation_ArtificialLiftEquipment", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_ArtificialLiftEquipment", resourceCulture);
             }
         }
         
@@ -264,7 +264,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AssociatedFLuid {
             get {
-                return ResourceManager.GetString("Validation_AssociatedFLuid", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AssociatedFLuid", resourceCulture);
             }
         }
         
@@ -273,7 +273,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AtleastGreaterThan {
             get {
-                return ResourceManager.GetString("Validation_AtleastGreaterThan", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AtleastGreaterThan", resourceCulture);
             }
         }
         
@@ -282,7 +282,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AtLeastOneFlowCorrelation {
             get {
-                return ResourceManager.GetString("Validation_AtLeastOneFlowCorrelation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AtLeastOneFlowCorrelation", resourceCulture);
             }
         }
         
@@ -291,7 +291,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_AtLeastOneIsRequired {
             get {
-                return ResourceManager.GetString("Validation_AtLeastOneIsRequired", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_AtLeastOneIsRequired", resourceCulture);
             }
         }
         
@@ -300,7 +300,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BC_AtLeastOneActive {
             get {
-                return ResourceManager.GetString("Validation_BC_AtLeastOneActive", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BC_AtLeastOneActive", resourceCulture);
             }
         }
         
@@ -309,7 +309,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BlackOilFluid {
             get {
-                return ResourceManager.GetString("Validation_BlackOilFluid", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BlackOilFluid", resourceCulture);
             }
         }
         
@@ -318,7 +318,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_Calibration_AtBBP_SatGas {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_Calibration_AtBBP_SatGas", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_Calibration_AtBBP_SatGas", resourceCulture);
             }
         }
         
@@ -327,7 +327,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_Calibration_BelowBBP_GasVisc {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_Calibration_BelowBBP_GasVisc", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_Calibration_BelowBBP_GasVisc", resourceCulture);
             }
         }
         
@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_Calibration_BelowBBP_GasZ {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_Calibration_BelowBBP_GasZ", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_Calibration_BelowBBP_GasZ", resourceCulture);
             }
         }
         
@@ -345,7 +345,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_Calibration_BelowBBP_LiveVisc {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_Calibration_BelowBBP_LiveVisc", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_Calibration_BelowBBP_LiveVisc", resourceCulture);
             }
         }
         
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_CalibrationData {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_CalibrationData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_CalibrationData", resourceCulture);
             }
         }
         
@@ -363,7 +363,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_CalibrationData_AboveBBPDensity {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_AboveBBPDensity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_AboveBBPDensity", resourceCulture);
             }
         }
         
@@ -372,7 +372,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_CalibrationData_AboveBBPOFVF {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_AboveBBPOFVF", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_AboveBBPOFVF", resourceCulture);
             }
         }
         
@@ -381,7 +381,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_CalibrationData_BelowBBPDensity {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_BelowBBPDensity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_BelowBBPDensity", resourceCulture);
             }
         }
         
@@ -390,7 +390,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_CalibrationData_BelowBBPOFVF {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_BelowBBPOFVF", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_BelowBBPOFVF", resourceCulture);
             }
         }
         
@@ -399,7 +399,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_CalibrationData_OilSaturatedGasContent {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_OilSaturatedGasContent", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_CalibrationData_OilSaturatedGasContent", resourceCulture);
             }
         }
         
@@ -408,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_EmulsionData {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_EmulsionData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_EmulsionData", resourceCulture);
             }
         }
         
@@ -417,7 +417,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_GasSG {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_GasSG", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_GasSG", resourceCulture);
             }
         }
         
@@ -426,7 +426,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_GLR {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_GLR", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_GLR", resourceCulture);
             }
         }
         
@@ -435,7 +435,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_LGR {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_LGR", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_LGR", resourceCulture);
             }
         }
         
@@ -444,7 +444,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_ViscosityData {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_ViscosityData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_ViscosityData", resourceCulture);
             }
         }
         
@@ -453,7 +453,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_ViscosityData_DeadOilTable_Temperature {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_ViscosityData_DeadOilTable_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_ViscosityData_DeadOilTable_Temperature", resourceCulture);
             }
         }
         
@@ -462,7 +462,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_ViscosityData_DeadOilTable_Viscosity {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_ViscosityData_DeadOilTable_Viscosity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_ViscosityData_DeadOilTable_Viscosity", resourceCulture);
             }
         }
         
@@ -471,7 +471,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BOFluid_ViscosityPointUserTable {
             get {
-                return ResourceManager.GetString("Validation_BOFluid_ViscosityPointUserTable", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BOFluid_ViscosityPointUserTable", resourceCulture);
             }
         }
         
@@ -480,7 +480,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Borehole_HeatTransfer {
             get {
-                return ResourceManager.GetString("Validation_Borehole_HeatTransfer", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Borehole_HeatTransfer", resourceCulture);
             }
         }
         
@@ -489,7 +489,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Borehole_HeatTransfer_MD {
             get {
-                return ResourceManager.GetString("Validation_Borehole_HeatTransfer_MD", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Borehole_HeatTransfer_MD", resourceCulture);
             }
         }
         
@@ -498,7 +498,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Borehole_HeatTransfer_Temperature {
             get {
-                return ResourceManager.GetString("Validation_Borehole_HeatTransfer_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Borehole_HeatTransfer_Temperature", resourceCulture);
             }
         }
         
@@ -507,7 +507,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Borehole_HeatTransfer_TVD {
             get {
-                return ResourceManager.GetString("Validation_Borehole_HeatTransfer_TVD", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Borehole_HeatTransfer_TVD", resourceCulture);
             }
         }
         
@@ -516,7 +516,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Borehole_HeatTransfer_U {
             get {
-                return ResourceManager.GetString("Validation_Borehole_HeatTransfer_U", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Borehole_HeatTransfer_U", resourceCulture);
             }
         }
         
@@ -525,7 +525,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BoreholeDiameter_DamgedZone {
             get {
-                return ResourceManager.GetString("Validation_BoreholeDiameter_DamgedZone", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BoreholeDiameter_DamgedZone", resourceCulture);
             }
         }
         
@@ -534,7 +534,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BoreholeHeatTransferSurveyTwoPoints {
             get {
-                return ResourceManager.GetString("Validation_BoreholeHeatTransferSurveyTwoPoints", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BoreholeHeatTransferSurveyTwoPoints", resourceCulture);
             }
         }
         
@@ -543,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BorelholeHeatTransfer_FirstRowNeedsValue {
             get {
-                return ResourceManager.GetString("Validation_BorelholeHeatTransfer_FirstRowNeedsValue", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BorelholeHeatTransfer_FirstRowNeedsValue", resourceCulture);
             }
         }
         
@@ -552,7 +552,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BorelholeHeatTransfer_LastRowNeedsValue {
             get {
-                return ResourceManager.GetString("Validation_BorelholeHeatTransfer_LastRowNeedsValue", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BorelholeHeatTransfer_LastRowNeedsValue", resourceCulture);
             }
         }
         
@@ -561,7 +561,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BoundaryConditions {
             get {
-                return ResourceManager.GetString("Validation_BoundaryConditions", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BoundaryConditions", resourceCulture);
             }
         }
         
@@ -570,7 +570,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_BranchEnd {
             get {
-                return ResourceManager.GetString("Validation_BranchEnd", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_BranchEnd", resourceCulture);
             }
         }
         
@@ -579,7 +579,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_CalibrationFactor {
             get {
-                return ResourceManager.GetString("Validation_CalibrationFactor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_CalibrationFactor", resourceCulture);
             }
         }
         /// <summary>
@@ -587,7 +587,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_CheckValve {
             get {
-                return ResourceManager.GetString("Validation_CheckValve", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_CheckValve", resourceCulture);
             }
         }
         /// <summary>
@@ -595,7 +595,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Choke {
             get {
-                return ResourceManager.GetString("Validation_Choke", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Choke", resourceCulture);
             }
         }
         /// <summary>
@@ -603,7 +603,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Choke_UpstreamPipeID {
             get {
-                return ResourceManager.GetString("Validation_Choke_UpstreamPipeID", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Choke_UpstreamPipeID", resourceCulture);
             }
         }
         /// <summary>
@@ -611,7 +611,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Choke_UpstreamPipeID_Unsolvable {
             get {
-                return ResourceManager.GetString("Validation_Choke_UpstreamPipeID_Unsolvable", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Choke_UpstreamPipeID_Unsolvable", resourceCulture);
             }
         }
         /// <summary>
@@ -619,7 +619,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_ClosedPortsMustNotBeConnected {
             get {
-                return ResourceManager.GetString("Validation_ClosedPortsMustNotBeConnected", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_ClosedPortsMustNotBeConnected", resourceCulture);
             }
         }
         /// <summary>
@@ -627,7 +627,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Colon {
             get {
-                return ResourceManager.GetString("Validation_Colon", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Colon", resourceCulture);
             }
         }
         /// <summary>
@@ -635,7 +635,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Completion_CompletionsCannotOverlap {
             get {
-                return ResourceManager.GetString("Validation_Completion_CompletionsCannotOverlap", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Completion_CompletionsCannotOverlap", resourceCulture);
             }
         }
         /// <summary>
@@ -643,7 +643,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Completion_Depth {
             get {
-                return ResourceManager.GetString("Validation_Completion_Depth", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Completion_Depth", resourceCulture);
             }
         }
         /// <summary>
@@ -651,7 +651,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Completion_GasCompletionLiquidFluid {
             get {
-                return ResourceManager.GetString("Validation_Completion_GasCompletionLiquidFluid", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Completion_GasCompletionLiquidFluid", resourceCulture);
             }
         }
         /// <summary>
@@ -659,7 +659,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Completion_IDrelation {
             get {
-                return ResourceManager.GetString("Validation_Completion_IDrelation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Completion_IDrelation", resourceCulture);
             }
         }
     }

@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Operation_NoProducer", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Operation_NoProducer", resourceCulture);
             }
         }
 
@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Operation_NumberOfValidValves", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Operation_NumberOfValidValves", resourceCulture);
             }
         }
 
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Operation_Producer", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Operation_Producer", resourceCulture);
             }
         }
 
@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Operation_ProducerInactive", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Operation_ProducerInactive", resourceCulture);
             }
         }
 
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_OverrideFLuid", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_OverrideFLuid", resourceCulture);
             }
         }
 
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PathSeparator", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PathSeparator", resourceCulture);
             }
         }
 
@@ -78,7 +78,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PCP_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PCP_Diameter", resourceCulture);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PCP_DiameterTooLarge", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PCP_DiameterTooLarge", resourceCulture);
             }
         }
 
@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PCP_RodDiameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PCP_RodDiameter", resourceCulture);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PCP_RodDiameterTooLarge", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PCP_RodDiameterTooLarge", resourceCulture);
             }
         }
 
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PerforationAnalysis_Gun_Systems", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PerforationAnalysis_Gun_Systems", resourceCulture);
             }
         }
 
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PerforationAnalysis_Rock_Data", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PerforationAnalysis_Rock_Data", resourceCulture);
             }
         }
 
@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PerforationAnalysis_Wellbore", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PerforationAnalysis_Wellbore", resourceCulture);
             }
         }
 
@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PerforationAnalysisOperation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PerforationAnalysisOperation", resourceCulture);
             }
         }
 
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PerforationGun_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PerforationGun_Diameter", resourceCulture);
             }
         }
 
@@ -177,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PerforationGun_ShotDensity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PerforationGun_ShotDensity", resourceCulture);
             }
         }
 
@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PerforationGun_StandOff", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PerforationGun_StandOff", resourceCulture);
             }
         }
 
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PerforationGun_TooWideToFitInside", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PerforationGun_TooWideToFitInside", resourceCulture);
             }
         }
 
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PerforationGuns", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PerforationGuns", resourceCulture);
             }
         }
 
@@ -221,7 +221,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Pipe", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Pipe", resourceCulture);
             }
         }
 
@@ -233,7 +233,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PipeDeploymentYear_And_CorrosionAssessmentYear", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PipeDeploymentYear_And_CorrosionAssessmentYear", resourceCulture);
             }
         }
 
@@ -244,7 +244,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Pressure", resourceCulture);
             }
         }
 
@@ -255,7 +255,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_ProfileData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_ProfileData", resourceCulture);
             }
         }
 
@@ -266,7 +266,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_CalculatedVariable", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_CalculatedVariable", resourceCulture);
             }
         }
 
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_CalculatedVariable_CustomMinLargerThanMax", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_CalculatedVariable_CustomMinLargerThanMax", resourceCulture);
             }
         }
 
@@ -288,7 +288,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_CalculatedVariable_CustomProperty", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_CalculatedVariable_CustomProperty", resourceCulture);
             }
         }
 
@@ -299,7 +299,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_CalculatedVariable_CustomVariable", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_CalculatedVariable_CustomVariable", resourceCulture);
             }
         }
 
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_CalculatedVariable_NoObject", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_CalculatedVariable_NoObject", resourceCulture);
             }
         }
 
@@ -321,7 +321,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_CalculatedVariable_NoVariable", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_CalculatedVariable_NoVariable", resourceCulture);
             }
         }
 
@@ -332,7 +332,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_CalculatedVariable_UserVariables", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_CalculatedVariable_UserVariables", resourceCulture);
             }
         }
 
@@ -343,7 +343,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_CalculatedVariable_UserVariables_MaxValue", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_CalculatedVariable_UserVariables_MaxValue", resourceCulture);
             }
         }
 
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_CalculatedVariable_UserVariables_MinValue", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_CalculatedVariable_UserVariables_MinValue", resourceCulture);
             }
         }
 
@@ -365,7 +365,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PT_SensitivityData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PT_SensitivityData", resourceCulture);
             }
         }
 
@@ -376,7 +376,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PTprofileOperation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PTprofileOperation", resourceCulture);
             }
         }
 
@@ -387,7 +387,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Pump_Efficiency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Pump_Efficiency", resourceCulture);
             }
         }
 
@@ -399,7 +399,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Pump_OneOfFourRequired", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Pump_OneOfFourRequired", resourceCulture);
             }
         }
 
@@ -410,7 +410,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_PVTFluid", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_PVTFluid", resourceCulture);
             }
         }
 
@@ -421,7 +421,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Riser", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Riser", resourceCulture);
             }
         }
 
@@ -432,7 +432,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Riser_DeviationSurvey_Depth", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Riser_DeviationSurvey_Depth", resourceCulture);
             }
         }
 
@@ -443,7 +443,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Riser_HeatTransfer_AirSection", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Riser_HeatTransfer_AirSection", resourceCulture);
             }
         }
 
@@ -454,7 +454,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Riser_HeatTransfer_AirSection_CurrentVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Riser_HeatTransfer_AirSection_CurrentVelocity", resourceCulture);
             }
         }
 
@@ -465,7 +465,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Riser_HeatTransfer_AirSection_WindSpeed", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Riser_HeatTransfer_AirSection_WindSpeed", resourceCulture);
             }
         }
 
@@ -476,7 +476,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Riser_HeatTransfer_WaterSection", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Riser_HeatTransfer_WaterSection", resourceCulture);
             }
         }
 
@@ -487,7 +487,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Riser_PlatformAndSeabed", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Riser_PlatformAndSeabed", resourceCulture);
             }
         }
 
@@ -498,7 +498,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Riser_Triangle", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Riser_Triangle", resourceCulture);
             }
         }
 
@@ -509,7 +509,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_RodPump", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_RodPump", resourceCulture);
             }
         }
 
@@ -520,7 +520,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_RodPump_GasSeparatorEfficiency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_RodPump_GasSeparatorEfficiency", resourceCulture);
             }
         }
 
@@ -532,7 +532,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_RodPump_RodDiameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_RodPump_RodDiameter", resourceCulture);
             }
         }
 
@@ -543,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_RodPump_RodDiameterTooLarge", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_RodPump_RodDiameterTooLarge", resourceCulture);
             }
         }
 
@@ -554,7 +554,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SelectFlowlineSurveyData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SelectFlowlineSurveyData", resourceCulture);
             }
         }
 
@@ -566,7 +566,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SelectSurveyData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SelectSurveyData", resourceCulture);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SelectWellSurveyData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SelectWellSurveyData", resourceCulture);
             }
         }
 
@@ -588,7 +588,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Sensitivity_NoBaseObject", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Sensitivity_NoBaseObject", resourceCulture);
             }
         }
 
@@ -599,7 +599,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Sensitivity_NoProperty", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Sensitivity_NoProperty", resourceCulture);
             }
         }
 
@@ -610,7 +610,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Sensitivity_NoValid_for_stepwithXAxis", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Sensitivity_NoValid_for_stepwithXAxis", resourceCulture);
             }
         }
 
@@ -621,7 +621,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Sensitivity_NoValidValues", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Sensitivity_NoValidValues", resourceCulture);
             }
         }
 
@@ -632,7 +632,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Sensitivity_NoVar", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Sensitivity_NoVar", resourceCulture);
             }
         }
 
@@ -643,7 +643,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_Sensitivitydata", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Sensitivitydata", resourceCulture);
             }
         }
 
@@ -654,7 +654,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SensitivityVariable_Required_Message", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SensitivityVariable_Required_Message", resourceCulture);
             }
         }
 
@@ -665,7 +665,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SensitivityVariable_Required_PropertyName", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SensitivityVariable_Required_PropertyName", resourceCulture);
             }
         }
 
@@ -676,7 +676,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_ShouldBeStrictlyMonotonic", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_ShouldBeStrictlyMonotonic", resourceCulture);
             }
         }
 
@@ -687,7 +687,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SimulationSensitivity_MaximumNumberOfCases", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSensitivity_MaximumNumberOfCases", resourceCulture);
             }
         }
 
@@ -698,7 +698,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SimulationSensitivity_ValueNumberLimit", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSensitivity_ValueNumberLimit", resourceCulture);
             }
         }
 
@@ -709,7 +709,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SimulationSensitivity_ValuesNumberLimit", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSensitivity_ValuesNumberLimit", resourceCulture);
             }
         }
 
@@ -720,7 +720,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SimulationSettings", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings", resourceCulture);
             }
         }
 
@@ -731,7 +731,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SimulationSettings_AdvancedOptions", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_AdvancedOptions", resourceCulture);
             }
         }
 
@@ -742,7 +742,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Validation_SimulationSettings_CorrosionOptions", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_CorrosionOptions", resourceCulture);
             }
         }
     }

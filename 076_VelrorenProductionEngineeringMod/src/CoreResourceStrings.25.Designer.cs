@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_DefaultFlowCorrelation {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_DefaultFlowCorrelation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_DefaultFlowCorrelation", resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_DefaultHeatTransferOptions {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_DefaultHeatTransferOptions", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_DefaultHeatTransferOptions", resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_DeWaard {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_DeWaard", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_DeWaard", resourceCulture);
             }
         }
         
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_EnvironmentalData {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_EnvironmentalData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_EnvironmentalData", resourceCulture);
             }
         }
         
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_EnvironmentalDataUnique {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_EnvironmentalDataUnique", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_EnvironmentalDataUnique", resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_ErosionOptions {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_ErosionOptions", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_ErosionOptions", resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_FlowCorrelation {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_FlowCorrelation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_FlowCorrelation", resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_HeatTransferOptions {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_HeatTransferOptions", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_HeatTransferOptions", resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_MAOPOptions {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_MAOPOptions", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_MAOPOptions", resourceCulture);
             }
         }
         
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_PipelineIntegrity {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_PipelineIntegrity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_PipelineIntegrity", resourceCulture);
             }
         }
         
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SimulationSettings_UserExtensions {
             get {
-                return ResourceManager.GetString("Validation_SimulationSettings_UserExtensions", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SimulationSettings_UserExtensions", resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SingleBranch_SourcePressureRequired {
             get {
-                return ResourceManager.GetString("Validation_SingleBranch_SourcePressureRequired", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SingleBranch_SourcePressureRequired", resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SingleBranch_SourceProducer {
             get {
-                return ResourceManager.GetString("Validation_SingleBranch_SourceProducer", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SingleBranch_SourceProducer", resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SingleBranch_SourceTemperatureRequired {
             get {
-                return ResourceManager.GetString("Validation_SingleBranch_SourceTemperatureRequired", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SingleBranch_SourceTemperatureRequired", resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SingleBranchSimulation_InvalidFluids {
             get {
-                return ResourceManager.GetString("Validation_SingleBranchSimulation_InvalidFluids", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SingleBranchSimulation_InvalidFluids", resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SinglePhaseFlowCorrelation {
             get {
-                return ResourceManager.GetString("Validation_SinglePhaseFlowCorrelation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SinglePhaseFlowCorrelation", resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SinglephaseSeparator {
             get {
-                return ResourceManager.GetString("Validation_SinglephaseSeparator", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SinglephaseSeparator", resourceCulture);
             }
         }
         
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Sink {
             get {
-                return ResourceManager.GetString("Validation_Sink", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Sink", resourceCulture);
             }
         }
         
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Sliding_Sleeve_Can_Only_Be_Placed_On_Tail_Pipe {
             get {
-                return ResourceManager.GetString("Validation_Sliding_Sleeve_Can_Only_Be_Placed_On_Tail_Pipe", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Sliding_Sleeve_Can_Only_Be_Placed_On_Tail_Pipe", resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Source {
             get {
-                return ResourceManager.GetString("Validation_Source", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Source", resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Source_PQdata {
             get {
-                return ResourceManager.GetString("Validation_Source_PQdata", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Source_PQdata", resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Source_PQdata_GasFlowrate {
             get {
-                return ResourceManager.GetString("Validation_Source_PQdata_GasFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Source_PQdata_GasFlowrate", resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Source_PQdata_LiquidFlowrate {
             get {
-                return ResourceManager.GetString("Validation_Source_PQdata_LiquidFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Source_PQdata_LiquidFlowrate", resourceCulture);
             }
         }
         
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Source_PQdata_MassFlowrate {
             get {
-                return ResourceManager.GetString("Validation_Source_PQdata_MassFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Source_PQdata_MassFlowrate", resourceCulture);
             }
         }
         
@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Source_PQdata_PQAtLeastTwoRows {
             get {
-                return ResourceManager.GetString("Validation_Source_PQdata_PQAtLeastTwoRows", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Source_PQdata_PQAtLeastTwoRows", resourceCulture);
             }
         }
         
@@ -241,7 +241,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Source_PQdata_PQNoMoreThan30Rows {
             get {
-                return ResourceManager.GetString("Validation_Source_PQdata_PQNoMoreThan30Rows", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Source_PQdata_PQNoMoreThan30Rows", resourceCulture);
             }
         }
         
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Source_PQdata_Pressure {
             get {
-                return ResourceManager.GetString("Validation_Source_PQdata_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Source_PQdata_Pressure", resourceCulture);
             }
         }
         
@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Space {
             get {
-                return ResourceManager.GetString("Validation_Space", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Space", resourceCulture);
             }
         }
         
@@ -268,7 +268,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SpacingTypeLabel {
             get {
-                return ResourceManager.GetString("Validation_SpacingTypeLabel", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SpacingTypeLabel", resourceCulture);
             }
         }
         
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SpacingTypeMessage {
             get {
-                return ResourceManager.GetString("Validation_SpacingTypeMessage", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SpacingTypeMessage", resourceCulture);
             }
         }
         
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SpecialPropertyDisplayName_OuterDiameter {
             get {
-                return ResourceManager.GetString("Validation_SpecialPropertyDisplayName_OuterDiameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SpecialPropertyDisplayName_OuterDiameter", resourceCulture);
             }
         }
         
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SpecialPropertyDisplayName_OuterPipeOutsideDiameter {
             get {
-                return ResourceManager.GetString("Validation_SpecialPropertyDisplayName_OuterPipeOutsideDiameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SpecialPropertyDisplayName_OuterPipeOutsideDiameter", resourceCulture);
             }
         }
         
@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SpecialPropertyDisplayName_OuterPipeWallThickness {
             get {
-                return ResourceManager.GetString("Validation_SpecialPropertyDisplayName_OuterPipeWallThickness", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SpecialPropertyDisplayName_OuterPipeWallThickness", resourceCulture);
             }
         }
         
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SpecialPropertyDisplayName_WallThickness {
             get {
-                return ResourceManager.GetString("Validation_SpecialPropertyDisplayName_WallThickness", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SpecialPropertyDisplayName_WallThickness", resourceCulture);
             }
         }
         
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SpotReport {
             get {
-                return ResourceManager.GetString("Validation_SpotReport", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SpotReport", resourceCulture);
             }
         }
         
@@ -331,7 +331,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Study {
             get {
-                return ResourceManager.GetString("Validation_Study", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Study", resourceCulture);
             }
         }
         
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SurveyProfile_MD_ShouldBeStrictlyIncreasing {
             get {
-                return ResourceManager.GetString("Validation_SurveyProfile_MD_ShouldBeStrictlyIncreasing", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SurveyProfile_MD_ShouldBeStrictlyIncreasing", resourceCulture);
             }
         }
         
@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SurveyProfile_ThreePhase_AtLeastOnePropertyRequired {
             get {
-                return ResourceManager.GetString("Validation_SurveyProfile_ThreePhase_AtLeastOnePropertyRequired", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SurveyProfile_ThreePhase_AtLeastOnePropertyRequired", resourceCulture);
             }
         }
         
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SurveyProfile_TwoPhase_AtLeastOnePropertyRequired {
             get {
-                return ResourceManager.GetString("Validation_SurveyProfile_TwoPhase_AtLeastOnePropertyRequired", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SurveyProfile_TwoPhase_AtLeastOnePropertyRequired", resourceCulture);
             }
         }
         
@@ -367,7 +367,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SystemAnalysisOperation {
             get {
-                return ResourceManager.GetString("Validation_SystemAnalysisOperation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SystemAnalysisOperation", resourceCulture);
             }
         }
         
@@ -376,7 +376,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_SystemPerformanceSimulation {
             get {
-                return ResourceManager.GetString("Validation_SystemPerformanceSimulation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_SystemPerformanceSimulation", resourceCulture);
             }
         }
         
@@ -385,7 +385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Temperature {
             get {
-                return ResourceManager.GetString("Validation_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Temperature", resourceCulture);
             }
         }
         
@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_ThreePhaseSeparator {
             get {
-                return ResourceManager.GetString("Validation_ThreePhaseSeparator", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_ThreePhaseSeparator", resourceCulture);
             }
         }
         
@@ -403,7 +403,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tpa_ThreePhase_Required_Message {
             get {
-                return ResourceManager.GetString("Validation_Tpa_ThreePhase_Required_Message", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tpa_ThreePhase_Required_Message", resourceCulture);
             }
         }
         
@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubular_CollarOD {
             get {
-                return ResourceManager.GetString("Validation_Tubular_CollarOD", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubular_CollarOD", resourceCulture);
             }
         }
         
@@ -421,7 +421,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubular_StandOff {
             get {
-                return ResourceManager.GetString("Validation_Tubular_StandOff", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubular_StandOff", resourceCulture);
             }
         }
         
@@ -430,7 +430,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars {
             get {
-                return ResourceManager.GetString("Validation_Tubulars", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars", resourceCulture);
             }
         }
         
@@ -439,7 +439,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_AdvancedViewMinimumCasingSection {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_AdvancedViewMinimumCasingSection", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_AdvancedViewMinimumCasingSection", resourceCulture);
             }
         }
         
@@ -448,7 +448,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_AdvancedViewMinimumSectionProperty {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_AdvancedViewMinimumSectionProperty", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_AdvancedViewMinimumSectionProperty", resourceCulture);
             }
         }
         
@@ -457,7 +457,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_AdvancedViewMinimumTubingSection {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_AdvancedViewMinimumTubingSection", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_AdvancedViewMinimumTubingSection", resourceCulture);
             }
         }
         
@@ -466,7 +466,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_Annulus_Material_Density {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_Annulus_Material_Density", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_Annulus_Material_Density", resourceCulture);
             }
         }
         
@@ -475,7 +475,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_BasicLinerInfo {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_BasicLinerInfo", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_BasicLinerInfo", resourceCulture);
             }
         }
         
@@ -484,7 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_BasicOpenHoleInfo {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_BasicOpenHoleInfo", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_BasicOpenHoleInfo", resourceCulture);
             }
         }
         
@@ -493,7 +493,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_BasicTubularInfo {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_BasicTubularInfo", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_BasicTubularInfo", resourceCulture);
             }
         }
         
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_BorehoeNull {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_BorehoeNull", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_BorehoeNull", resourceCulture);
             }
         }
         
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_Borehole_Diameter {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_Borehole_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_Borehole_Diameter", resourceCulture);
             }
         }
         
@@ -520,7 +520,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_CannotBeInsideOf {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_CannotBeInsideOf", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_CannotBeInsideOf", resourceCulture);
             }
         }
         
@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_CannotBeLessThanWellHeadDepth {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_CannotBeLessThanWellHeadDepth", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_CannotBeLessThanWellHeadDepth", resourceCulture);
             }
         }
         
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_CannotEndAtTheSameDepth {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_CannotEndAtTheSameDepth", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_CannotEndAtTheSameDepth", resourceCulture);
             }
         }
         
@@ -547,7 +547,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_CannotOverlap {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_CannotOverlap", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_CannotOverlap", resourceCulture);
             }
         }
         
@@ -556,7 +556,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_CasingIdNoLargeEnoughForConcentricTubing {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_CasingIdNoLargeEnoughForConcentricTubing", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_CasingIdNoLargeEnoughForConcentricTubing", resourceCulture);
             }
         }
         
@@ -565,7 +565,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_CasingIdNoLargeEnoughForDualString {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_CasingIdNoLargeEnoughForDualString", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_CasingIdNoLargeEnoughForDualString", resourceCulture);
             }
         }
         
@@ -574,7 +574,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string Validation_Tubulars_CasingNameCannotBeNull {
             get {
-                return ResourceManager.GetString("Validation_Tubulars_CasingNameCannotBeNull", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Validation_Tubulars_CasingNameCannotBeNull", resourceCulture);
             }
         }
     }

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Import_DuplicateEquipment {
             get {
-                return ResourceManager.GetString("Import_DuplicateEquipment", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Import_DuplicateEquipment", resourceCulture);
             }
         }
         
@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Import_GeothermalSurveyIgnored {
             get {
-                return ResourceManager.GetString("Import_GeothermalSurveyIgnored", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Import_GeothermalSurveyIgnored", resourceCulture);
             }
         }
         
@@ -35,7 +35,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Import_NodalPointWarning {
             get {
-                return ResourceManager.GetString("Import_NodalPointWarning", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Import_NodalPointWarning", resourceCulture);
             }
         }
         
@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Import_NoWellstreamOutletWarning {
             get {
-                return ResourceManager.GetString("Import_NoWellstreamOutletWarning", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Import_NoWellstreamOutletWarning", resourceCulture);
             }
         }
         
@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Import_Title {
             get {
-                return ResourceManager.GetString("Import_Title", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Import_Title", resourceCulture);
             }
         }
 
@@ -62,7 +62,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportAdvancedWell {
             get {
-                return ResourceManager.GetString("ImportAdvancedWell", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportAdvancedWell", resourceCulture);
             }
         }
         
@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportedAsFlowline {
             get {
-                return ResourceManager.GetString("ImportedAsFlowline", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportedAsFlowline", resourceCulture);
             }
         }
         
@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportedDataFrom {
             get {
-                return ResourceManager.GetString("ImportedDataFrom", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportedDataFrom", resourceCulture);
             }
         }
         
@@ -89,7 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportedOK {
             get {
-                return ResourceManager.GetString("ImportedOK", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportedOK", resourceCulture);
             }
         }
         
@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportError {
             get {
-                return ResourceManager.GetString("ImportError", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportError", resourceCulture);
             }
         }
         
@@ -107,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportingDataFrom {
             get {
-                return ResourceManager.GetString("ImportingDataFrom", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportingDataFrom", resourceCulture);
             }
         }
         
@@ -116,7 +116,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportingFinished {
             get {
-                return ResourceManager.GetString("ImportingFinished", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportingFinished", resourceCulture);
             }
         }
         
@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportingFlowCorrelations {
             get {
-                return ResourceManager.GetString("ImportingFlowCorrelations", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportingFlowCorrelations", resourceCulture);
             }
         }
         
@@ -134,7 +134,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportingFluids {
             get {
-                return ResourceManager.GetString("ImportingFluids", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportingFluids", resourceCulture);
             }
         }
         
@@ -143,7 +143,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportingModel {
             get {
-                return ResourceManager.GetString("ImportingModel", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportingModel", resourceCulture);
             }
         }
         
@@ -152,7 +152,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportingNetwork {
             get {
-                return ResourceManager.GetString("ImportingNetwork", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportingNetwork", resourceCulture);
             }
         }
         
@@ -161,7 +161,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportingObject {
             get {
-                return ResourceManager.GetString("ImportingObject", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportingObject", resourceCulture);
             }
         }
         
@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportingPipesimModel {
             get {
-                return ResourceManager.GetString("ImportingPipesimModel", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportingPipesimModel", resourceCulture);
             }
         }
         
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportingWellErrorContainedCompletionWithoutTubing {
             get {
-                return ResourceManager.GetString("ImportingWellErrorContainedCompletionWithoutTubing", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportingWellErrorContainedCompletionWithoutTubing", resourceCulture);
             }
         }
         
@@ -192,7 +192,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportModelFileError {
             get {
-                return ResourceManager.GetString("ImportModelFileError", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportModelFileError", resourceCulture);
             }
         }
         
@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportMsgMoreThanOneWell {
             get {
-                return ResourceManager.GetString("ImportMsgMoreThanOneWell", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportMsgMoreThanOneWell", resourceCulture);
             }
         }
         
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportMsgNotSingleBrnachModel {
             get {
-                return ResourceManager.GetString("ImportMsgNotSingleBrnachModel", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportMsgNotSingleBrnachModel", resourceCulture);
             }
         }
         
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportMsgNoWellstreamOutlet {
             get {
-                return ResourceManager.GetString("ImportMsgNoWellstreamOutlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportMsgNoWellstreamOutlet", resourceCulture);
             }
         }
         
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportMsgOtherThanBlackOilFluid {
             get {
-                return ResourceManager.GetString("ImportMsgOtherThanBlackOilFluid", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportMsgOtherThanBlackOilFluid", resourceCulture);
             }
         }
         
@@ -238,7 +238,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportMsgUnableToFindModel {
             get {
-                return ResourceManager.GetString("ImportMsgUnableToFindModel", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportMsgUnableToFindModel", resourceCulture);
             }
         }
         
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportMsgUnableToFindWell {
             get {
-                return ResourceManager.GetString("ImportMsgUnableToFindWell", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportMsgUnableToFindWell", resourceCulture);
             }
         }
         
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportMsgUnableToFindWorkspace {
             get {
-                return ResourceManager.GetString("ImportMsgUnableToFindWorkspace", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportMsgUnableToFindWorkspace", resourceCulture);
             }
         }
         
@@ -265,7 +265,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportPipesimModelFailed {
             get {
-                return ResourceManager.GetString("ImportPipesimModelFailed", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportPipesimModelFailed", resourceCulture);
             }
         }
         
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportPipesimModelFinished {
             get {
-                return ResourceManager.GetString("ImportPipesimModelFinished", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportPipesimModelFinished", resourceCulture);
             }
         }
         
@@ -283,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string ImportPipesimModelStarted {
             get {
-                return ResourceManager.GetString("ImportPipesimModelStarted", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ImportPipesimModelStarted", resourceCulture);
             }
         }
         
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Info_PumpInstallationFailed {
             get {
-                return ResourceManager.GetString("Info_PumpInstallationFailed", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Info_PumpInstallationFailed", resourceCulture);
             }
         }
         
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Info_PumpInstallationSuccessfull {
             get {
-                return ResourceManager.GetString("Info_PumpInstallationSuccessfull", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Info_PumpInstallationSuccessfull", resourceCulture);
             }
         }
         
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Injection {
             get {
-                return ResourceManager.GetString("Injection", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Injection", resourceCulture);
             }
         }
         
@@ -319,7 +319,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Injection_valve_port_diameter {
             get {
-                return ResourceManager.GetString("Injection_valve_port_diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Injection_valve_port_diameter", resourceCulture);
             }
         }
         
@@ -328,7 +328,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Injection_valve_port_diameter_SN {
             get {
-                return ResourceManager.GetString("Injection_valve_port_diameter_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Injection_valve_port_diameter_SN", resourceCulture);
             }
         }
         
@@ -337,7 +337,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InjectionPoint {
             get {
-                return ResourceManager.GetString("InjectionPoint", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InjectionPoint", resourceCulture);
             }
         }
         
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InletFlowrate_Abbreviation {
             get {
-                return ResourceManager.GetString("InletFlowrate_Abbreviation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InletFlowrate_Abbreviation", resourceCulture);
             }
         }
         
@@ -355,7 +355,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InletPressure {
             get {
-                return ResourceManager.GetString("InletPressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InletPressure", resourceCulture);
             }
         }
         
@@ -364,7 +364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InletPressureDerivativeOfFlowrate {
             get {
-                return ResourceManager.GetString("InletPressureDerivativeOfFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InletPressureDerivativeOfFlowrate", resourceCulture);
             }
         }
         
@@ -373,7 +373,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InletPressureDerivativeOfOutletPressure {
             get {
-                return ResourceManager.GetString("InletPressureDerivativeOfOutletPressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InletPressureDerivativeOfOutletPressure", resourceCulture);
             }
         }
         
@@ -382,7 +382,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InletTemperature {
             get {
-                return ResourceManager.GetString("InletTemperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InletTemperature", resourceCulture);
             }
         }
         
@@ -391,7 +391,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Input_GLRGORLGROGR {
             get {
-                return ResourceManager.GetString("Input_GLRGORLGROGR", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Input_GLRGORLGROGR", resourceCulture);
             }
         }
         
@@ -400,7 +400,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Input_GLRGORLGROGR_SN {
             get {
-                return ResourceManager.GetString("Input_GLRGORLGROGR_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Input_GLRGORLGROGR_SN", resourceCulture);
             }
         }
         
@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InputGasFlowrate {
             get {
-                return ResourceManager.GetString("InputGasFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InputGasFlowrate", resourceCulture);
             }
         }
         
@@ -418,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InputLiquidFlowrate {
             get {
-                return ResourceManager.GetString("InputLiquidFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InputLiquidFlowrate", resourceCulture);
             }
         }
         
@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InputOilFlowrate {
             get {
-                return ResourceManager.GetString("InputOilFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InputOilFlowrate", resourceCulture);
             }
         }
         
@@ -436,7 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InputTotalMassFlowrate {
             get {
-                return ResourceManager.GetString("InputTotalMassFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InputTotalMassFlowrate", resourceCulture);
             }
         }
         
@@ -445,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InputWaterFlowrate {
             get {
-                return ResourceManager.GetString("InputWaterFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InputWaterFlowrate", resourceCulture);
             }
         }
         
@@ -454,7 +454,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InternalError {
             get {
-                return ResourceManager.GetString("InternalError", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InternalError", resourceCulture);
             }
         }
         
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InvalidConnectionBetweenBoundaryNodes {
             get {
-                return ResourceManager.GetString("InvalidConnectionBetweenBoundaryNodes", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InvalidConnectionBetweenBoundaryNodes", resourceCulture);
             }
         }
         
@@ -472,7 +472,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InvalidFlowlineConnection {
             get {
-                return ResourceManager.GetString("InvalidFlowlineConnection", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InvalidFlowlineConnection", resourceCulture);
             }
         }
         
@@ -481,7 +481,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InvalidPluginLibrary {
             get {
-                return ResourceManager.GetString("InvalidPluginLibrary", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InvalidPluginLibrary", resourceCulture);
             }
         }
         
@@ -495,7 +495,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InvalidPluginType {
             get {
-                return ResourceManager.GetString("InvalidPluginType", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InvalidPluginType", resourceCulture);
             }
         }
         
@@ -504,7 +504,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InvalidWellXLocation {
             get {
-                return ResourceManager.GetString("InvalidWellXLocation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InvalidWellXLocation", resourceCulture);
             }
         }
         
@@ -513,7 +513,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InvalidWellYLocation {
             get {
-                return ResourceManager.GetString("InvalidWellYLocation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InvalidWellYLocation", resourceCulture);
             }
         }
         
@@ -528,7 +528,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InvalidWellYLocation2 {
             get {
-                return ResourceManager.GetString("InvalidWellYLocation2", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InvalidWellYLocation2", resourceCulture);
             }
         }
         
@@ -537,7 +537,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InvalidWellZLocation {
             get {
-                return ResourceManager.GetString("InvalidWellZLocation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InvalidWellZLocation", resourceCulture);
             }
         }
         
@@ -546,7 +546,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string InversionPoint {
             get {
-                return ResourceManager.GetString("InversionPoint", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("InversionPoint", resourceCulture);
             }
         }
         
@@ -555,7 +555,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Junction {
             get {
-                return ResourceManager.GetString("Junction", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Junction", resourceCulture);
             }
         }
         
@@ -564,7 +564,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string KeepStreamDensity {
             get {
-                return ResourceManager.GetString("KeepStreamDensity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("KeepStreamDensity", resourceCulture);
             }
         }
         
@@ -579,7 +579,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LedaFlow_pm_upgrade {
             get {
-                return ResourceManager.GetString("LedaFlow_pm_upgrade", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LedaFlow_pm_upgrade", resourceCulture);
             }
         }
         
@@ -588,7 +588,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LightOilPlusGasTemplate {
             get {
-                return ResourceManager.GetString("LightOilPlusGasTemplate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LightOilPlusGasTemplate", resourceCulture);
             }
         }
         
@@ -597,7 +597,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LimitedBy {
             get {
-                return ResourceManager.GetString("LimitedBy", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LimitedBy", resourceCulture);
             }
         }
         
@@ -606,7 +606,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LiquidFlowrate {
             get {
-                return ResourceManager.GetString("LiquidFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LiquidFlowrate", resourceCulture);
             }
         }
         
@@ -615,7 +615,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LiquidHoldup {
             get {
-                return ResourceManager.GetString("LiquidHoldup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LiquidHoldup", resourceCulture);
             }
         }
         
@@ -624,7 +624,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LiquidLoading {
             get {
-                return ResourceManager.GetString("LiquidLoading", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LiquidLoading", resourceCulture);
             }
         }
         
@@ -633,7 +633,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LiquidPhaseFlowCoefficient {
             get {
-                return ResourceManager.GetString("LiquidPhaseFlowCoefficient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LiquidPhaseFlowCoefficient", resourceCulture);
             }
         }
         
@@ -642,7 +642,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LiquidRate {
             get {
-                return ResourceManager.GetString("LiquidRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LiquidRate", resourceCulture);
             }
         }
         
@@ -651,7 +651,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LiquidRateCritical {
             get {
-                return ResourceManager.GetString("LiquidRateCritical", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LiquidRateCritical", resourceCulture);
             }
         }
         
@@ -660,7 +660,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LiquidRemoved {
             get {
-                return ResourceManager.GetString("LiquidRemoved", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LiquidRemoved", resourceCulture);
             }
         }
         
@@ -669,7 +669,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LiquidVelocity {
             get {
-                return ResourceManager.GetString("LiquidVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LiquidVelocity", resourceCulture);
             }
         }
         
@@ -678,7 +678,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string LocalCompositionalTemplateNotSupported {
             get {
-                return ResourceManager.GetString("LocalCompositionalTemplateNotSupported", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("LocalCompositionalTemplateNotSupported", resourceCulture);
             }
         }
         
@@ -687,7 +687,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MapService_CRS {
             get {
-                return ResourceManager.GetString("MapService_CRS", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MapService_CRS", resourceCulture);
             }
         }
         
@@ -696,7 +696,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MapService_Format {
             get {
-                return ResourceManager.GetString("MapService_Format", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MapService_Format", resourceCulture);
             }
         }
         
@@ -705,7 +705,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MapService_Layers {
             get {
-                return ResourceManager.GetString("MapService_Layers", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MapService_Layers", resourceCulture);
             }
         }
         
@@ -714,7 +714,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MapService_Name {
             get {
-                return ResourceManager.GetString("MapService_Name", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MapService_Name", resourceCulture);
             }
         }
         
@@ -723,7 +723,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MapService_Password {
             get {
-                return ResourceManager.GetString("MapService_Password", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MapService_Password", resourceCulture);
             }
         }
         
@@ -732,7 +732,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MapService_Type {
             get {
-                return ResourceManager.GetString("MapService_Type", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MapService_Type", resourceCulture);
             }
         }
         
@@ -741,7 +741,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MapService_URL {
             get {
-                return ResourceManager.GetString("MapService_URL", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MapService_URL", resourceCulture);
             }
         }
         
@@ -750,7 +750,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MapService_User {
             get {
-                return ResourceManager.GetString("MapService_User", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MapService_User", resourceCulture);
             }
         }
         
@@ -759,7 +759,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MapService_Version {
             get {
-                return ResourceManager.GetString("MapService_Version", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MapService_Version", resourceCulture);
             }
         }
         
@@ -768,7 +768,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MassFlowrate {
             get {
-                return ResourceManager.GetString("MassFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MassFlowrate", resourceCulture);
             }
         }
         
@@ -777,7 +777,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MassRate {
             get {
-                return ResourceManager.GetString("MassRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MassRate", resourceCulture);
             }
         }
         
@@ -786,7 +786,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MassRateCritical {
             get {
-                return ResourceManager.GetString("MassRateCritical", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MassRateCritical", resourceCulture);
             }
         }
         
@@ -795,7 +795,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MassRateRemoved {
             get {
-                return ResourceManager.GetString("MassRateRemoved", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MassRateRemoved", resourceCulture);
             }
         }
         
@@ -804,7 +804,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MasterComponentList {
             get {
-                return ResourceManager.GetString("MasterComponentList", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MasterComponentList", resourceCulture);
             }
         }
         
@@ -813,7 +813,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string Max_Abbrevation {
             get {
-                return ResourceManager.GetString("Max_Abbrevation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Max_Abbrevation", resourceCulture);
             }
         }
         
@@ -822,7 +822,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MaxErosionVelocity {
             get {
-                return ResourceManager.GetString("MaxErosionVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MaxErosionVelocity", resourceCulture);
             }
         }
         
@@ -831,7 +831,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MaxErosionVelocityRatio {
             get {
-                return ResourceManager.GetString("MaxErosionVelocityRatio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MaxErosionVelocityRatio", resourceCulture);
             }
         }
         
@@ -840,7 +840,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MaxFluidVelocity {
             get {
-                return ResourceManager.GetString("MaxFluidVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MaxFluidVelocity", resourceCulture);
             }
         }
         
@@ -849,7 +849,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MaxGasVelocity {
             get {
-                return ResourceManager.GetString("MaxGasVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MaxGasVelocity", resourceCulture);
             }
         }
         
@@ -858,7 +858,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static string MaxLiquidVelocity {
             get {
-                return ResourceManager.GetString("MaxLiquidVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MaxLiquidVelocity", resourceCulture);
             }
         }
     }

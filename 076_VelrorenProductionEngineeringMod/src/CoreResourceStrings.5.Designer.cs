@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MaxMeanVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MaxMeanVelocity", resourceCulture);
             }
         }
         
@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MaxPressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MaxPressure", resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MaxRatioCritical", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MaxRatioCritical", resourceCulture);
             }
         }
         
@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MdbImporterrHostNotFound", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MdbImporterrHostNotFound", resourceCulture);
             }
         }
         
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MeanVelocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MeanVelocity", resourceCulture);
             }
         }
         
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Message_EngineBusy", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Message_EngineBusy", resourceCulture);
             }
         }
         
@@ -78,7 +78,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Message_OperationNotSet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Message_OperationNotSet", resourceCulture);
             }
         }
         
@@ -89,7 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Min_Abbrevation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Min_Abbrevation", resourceCulture);
             }
         }
         
@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MinimumFlowingPressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MinimumFlowingPressure", resourceCulture);
             }
         }
         
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MissingCondition", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MissingCondition", resourceCulture);
             }
         }
         
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Model", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Model", resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("ModelImportWarning", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ModelImportWarning", resourceCulture);
             }
         }
         
@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("ModelItemType_FlowCorrelation_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ModelItemType_FlowCorrelation_SN", resourceCulture);
             }
         }
         
@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("ModelItemType_NodalPoint_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("ModelItemType_NodalPoint_SN", resourceCulture);
             }
         }
         
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MotorCurrent", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MotorCurrent", resourceCulture);
             }
         }
         
@@ -177,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MotorEfficiency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MotorEfficiency", resourceCulture);
             }
         }
         
@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MotorLoad", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MotorLoad", resourceCulture);
             }
         }
         
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MotorPowerFactor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MotorPowerFactor", resourceCulture);
             }
         }
         
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MotorVoltage", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MotorVoltage", resourceCulture);
             }
         }
         
@@ -221,7 +221,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MPIExecNotFound", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MPIExecNotFound", resourceCulture);
             }
         }
         
@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MultiflashComponent_DataLoss", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MultiflashComponent_DataLoss", resourceCulture);
             }
         }
         
@@ -243,7 +243,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MultiflashReleaseLicenseFailure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MultiflashReleaseLicenseFailure", resourceCulture);
             }
         }
         
@@ -254,7 +254,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MultiPointingWarning", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MultiPointingWarning", resourceCulture);
             }
         }
         
@@ -265,7 +265,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("N2Contaminants", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("N2Contaminants", resourceCulture);
             }
         }
         
@@ -276,7 +276,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("Name", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("Name", resourceCulture);
             }
         }
         
@@ -287,7 +287,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("NetworkEditorCopyEquipement", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("NetworkEditorCopyEquipement", resourceCulture);
             }
         }
         
@@ -298,7 +298,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("NetworkEditorCopyEquipementFirst", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("NetworkEditorCopyEquipementFirst", resourceCulture);
             }
         }
         
@@ -309,7 +309,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("NetworkEditorInsertEquipement", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("NetworkEditorInsertEquipement", resourceCulture);
             }
         }
         
@@ -320,7 +320,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("NewWorkspace", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("NewWorkspace", resourceCulture);
             }
         }
         
@@ -331,7 +331,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("NoFlowPathFound", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("NoFlowPathFound", resourceCulture);
             }
         }
         
@@ -342,7 +342,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("NoProfileData", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("NoProfileData", resourceCulture);
             }
         }
         
@@ -353,7 +353,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("NoUniqueMapping_Message", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("NoUniqueMapping_Message", resourceCulture);
             }
         }
         
@@ -364,7 +364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("NullResultObject", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("NullResultObject", resourceCulture);
             }
         }
         
@@ -375,7 +375,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("NumHydraulicFrac", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("NumHydraulicFrac", resourceCulture);
             }
         }
         
@@ -386,7 +386,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OilHoldup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OilHoldup", resourceCulture);
             }
         }
         
@@ -397,7 +397,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OilSG", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OilSG", resourceCulture);
             }
         }
         
@@ -408,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("MelteToPumpModel", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("MelteToPumpModel", resourceCulture);
             }
         }
         
@@ -419,7 +419,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OpeningArea", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OpeningArea", resourceCulture);
             }
         }
         
@@ -430,7 +430,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OpeningModel", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OpeningModel", resourceCulture);
             }
         }
         
@@ -441,7 +441,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OperationCancelled", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OperationCancelled", resourceCulture);
             }
         }
         
@@ -452,7 +452,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OperationStatus_All_Fine", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OperationStatus_All_Fine", resourceCulture);
             }
         }
         
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OperationStatus_Gas_flowrate_Is_Not_Set", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OperationStatus_Gas_flowrate_Is_Not_Set", resourceCulture);
             }
         }
         
@@ -474,7 +474,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OperationStatus_Inlet_Pressure_Is_Not_Set", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OperationStatus_Inlet_Pressure_Is_Not_Set", resourceCulture);
             }
         }
         
@@ -485,7 +485,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OperationStatus_Invalid_Operation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OperationStatus_Invalid_Operation", resourceCulture);
             }
         }
         
@@ -496,7 +496,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OperationStatus_Liquid_flowrate_Is_Not_Set", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OperationStatus_Liquid_flowrate_Is_Not_Set", resourceCulture);
             }
         }
         
@@ -507,7 +507,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OperationStatus_Mass_flowrate_Is_Not_Set", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OperationStatus_Mass_flowrate_Is_Not_Set", resourceCulture);
             }
         }
         
@@ -518,7 +518,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OperationStatus_Outlet_Pressure_Is_Not_Set", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OperationStatus_Outlet_Pressure_Is_Not_Set", resourceCulture);
             }
         }
         
@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OperationStatus_Producer_Is_Not_Specified", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OperationStatus_Producer_Is_Not_Specified", resourceCulture);
             }
         }
         
@@ -540,7 +540,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerAtLeastOneControlVariableMessage", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerAtLeastOneControlVariableMessage", resourceCulture);
             }
         }
         
@@ -551,7 +551,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerInitialChokeSize", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerInitialChokeSize", resourceCulture);
             }
         }
         
@@ -562,7 +562,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerInitialChokeSizeTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerInitialChokeSizeTooltip", resourceCulture);
             }
         }
         
@@ -573,7 +573,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerInitialESP_Frequency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerInitialESP_Frequency", resourceCulture);
             }
         }
         
@@ -584,7 +584,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerInitialESP_FrequencyTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerInitialESP_FrequencyTooltip", resourceCulture);
             }
         }
         
@@ -595,7 +595,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerInitialInjectionGas", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerInitialInjectionGas", resourceCulture);
             }
         }
         
@@ -606,7 +606,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerInitialInjectionGasTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerInitialInjectionGasTooltip", resourceCulture);
             }
         }
         
@@ -617,7 +617,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerInitialPCP_Speed", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerInitialPCP_Speed", resourceCulture);
             }
         }
         
@@ -628,7 +628,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerInitialPCP_SpeedTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerInitialPCP_SpeedTooltip", resourceCulture);
             }
         }
         
@@ -639,7 +639,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OptimizerMinimumTwoControlledWellsMessage", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OptimizerMinimumTwoControlledWellsMessage", resourceCulture);
             }
         }
         
@@ -650,7 +650,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OutletFlowrate_Abbreviation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OutletFlowrate_Abbreviation", resourceCulture);
             }
         }
         
@@ -661,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OutletPressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OutletPressure", resourceCulture);
             }
         }
         
@@ -672,7 +672,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OutletPressureDerivativeOfFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OutletPressureDerivativeOfFlowrate", resourceCulture);
             }
         }
         
@@ -683,7 +683,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OutputGasFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OutputGasFlowrate", resourceCulture);
             }
         }
         
@@ -694,7 +694,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OutputLiquidFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OutputLiquidFlowrate", resourceCulture);
             }
         }
         
@@ -705,7 +705,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OutputOilFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OutputOilFlowrate", resourceCulture);
             }
         }
         
@@ -716,7 +716,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OutputPressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OutputPressure", resourceCulture);
             }
         }
         
@@ -727,7 +727,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OutputTotalMassFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OutputTotalMassFlowrate", resourceCulture);
             }
         }
         
@@ -738,7 +738,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OutputWaterFlowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OutputWaterFlowrate", resourceCulture);
             }
         }
         
@@ -749,7 +749,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_10_Slug_Frequency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_10_Slug_Frequency", resourceCulture);
             }
         }
         
@@ -760,7 +760,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_10_Slug_Frequency_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_10_Slug_Frequency_SN", resourceCulture);
             }
         }
         
@@ -771,7 +771,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_10_Slug_Length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_10_Slug_Length", resourceCulture);
             }
         }
         
@@ -782,7 +782,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_10_Slug_Length_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_10_Slug_Length_SN", resourceCulture);
             }
         }
         
@@ -793,7 +793,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_10_Slug_Volume", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_10_Slug_Volume", resourceCulture);
             }
         }
         
@@ -804,7 +804,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_10_Slug_Volume_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_10_Slug_Volume_SN", resourceCulture);
             }
         }
         
@@ -815,7 +815,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_100_Slug_Frequency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_100_Slug_Frequency", resourceCulture);
             }
         }
         
@@ -826,7 +826,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_100_Slug_Frequency_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_100_Slug_Frequency_SN", resourceCulture);
             }
         }
         
@@ -837,7 +837,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_100_Slug_Length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_100_Slug_Length", resourceCulture);
             }
         }
         
@@ -848,7 +848,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_100_Slug_Length_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_100_Slug_Length_SN", resourceCulture);
             }
         }
         
@@ -859,7 +859,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_100_Slug_Volume", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_100_Slug_Volume", resourceCulture);
             }
         }
         
@@ -870,7 +870,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_100_Slug_Volume_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_100_Slug_Volume_SN", resourceCulture);
             }
         }
         
@@ -881,7 +881,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_1000_Slug_Frequency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Frequency", resourceCulture);
             }
         }
         
@@ -892,7 +892,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_1000_Slug_Frequency_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Frequency_SN", resourceCulture);
             }
         }
         
@@ -903,7 +903,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_1000_Slug_Length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Length", resourceCulture);
             }
         }
         
@@ -914,7 +914,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("OV_1_in_1000_Slug_Length_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Length_SN", resourceCulture);
             }
         }
     }

@@ -6,7 +6,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_1_in_1000_Slug_Volume {
             get {
-                return ResourceManager.GetString("OV_1_in_1000_Slug_Volume", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Volume", resourceCulture);
             }
         }
         
@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_1_in_1000_Slug_Volume_SN {
             get {
-                return ResourceManager.GetString("OV_1_in_1000_Slug_Volume_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Volume_SN", resourceCulture);
             }
         }
         
@@ -24,7 +24,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Acceleration_Pressure_Gradient {
             get {
-                return ResourceManager.GetString("OV_Acceleration_Pressure_Gradient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Acceleration_Pressure_Gradient", resourceCulture);
             }
         }
         
@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Acceleration_Pressure_Gradient_SN {
             get {
-                return ResourceManager.GetString("OV_Acceleration_Pressure_Gradient_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Acceleration_Pressure_Gradient_SN", resourceCulture);
             }
         }
         
@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Alhanati_Criterion_1 {
             get {
-                return ResourceManager.GetString("OV_Alhanati_Criterion_1", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Alhanati_Criterion_1", resourceCulture);
             }
         }
         
@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Alhanati_Criterion_1_SN {
             get {
-                return ResourceManager.GetString("OV_Alhanati_Criterion_1_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Alhanati_Criterion_1_SN", resourceCulture);
             }
         }
         
@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Alhanati_Criterion_2 {
             get {
-                return ResourceManager.GetString("OV_Alhanati_Criterion_2", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Alhanati_Criterion_2", resourceCulture);
             }
         }
         
@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Alhanati_Criterion_2_SN {
             get {
-                return ResourceManager.GetString("OV_Alhanati_Criterion_2_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Alhanati_Criterion_2_SN", resourceCulture);
             }
         }
         
@@ -78,7 +78,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_coef__of_expansion {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_coef__of_expansion", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_coef__of_expansion", resourceCulture);
             }
         }
         
@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_coef__of_expansion_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_coef__of_expansion_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_coef__of_expansion_SN", resourceCulture);
             }
         }
         
@@ -96,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_Conductivity {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_Conductivity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_Conductivity", resourceCulture);
             }
         }
         
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_Conductivity_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_Conductivity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_Conductivity_SN", resourceCulture);
             }
         }
         
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_Density {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_Density", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_Density", resourceCulture);
             }
         }
         
@@ -123,7 +123,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_Density_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_Density_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_Density_SN", resourceCulture);
             }
         }
         
@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_Heat_Capacity {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_Heat_Capacity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_Heat_Capacity", resourceCulture);
             }
         }
         
@@ -141,7 +141,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_Heat_Capacity_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_Heat_Capacity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_Heat_Capacity_SN", resourceCulture);
             }
         }
         
@@ -150,7 +150,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_fluid_velocity {
             get {
-                return ResourceManager.GetString("OV_Ambient_fluid_velocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_fluid_velocity", resourceCulture);
             }
         }
         
@@ -159,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_fluid_velocity_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_fluid_velocity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_fluid_velocity_SN", resourceCulture);
             }
         }
         
@@ -168,7 +168,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_Viscosity {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_Viscosity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_Viscosity", resourceCulture);
             }
         }
         
@@ -177,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Fluid_Viscosity_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_Fluid_Viscosity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Fluid_Viscosity_SN", resourceCulture);
             }
         }
         
@@ -186,7 +186,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Temperature_at_Node {
             get {
-                return ResourceManager.GetString("OV_Ambient_Temperature_at_Node", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Temperature_at_Node", resourceCulture);
             }
         }
         
@@ -195,7 +195,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_Temperature_at_Node_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_Temperature_at_Node_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_Temperature_at_Node_SN", resourceCulture);
             }
         }
         
@@ -204,7 +204,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_temperature_at_segment_inlet {
             get {
-                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_inlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_inlet", resourceCulture);
             }
         }
         
@@ -213,7 +213,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_temperature_at_segment_inlet_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_inlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_inlet_SN", resourceCulture);
             }
         }
         
@@ -222,7 +222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_temperature_at_segment_mid_point {
             get {
-                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_mid_point", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_mid_point", resourceCulture);
             }
         }
         
@@ -231,7 +231,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_temperature_at_segment_mid_point_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_mid_point_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_mid_point_SN", resourceCulture);
             }
         }
         
@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_temperature_at_segment_outlet {
             get {
-                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_outlet", resourceCulture);
             }
         }
         
@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Ambient_temperature_at_segment_outlet_SN {
             get {
-                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Ambient_temperature_at_segment_outlet_SN", resourceCulture);
             }
         }
         
@@ -258,7 +258,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Annulus_Inside_Diameter {
             get {
-                return ResourceManager.GetString("OV_Annulus_Inside_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Annulus_Inside_Diameter", resourceCulture);
             }
         }
         
@@ -267,7 +267,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Annulus_Inside_Diameter_SN {
             get {
-                return ResourceManager.GetString("OV_Annulus_Inside_Diameter_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Annulus_Inside_Diameter_SN", resourceCulture);
             }
         }
         
@@ -276,7 +276,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Annulus_Outside_Diameter {
             get {
-                return ResourceManager.GetString("OV_Annulus_Outside_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Annulus_Outside_Diameter", resourceCulture);
             }
         }
         
@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Annulus_Outside_Diameter_SN {
             get {
-                return ResourceManager.GetString("OV_Annulus_Outside_Diameter_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Annulus_Outside_Diameter_SN", resourceCulture);
             }
         }
         
@@ -294,7 +294,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Art__Slug_Length_at_Outlet {
             get {
-                return ResourceManager.GetString("OV_Art__Slug_Length_at_Outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Art__Slug_Length_at_Outlet", resourceCulture);
             }
         }
         
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Art__Slug_Length_at_Outlet_SN {
             get {
-                return ResourceManager.GetString("OV_Art__Slug_Length_at_Outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Art__Slug_Length_at_Outlet_SN", resourceCulture);
             }
         }
         
@@ -312,7 +312,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Artificial_Lift_Quantity {
             get {
-                return ResourceManager.GetString("OV_Artificial_Lift_Quantity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Artificial_Lift_Quantity", resourceCulture);
             }
         }
         
@@ -321,7 +321,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Artificial_Lift_Quantity_SN {
             get {
-                return ResourceManager.GetString("OV_Artificial_Lift_Quantity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Artificial_Lift_Quantity_SN", resourceCulture);
             }
         }
         
@@ -330,7 +330,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Artificial_Slug_Length {
             get {
-                return ResourceManager.GetString("OV_Artificial_Slug_Length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Artificial_Slug_Length", resourceCulture);
             }
         }
         
@@ -339,7 +339,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Artificial_Slug_Length_SN {
             get {
-                return ResourceManager.GetString("OV_Artificial_Slug_Length_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Artificial_Slug_Length_SN", resourceCulture);
             }
         }
         
@@ -348,7 +348,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Artificial_Slug_Tail_Velocity {
             get {
-                return ResourceManager.GetString("OV_Artificial_Slug_Tail_Velocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Artificial_Slug_Tail_Velocity", resourceCulture);
             }
         }
         
@@ -357,7 +357,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Artificial_Slug_Tail_Velocity_SN {
             get {
-                return ResourceManager.GetString("OV_Artificial_Slug_Tail_Velocity_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Artificial_Slug_Tail_Velocity_SN", resourceCulture);
             }
         }
         
@@ -366,7 +366,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Artificial_Slug_total_DeltaP {
             get {
-                return ResourceManager.GetString("OV_Artificial_Slug_total_DeltaP", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Artificial_Slug_total_DeltaP", resourceCulture);
             }
         }
         
@@ -375,7 +375,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Artificial_Slug_total_DeltaP_SN {
             get {
-                return ResourceManager.GetString("OV_Artificial_Slug_total_DeltaP_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Artificial_Slug_total_DeltaP_SN", resourceCulture);
             }
         }
         
@@ -384,7 +384,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Asphaltene_Formation_Temperature {
             get {
-                return ResourceManager.GetString("OV_Asphaltene_Formation_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Asphaltene_Formation_Temperature", resourceCulture);
             }
         }
         
@@ -393,7 +393,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Asphaltene_Formation_Temperature_SN {
             get {
-                return ResourceManager.GetString("OV_Asphaltene_Formation_Temperature_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Asphaltene_Formation_Temperature_SN", resourceCulture);
             }
         }
         
@@ -402,7 +402,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Asphaltene_Sub_Cooling_Delta_Temperature {
             get {
-                return ResourceManager.GetString("OV_Asphaltene_Sub_Cooling_Delta_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Asphaltene_Sub_Cooling_Delta_Temperature", resourceCulture);
             }
         }
         
@@ -411,7 +411,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Asphaltene_Sub_Cooling_Delta_Temperature_SN {
             get {
-                return ResourceManager.GetString("OV_Asphaltene_Sub_Cooling_Delta_Temperature_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Asphaltene_Sub_Cooling_Delta_Temperature_SN", resourceCulture);
             }
         }
         
@@ -420,7 +420,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Average_fluid_density {
             get {
-                return ResourceManager.GetString("OV_Average_fluid_density", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Average_fluid_density", resourceCulture);
             }
         }
         
@@ -429,7 +429,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Average_fluid_density_SN {
             get {
-                return ResourceManager.GetString("OV_Average_fluid_density_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Average_fluid_density_SN", resourceCulture);
             }
         }
         
@@ -438,7 +438,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Average_Gas_P_I_ {
             get {
-                return ResourceManager.GetString("OV_Average_Gas_P_I_", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Average_Gas_P_I_", resourceCulture);
             }
         }
         
@@ -447,7 +447,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Average_Gas_P_I__SN {
             get {
-                return ResourceManager.GetString("OV_Average_Gas_P_I__SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Average_Gas_P_I__SN", resourceCulture);
             }
         }
         
@@ -456,7 +456,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Average_Liquid_P_I_ {
             get {
-                return ResourceManager.GetString("OV_Average_Liquid_P_I_", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Average_Liquid_P_I_", resourceCulture);
             }
         }
         
@@ -465,7 +465,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Average_Liquid_P_I__SN {
             get {
-                return ResourceManager.GetString("OV_Average_Liquid_P_I__SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Average_Liquid_P_I__SN", resourceCulture);
             }
         }
         
@@ -474,7 +474,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Bottom_Hole_Pressure {
             get {
-                return ResourceManager.GetString("OV_Bottom_Hole_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Bottom_Hole_Pressure", resourceCulture);
             }
         }
         
@@ -483,7 +483,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Bottom_Hole_Pressure_SN {
             get {
-                return ResourceManager.GetString("OV_Bottom_Hole_Pressure_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Bottom_Hole_Pressure_SN", resourceCulture);
             }
         }
         
@@ -492,7 +492,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_1_in_1000_bubble_length {
             get {
-                return ResourceManager.GetString("OV_BP_1_in_1000_bubble_length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_1_in_1000_bubble_length", resourceCulture);
             }
         }
         
@@ -501,7 +501,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_1_in_1000_bubble_length_SN {
             get {
-                return ResourceManager.GetString("OV_BP_1_in_1000_bubble_length_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_1_in_1000_bubble_length_SN", resourceCulture);
             }
         }
         
@@ -510,7 +510,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_1_in_1000_Slug_frequency {
             get {
-                return ResourceManager.GetString("OV_BP_1_in_1000_Slug_frequency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_1_in_1000_Slug_frequency", resourceCulture);
             }
         }
         
@@ -519,7 +519,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_1_in_1000_Slug_frequency_SN {
             get {
-                return ResourceManager.GetString("OV_BP_1_in_1000_Slug_frequency_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_1_in_1000_Slug_frequency_SN", resourceCulture);
             }
         }
         
@@ -528,7 +528,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_1_in_1000_slug_length {
             get {
-                return ResourceManager.GetString("OV_BP_1_in_1000_slug_length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_1_in_1000_slug_length", resourceCulture);
             }
         }
         
@@ -537,7 +537,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_1_in_1000_slug_length_SN {
             get {
-                return ResourceManager.GetString("OV_BP_1_in_1000_slug_length_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_1_in_1000_slug_length_SN", resourceCulture);
             }
         }
         
@@ -546,7 +546,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_equilibrium_stratified_liquid_holdup {
             get {
-                return ResourceManager.GetString("OV_BP_equilibrium_stratified_liquid_holdup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_equilibrium_stratified_liquid_holdup", resourceCulture);
             }
         }
         
@@ -555,7 +555,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_equilibrium_stratified_liquid_holdup_SN {
             get {
-                return ResourceManager.GetString("OV_BP_equilibrium_stratified_liquid_holdup_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_equilibrium_stratified_liquid_holdup_SN", resourceCulture);
             }
         }
         
@@ -564,7 +564,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_mean_bubble_length {
             get {
-                return ResourceManager.GetString("OV_BP_mean_bubble_length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_mean_bubble_length", resourceCulture);
             }
         }
         
@@ -573,7 +573,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_mean_bubble_length_SN {
             get {
-                return ResourceManager.GetString("OV_BP_mean_bubble_length_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_mean_bubble_length_SN", resourceCulture);
             }
         }
         
@@ -582,7 +582,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_mean_slug_length {
             get {
-                return ResourceManager.GetString("OV_BP_mean_slug_length", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_mean_slug_length", resourceCulture);
             }
         }
         
@@ -591,7 +591,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_mean_slug_length_SN {
             get {
-                return ResourceManager.GetString("OV_BP_mean_slug_length_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_mean_slug_length_SN", resourceCulture);
             }
         }
         
@@ -600,7 +600,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_Slug_frequency {
             get {
-                return ResourceManager.GetString("OV_BP_Slug_frequency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_Slug_frequency", resourceCulture);
             }
         }
         
@@ -609,7 +609,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_Slug_frequency_SN {
             get {
-                return ResourceManager.GetString("OV_BP_Slug_frequency_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_Slug_frequency_SN", resourceCulture);
             }
         }
         
@@ -618,7 +618,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_slug_liquid_holdup {
             get {
-                return ResourceManager.GetString("OV_BP_slug_liquid_holdup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_slug_liquid_holdup", resourceCulture);
             }
         }
         
@@ -627,7 +627,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_slug_liquid_holdup_SN {
             get {
-                return ResourceManager.GetString("OV_BP_slug_liquid_holdup_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_slug_liquid_holdup_SN", resourceCulture);
             }
         }
         
@@ -636,7 +636,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_status {
             get {
-                return ResourceManager.GetString("OV_BP_status", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_status", resourceCulture);
             }
         }
         
@@ -645,7 +645,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_BP_status_SN {
             get {
-                return ResourceManager.GetString("OV_BP_status_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_BP_status_SN", resourceCulture);
             }
         }
         
@@ -654,7 +654,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Branch_Equipment_Ordinal {
             get {
-                return ResourceManager.GetString("OV_Branch_Equipment_Ordinal", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Branch_Equipment_Ordinal", resourceCulture);
             }
         }
         
@@ -663,7 +663,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Branch_Equipment_Ordinal_SN {
             get {
-                return ResourceManager.GetString("OV_Branch_Equipment_Ordinal_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Branch_Equipment_Ordinal_SN", resourceCulture);
             }
         }
     }

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_24_outside_temp__buried_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_24_outside_temp__buried_part_SN", resourceCulture);
 			}
 		}
 
@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_24_outside_temp__exposed_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_24_outside_temp__exposed_part", resourceCulture);
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_24_outside_temp__exposed_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_24_outside_temp__exposed_part_SN", resourceCulture);
 			}
 		}
 
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_24_outside_temperature", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_24_outside_temperature", resourceCulture);
 			}
 		}
 
@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_24_outside_temperature_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_24_outside_temperature_SN", resourceCulture);
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_24_thickness", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_24_thickness", resourceCulture);
 			}
 		}
 
@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_24_thickness_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_24_thickness_SN", resourceCulture);
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_conductivity", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_conductivity", resourceCulture);
 			}
 		}
 
@@ -104,7 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_conductivity_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_conductivity_SN", resourceCulture);
 			}
 		}
 
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_heat_xfer_coefficient", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_heat_xfer_coefficient", resourceCulture);
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_heat_xfer_coefficient_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_heat_xfer_coefficient_SN", resourceCulture);
 			}
 		}
 
@@ -137,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_outside_temp__buried_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_outside_temp__buried_part", resourceCulture);
 			}
 		}
 
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_outside_temp__buried_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_outside_temp__buried_part_SN", resourceCulture);
 			}
 		}
 
@@ -159,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_outside_temp__exposed_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_outside_temp__exposed_part", resourceCulture);
 			}
 		}
 
@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_outside_temp__exposed_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_outside_temp__exposed_part_SN", resourceCulture);
 			}
 		}
 
@@ -181,7 +181,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_outside_temperature", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_outside_temperature", resourceCulture);
 			}
 		}
 
@@ -192,7 +192,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_outside_temperature_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_outside_temperature_SN", resourceCulture);
 			}
 		}
 
@@ -203,7 +203,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_thickness", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_thickness", resourceCulture);
 			}
 		}
 
@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_25_thickness_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_25_thickness_SN", resourceCulture);
 			}
 		}
 
@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_conductivity", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_conductivity", resourceCulture);
 			}
 		}
 
@@ -236,7 +236,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_conductivity_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_conductivity_SN", resourceCulture);
 			}
 		}
 
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_heat_xfer_coefficient", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_heat_xfer_coefficient", resourceCulture);
 			}
 		}
 
@@ -258,7 +258,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_heat_xfer_coefficient_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_heat_xfer_coefficient_SN", resourceCulture);
 			}
 		}
 
@@ -269,7 +269,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_outside_temp__buried_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_outside_temp__buried_part", resourceCulture);
 			}
 		}
 
@@ -280,7 +280,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_outside_temp__buried_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_outside_temp__buried_part_SN", resourceCulture);
 			}
 		}
 
@@ -291,7 +291,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_outside_temp__exposed_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_outside_temp__exposed_part", resourceCulture);
 			}
 		}
 
@@ -302,7 +302,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_outside_temp__exposed_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_outside_temp__exposed_part_SN", resourceCulture);
 			}
 		}
 
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_outside_temperature", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_outside_temperature", resourceCulture);
 			}
 		}
 
@@ -324,7 +324,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_outside_temperature_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_outside_temperature_SN", resourceCulture);
 			}
 		}
 
@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_thickness", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_thickness", resourceCulture);
 			}
 		}
 
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_26_thickness_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_26_thickness_SN", resourceCulture);
 			}
 		}
 
@@ -357,7 +357,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_conductivity", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_conductivity", resourceCulture);
 			}
 		}
 
@@ -368,7 +368,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_conductivity_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_conductivity_SN", resourceCulture);
 			}
 		}
 
@@ -379,7 +379,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_heat_xfer_coefficient", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_heat_xfer_coefficient", resourceCulture);
 			}
 		}
 
@@ -390,7 +390,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_heat_xfer_coefficient_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_heat_xfer_coefficient_SN", resourceCulture);
 			}
 		}
 
@@ -401,7 +401,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_outside_temp__buried_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_outside_temp__buried_part", resourceCulture);
 			}
 		}
 
@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_outside_temp__buried_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_outside_temp__buried_part_SN", resourceCulture);
 			}
 		}
 
@@ -423,7 +423,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_outside_temp__exposed_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_outside_temp__exposed_part", resourceCulture);
 			}
 		}
 
@@ -434,7 +434,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_outside_temp__exposed_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_outside_temp__exposed_part_SN", resourceCulture);
 			}
 		}
 
@@ -445,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_outside_temperature", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_outside_temperature", resourceCulture);
 			}
 		}
 
@@ -456,7 +456,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_outside_temperature_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_outside_temperature_SN", resourceCulture);
 			}
 		}
 
@@ -467,7 +467,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_thickness", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_thickness", resourceCulture);
 			}
 		}
 
@@ -478,7 +478,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_3_thickness_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_3_thickness_SN", resourceCulture);
 			}
 		}
 
@@ -489,7 +489,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_conductivity", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_conductivity", resourceCulture);
 			}
 		}
 
@@ -500,7 +500,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_conductivity_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_conductivity_SN", resourceCulture);
 			}
 		}
 
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_heat_xfer_coefficient", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_heat_xfer_coefficient", resourceCulture);
 			}
 		}
 
@@ -522,7 +522,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_heat_xfer_coefficient_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_heat_xfer_coefficient_SN", resourceCulture);
 			}
 		}
 
@@ -533,7 +533,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_outside_temp__buried_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_outside_temp__buried_part", resourceCulture);
 			}
 		}
 
@@ -544,7 +544,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_outside_temp__buried_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_outside_temp__buried_part_SN", resourceCulture);
 			}
 		}
 
@@ -555,7 +555,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_outside_temp__exposed_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_outside_temp__exposed_part", resourceCulture);
 			}
 		}
 
@@ -566,7 +566,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_outside_temp__exposed_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_outside_temp__exposed_part_SN", resourceCulture);
 			}
 		}
 
@@ -577,7 +577,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_outside_temperature", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_outside_temperature", resourceCulture);
 			}
 		}
 
@@ -588,7 +588,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_outside_temperature_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_outside_temperature_SN", resourceCulture);
 			}
 		}
 
@@ -599,7 +599,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_thickness", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_thickness", resourceCulture);
 			}
 		}
 
@@ -610,7 +610,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_4_thickness_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_4_thickness_SN", resourceCulture);
 			}
 		}
 
@@ -621,7 +621,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_conductivity", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_conductivity", resourceCulture);
 			}
 		}
 
@@ -632,7 +632,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_conductivity_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_conductivity_SN", resourceCulture);
 			}
 		}
 
@@ -643,7 +643,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_heat_xfer_coefficient", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_heat_xfer_coefficient", resourceCulture);
 			}
 		}
 
@@ -654,7 +654,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_heat_xfer_coefficient_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_heat_xfer_coefficient_SN", resourceCulture);
 			}
 		}
 
@@ -665,7 +665,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_outside_temp__buried_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_outside_temp__buried_part", resourceCulture);
 			}
 		}
 
@@ -676,7 +676,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_outside_temp__buried_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_outside_temp__buried_part_SN", resourceCulture);
 			}
 		}
 
@@ -687,7 +687,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_outside_temp__exposed_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_outside_temp__exposed_part", resourceCulture);
 			}
 		}
 
@@ -698,7 +698,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_outside_temp__exposed_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_outside_temp__exposed_part_SN", resourceCulture);
 			}
 		}
 
@@ -709,7 +709,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_outside_temperature", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_outside_temperature", resourceCulture);
 			}
 		}
 
@@ -720,7 +720,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_outside_temperature_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_outside_temperature_SN", resourceCulture);
 			}
 		}
 
@@ -731,7 +731,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_thickness", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_thickness", resourceCulture);
 			}
 		}
 
@@ -742,7 +742,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_5_thickness_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_5_thickness_SN", resourceCulture);
 			}
 		}
 
@@ -753,7 +753,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_6_conductivity", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_6_conductivity", resourceCulture);
 			}
 		}
 
@@ -764,7 +764,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_6_conductivity_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_6_conductivity_SN", resourceCulture);
 			}
 		}
 
@@ -775,7 +775,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_6_heat_xfer_coefficient", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_6_heat_xfer_coefficient", resourceCulture);
 			}
 		}
 
@@ -786,7 +786,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_6_heat_xfer_coefficient_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_6_heat_xfer_coefficient_SN", resourceCulture);
 			}
 		}
 
@@ -797,7 +797,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_6_outside_temp__buried_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_6_outside_temp__buried_part", resourceCulture);
 			}
 		}
 
@@ -808,7 +808,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_6_outside_temp__buried_part_SN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_6_outside_temp__buried_part_SN", resourceCulture);
 			}
 		}
 
@@ -819,7 +819,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ResourceManager.GetString("OV_Coat_6_outside_temp__exposed_part", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("OV_Coat_6_outside_temp__exposed_part", resourceCulture);
 			}
 		}
 	}

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Delta_T_SN {
             get {
-                return ResourceManager.GetString("OV_Delta_T_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Delta_T_SN", resourceCulture);
             }
         }
         
@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_DeltaH {
             get {
-                return ResourceManager.GetString("OV_DeltaH", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_DeltaH", resourceCulture);
             }
         }
         
@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_DeltaH_SN {
             get {
-                return ResourceManager.GetString("OV_DeltaH_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_DeltaH_SN", resourceCulture);
             }
         }
         
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_DeltaP {
             get {
-                return ResourceManager.GetString("OV_DeltaP", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_DeltaP", resourceCulture);
             }
         }
         
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_DeltaP_SN {
             get {
-                return ResourceManager.GetString("OV_DeltaP_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_DeltaP_SN", resourceCulture);
             }
         }
         
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_DeltaT {
             get {
-                return ResourceManager.GetString("OV_DeltaT", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_DeltaT", resourceCulture);
             }
         }
         
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_DeltaT_SN {
             get {
-                return ResourceManager.GetString("OV_DeltaT_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_DeltaT_SN", resourceCulture);
             }
         }
         
@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Discharge_Pressure {
             get {
-                return ResourceManager.GetString("OV_Discharge_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Discharge_Pressure", resourceCulture);
             }
         }
         
@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Discharge_Pressure_SN {
             get {
-                return ResourceManager.GetString("OV_Discharge_Pressure_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Discharge_Pressure_SN", resourceCulture);
             }
         }
         
@@ -94,7 +94,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_DIST__on_NODE_card {
             get {
-                return ResourceManager.GetString("OV_DIST__on_NODE_card", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_DIST__on_NODE_card", resourceCulture);
             }
         }
         
@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_DIST__on_NODE_card_SN {
             get {
-                return ResourceManager.GetString("OV_DIST__on_NODE_card_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_DIST__on_NODE_card_SN", resourceCulture);
             }
         }
         
@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Enthalpy {
             get {
-                return ResourceManager.GetString("OV_Downstream_Enthalpy", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Enthalpy", resourceCulture);
             }
         }
         
@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Enthalpy_SN {
             get {
-                return ResourceManager.GetString("OV_Downstream_Enthalpy_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Enthalpy_SN", resourceCulture);
             }
         }
         
@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_free_Gas_Flowrate {
             get {
-                return ResourceManager.GetString("OV_Downstream_free_Gas_Flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_free_Gas_Flowrate", resourceCulture);
             }
         }
         
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_free_Gas_Flowrate_SN {
             get {
-                return ResourceManager.GetString("OV_Downstream_free_Gas_Flowrate_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_free_Gas_Flowrate_SN", resourceCulture);
             }
         }
         
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Liquid_Flowrate {
             get {
-                return ResourceManager.GetString("OV_Downstream_Liquid_Flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Liquid_Flowrate", resourceCulture);
             }
         }
         
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Liquid_Flowrate_SN {
             get {
-                return ResourceManager.GetString("OV_Downstream_Liquid_Flowrate_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Liquid_Flowrate_SN", resourceCulture);
             }
         }
         
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Pressure {
             get {
-                return ResourceManager.GetString("OV_Downstream_Pressure", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Pressure", resourceCulture);
             }
         }
         
@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Pressure_SN {
             get {
-                return ResourceManager.GetString("OV_Downstream_Pressure_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Pressure_SN", resourceCulture);
             }
         }
         
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Temperature {
             get {
-                return ResourceManager.GetString("OV_Downstream_Temperature", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Temperature", resourceCulture);
             }
         }
         
@@ -193,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Temperature_SN {
             get {
-                return ResourceManager.GetString("OV_Downstream_Temperature_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Temperature_SN", resourceCulture);
             }
         }
         
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Vol_Fraction_Gas {
             get {
-                return ResourceManager.GetString("OV_Downstream_Vol_Fraction_Gas", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Vol_Fraction_Gas", resourceCulture);
             }
         }
         
@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Vol_Fraction_Gas_SN {
             get {
-                return ResourceManager.GetString("OV_Downstream_Vol_Fraction_Gas_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Vol_Fraction_Gas_SN", resourceCulture);
             }
         }
         
@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Volume_Flowrate {
             get {
-                return ResourceManager.GetString("OV_Downstream_Volume_Flowrate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Volume_Flowrate", resourceCulture);
             }
         }
         
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Downstream_Volume_Flowrate_SN {
             get {
-                return ResourceManager.GetString("OV_Downstream_Volume_Flowrate_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Downstream_Volume_Flowrate_SN", resourceCulture);
             }
         }
         
@@ -238,7 +238,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_dynamic_skin_for_gas {
             get {
-                return ResourceManager.GetString("OV_dynamic_skin_for_gas", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_dynamic_skin_for_gas", resourceCulture);
             }
         }
         
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_dynamic_skin_for_gas_SN {
             get {
-                return ResourceManager.GetString("OV_dynamic_skin_for_gas_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_dynamic_skin_for_gas_SN", resourceCulture);
             }
         }
         
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_dynamic_skin_for_liquid {
             get {
-                return ResourceManager.GetString("OV_dynamic_skin_for_liquid", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_dynamic_skin_for_liquid", resourceCulture);
             }
         }
         
@@ -265,7 +265,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_dynamic_skin_for_liquid_SN {
             get {
-                return ResourceManager.GetString("OV_dynamic_skin_for_liquid_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_dynamic_skin_for_liquid_SN", resourceCulture);
             }
         }
         
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Effective_Permeability {
             get {
-                return ResourceManager.GetString("OV_Effective_Permeability", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Effective_Permeability", resourceCulture);
             }
         }
         
@@ -283,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Effective_Permeability_SN {
             get {
-                return ResourceManager.GetString("OV_Effective_Permeability_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Effective_Permeability_SN", resourceCulture);
             }
         }
         
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Efficiency {
             get {
-                return ResourceManager.GetString("OV_Efficiency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Efficiency", resourceCulture);
             }
         }
         
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Efficiency_factor {
             get {
-                return ResourceManager.GetString("OV_Efficiency_factor", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Efficiency_factor", resourceCulture);
             }
         }
         
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Efficiency_factor_SN {
             get {
-                return ResourceManager.GetString("OV_Efficiency_factor_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Efficiency_factor_SN", resourceCulture);
             }
         }
         
@@ -319,7 +319,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Efficiency_SN {
             get {
-                return ResourceManager.GetString("OV_Efficiency_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Efficiency_SN", resourceCulture);
             }
         }
         
@@ -328,7 +328,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_ELEV__on_NODE_card {
             get {
-                return ResourceManager.GetString("OV_ELEV__on_NODE_card", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_ELEV__on_NODE_card", resourceCulture);
             }
         }
         
@@ -337,7 +337,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_ELEV__on_NODE_card_SN {
             get {
-                return ResourceManager.GetString("OV_ELEV__on_NODE_card_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_ELEV__on_NODE_card_SN", resourceCulture);
             }
         }
         
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation {
             get {
-                return ResourceManager.GetString("OV_Elevation", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation", resourceCulture);
             }
         }
         
@@ -355,7 +355,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_DP_for_PNET {
             get {
-                return ResourceManager.GetString("OV_Elevation_DP_for_PNET", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_DP_for_PNET", resourceCulture);
             }
         }
         
@@ -364,7 +364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_DP_for_PNET_SN {
             get {
-                return ResourceManager.GetString("OV_Elevation_DP_for_PNET_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_DP_for_PNET_SN", resourceCulture);
             }
         }
         
@@ -373,7 +373,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Gradient_from_holdup {
             get {
-                return ResourceManager.GetString("OV_Elevation_Gradient_from_holdup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Gradient_from_holdup", resourceCulture);
             }
         }
         
@@ -382,7 +382,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Gradient_from_holdup_SN {
             get {
-                return ResourceManager.GetString("OV_Elevation_Gradient_from_holdup_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Gradient_from_holdup_SN", resourceCulture);
             }
         }
         
@@ -391,7 +391,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Pressure_Drop_ratio {
             get {
-                return ResourceManager.GetString("OV_Elevation_Pressure_Drop_ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Pressure_Drop_ratio", resourceCulture);
             }
         }
         
@@ -400,7 +400,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Pressure_Drop_ratio_from_holdup {
             get {
-                return ResourceManager.GetString("OV_Elevation_Pressure_Drop_ratio_from_holdup", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Pressure_Drop_ratio_from_holdup", resourceCulture);
             }
         }
         
@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Pressure_Drop_ratio_from_holdup_SN {
             get {
-                return ResourceManager.GetString("OV_Elevation_Pressure_Drop_ratio_from_holdup_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Pressure_Drop_ratio_from_holdup_SN", resourceCulture);
             }
         }
         
@@ -418,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Pressure_Drop_ratio_SN {
             get {
-                return ResourceManager.GetString("OV_Elevation_Pressure_Drop_ratio_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Pressure_Drop_ratio_SN", resourceCulture);
             }
         }
         
@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Pressure_Gradient {
             get {
-                return ResourceManager.GetString("OV_Elevation_Pressure_Gradient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Pressure_Gradient", resourceCulture);
             }
         }
         
@@ -436,7 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Pressure_Gradient_SN {
             get {
-                return ResourceManager.GetString("OV_Elevation_Pressure_Gradient_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Pressure_Gradient_SN", resourceCulture);
             }
         }
         
@@ -445,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_SN {
             get {
-                return ResourceManager.GetString("OV_Elevation_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_SN", resourceCulture);
             }
         }
         
@@ -454,7 +454,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Temperature_Gradient {
             get {
-                return ResourceManager.GetString("OV_Elevation_Temperature_Gradient", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Temperature_Gradient", resourceCulture);
             }
         }
         
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevation_Temperature_Gradient_SN {
             get {
-                return ResourceManager.GetString("OV_Elevation_Temperature_Gradient_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevation_Temperature_Gradient_SN", resourceCulture);
             }
         }
         
@@ -472,7 +472,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevational_Resistance {
             get {
-                return ResourceManager.GetString("OV_Elevational_Resistance", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevational_Resistance", resourceCulture);
             }
         }
         
@@ -481,7 +481,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevational_Resistance_in_PNET {
             get {
-                return ResourceManager.GetString("OV_Elevational_Resistance_in_PNET", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevational_Resistance_in_PNET", resourceCulture);
             }
         }
         
@@ -490,7 +490,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevational_Resistance_in_PNET_SN {
             get {
-                return ResourceManager.GetString("OV_Elevational_Resistance_in_PNET_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevational_Resistance_in_PNET_SN", resourceCulture);
             }
         }
         
@@ -499,7 +499,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Elevational_Resistance_SN {
             get {
-                return ResourceManager.GetString("OV_Elevational_Resistance_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Elevational_Resistance_SN", resourceCulture);
             }
         }
         
@@ -508,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Equivalent_Hydraulic_Diameter {
             get {
-                return ResourceManager.GetString("OV_Equivalent_Hydraulic_Diameter", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Equivalent_Hydraulic_Diameter", resourceCulture);
             }
         }
         
@@ -517,7 +517,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Equivalent_Hydraulic_Diameter_SN {
             get {
-                return ResourceManager.GetString("OV_Equivalent_Hydraulic_Diameter_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Equivalent_Hydraulic_Diameter_SN", resourceCulture);
             }
         }
         
@@ -526,7 +526,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_rate {
             get {
-                return ResourceManager.GetString("OV_Erosion_rate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_rate", resourceCulture);
             }
         }
         
@@ -535,7 +535,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_rate_maximum {
             get {
-                return ResourceManager.GetString("OV_Erosion_rate_maximum", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_rate_maximum", resourceCulture);
             }
         }
         
@@ -544,7 +544,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_rate_maximum_SN {
             get {
-                return ResourceManager.GetString("OV_Erosion_rate_maximum_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_rate_maximum_SN", resourceCulture);
             }
         }
         
@@ -553,7 +553,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_rate_SN {
             get {
-                return ResourceManager.GetString("OV_Erosion_rate_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_rate_SN", resourceCulture);
             }
         }
         
@@ -562,7 +562,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_risk {
             get {
-                return ResourceManager.GetString("OV_Erosion_risk", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_risk", resourceCulture);
             }
         }
         
@@ -571,7 +571,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_risk_maximum {
             get {
-                return ResourceManager.GetString("OV_Erosion_risk_maximum", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_risk_maximum", resourceCulture);
             }
         }
         
@@ -580,7 +580,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_risk_maximum_SN {
             get {
-                return ResourceManager.GetString("OV_Erosion_risk_maximum_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_risk_maximum_SN", resourceCulture);
             }
         }
         
@@ -589,7 +589,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_risk_SN {
             get {
-                return ResourceManager.GetString("OV_Erosion_risk_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_risk_SN", resourceCulture);
             }
         }
         
@@ -598,7 +598,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_Velocity_at_Inlet {
             get {
-                return ResourceManager.GetString("OV_Erosion_Velocity_at_Inlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_Velocity_at_Inlet", resourceCulture);
             }
         }
         
@@ -607,7 +607,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_Velocity_at_Inlet_SN {
             get {
-                return ResourceManager.GetString("OV_Erosion_Velocity_at_Inlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_Velocity_at_Inlet_SN", resourceCulture);
             }
         }
         
@@ -616,7 +616,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_Velocity_at_Outlet {
             get {
-                return ResourceManager.GetString("OV_Erosion_Velocity_at_Outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_Velocity_at_Outlet", resourceCulture);
             }
         }
         
@@ -625,7 +625,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_Velocity_at_Outlet_SN {
             get {
-                return ResourceManager.GetString("OV_Erosion_Velocity_at_Outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_Velocity_at_Outlet_SN", resourceCulture);
             }
         }
         
@@ -634,7 +634,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_Velocity_Ratio_at_Inlet {
             get {
-                return ResourceManager.GetString("OV_Erosion_Velocity_Ratio_at_Inlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_Velocity_Ratio_at_Inlet", resourceCulture);
             }
         }
         
@@ -643,7 +643,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_Velocity_Ratio_at_Inlet_SN {
             get {
-                return ResourceManager.GetString("OV_Erosion_Velocity_Ratio_at_Inlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_Velocity_Ratio_at_Inlet_SN", resourceCulture);
             }
         }
         
@@ -652,7 +652,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_Velocity_Ratio_at_Outlet {
             get {
-                return ResourceManager.GetString("OV_Erosion_Velocity_Ratio_at_Outlet", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_Velocity_Ratio_at_Outlet", resourceCulture);
             }
         }
         
@@ -661,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosion_Velocity_Ratio_at_Outlet_SN {
             get {
-                return ResourceManager.GetString("OV_Erosion_Velocity_Ratio_at_Outlet_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosion_Velocity_Ratio_at_Outlet_SN", resourceCulture);
             }
         }
         
@@ -670,7 +670,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosional_Velocity {
             get {
-                return ResourceManager.GetString("OV_Erosional_Velocity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosional_Velocity", resourceCulture);
             }
         }
         
@@ -679,7 +679,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosional_Velocity_maximum {
             get {
-                return ResourceManager.GetString("OV_Erosional_Velocity_maximum", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosional_Velocity_maximum", resourceCulture);
             }
         }
         
@@ -688,7 +688,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosional_Velocity_maximum_SN {
             get {
-                return ResourceManager.GetString("OV_Erosional_Velocity_maximum_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosional_Velocity_maximum_SN", resourceCulture);
             }
         }
         
@@ -697,7 +697,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosional_Velocity_Ratio {
             get {
-                return ResourceManager.GetString("OV_Erosional_Velocity_Ratio", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosional_Velocity_Ratio", resourceCulture);
             }
         }
         
@@ -706,7 +706,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosional_Velocity_Ratio_maximum {
             get {
-                return ResourceManager.GetString("OV_Erosional_Velocity_Ratio_maximum", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosional_Velocity_Ratio_maximum", resourceCulture);
             }
         }
         
@@ -715,7 +715,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         public static string OV_Erosional_Velocity_Ratio_maximum_SN {
             get {
-                return ResourceManager.GetString("OV_Erosional_Velocity_Ratio_maximum_SN", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("OV_Erosional_Velocity_Ratio_maximum_SN", resourceCulture);
             }
         }
     }

@@ -13,8 +13,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
-        // The other parts of this class name the culture field so.
-        private static global::System.Globalization.CultureInfo uhp59whgk_4xvh5 => resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal CoreResourceStrings() {

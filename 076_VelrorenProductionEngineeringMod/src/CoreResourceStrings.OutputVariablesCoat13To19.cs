@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ɋɘɣɴɰɋɘɣɴɰ", 53081), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ɋɘɣɴɰɋɘɣɴɰ", 53081), resourceCulture);
             }
         }
 
@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ːħȣņŀŪƬȚƲǍǽǀǾ", 6658), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ːħȣņŀŪƬȚƲǍǽǀǾ", 6658), resourceCulture);
             }
         }
 
@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ˌȈȌṎḴṆṸỂṊỊỆṚ", 64847), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ˌȈȌṎḴṆṸỂṊỊỆṚ", 64847), resourceCulture);
             }
         }
 
@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ˏȏȉıƪŉƶǔƏƣŝƺ", 31017), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ˏȏȉıƪŉƶǔƏƣŝƺ", 31017), resourceCulture);
             }
         }
 
@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("̠̃̐̓Ẇ̰ẇ̐̑ẄẈṐ", 27428), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("̠̃̐̓Ẇ̰ẇ̐̑ẄẈṐ", 27428), resourceCulture);
             }
         }
 
@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʹʭʡŗŰċŷşŮşƆƦƥſƅśœ", 51293), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʹʭʡŗŰċŷşŮşƆƦƥſƅśœ", 51293), resourceCulture);
             }
         }
 
@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˪˪˩ẒṭỒths", 46718), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˪˪˩ẒṭỒths", 46718), resourceCulture);
             }
         }
 
@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("϶ϱϳѩϳҰѶҩҡҥҳҦ", 31948), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("϶ϱϳѩϳҰѶҩҡҥҳҦ", 31948), resourceCulture);
             }
         }
 
@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("϶ϱϳѩϳҡҥҰҥҺһҮҳҦҺ", 17299), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("϶ϱϳѩϳҡҥҰҥҺһҮҳҦҺ", 17299), resourceCulture);
             }
         }
 
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ټפפ۹۳ܶ۹ܴܰܶܬۻ", 37521), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ټפפ۹۳ܶ۹ܴܰܶܬۻ", 37521), resourceCulture);
             }
         }
 
@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʋʚʉʞʋʞɢɽʁɿɯɯɽɒ", 5207), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʋʚʉʞʋʞɢɽʁɿɯɯɽɒ", 5207), resourceCulture);
             }
         }
 
@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ೋ೎ೇೕೋೆ೺೎ೋೄೀ", 22817), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ೋ೎ೇೕೋೆ೺೎ೋೄೀ", 22817), resourceCulture);
             }
         }
 
@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ыѐѐщын’є’пя", 31101), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ыѐѐщын’є’пя", 31101), resourceCulture);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ЋЎАБДЕБД", 40078), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ЋЎАБДЕБД", 40078), resourceCulture);
             }
         }
 
@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Бк®љП®Д®ё", 38824), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Бк®љП®Д®ё", 38824), resourceCulture);
             }
         }
 
@@ -127,7 +127,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("эцшыпъэпю", 49749), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("эцшыпъэпю", 49749), resourceCulture);
             }
         }
 
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("еˤˤжҘҎҚҜҘҜҟ", 30039), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("еˤˤжҘҎҚҜҘҜҟ", 30039), resourceCulture);
             }
         }
 
@@ -143,7 +143,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԉԚԜԗԑԷԗԖԤԗԘԎԙԚ", 50626), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԉԚԜԗԑԷԗԖԤԗԘԎԙԚ", 50626), resourceCulture);
             }
         }
 
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԁԚԟԕԉԕԕԞԖԓԍԖԌԇԝ", 54960), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԁԚԟԕԉԕԕԞԖԓԍԖԌԇԝ", 54960), resourceCulture);
             }
         }
 
@@ -159,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ޥެުީާޝޫަۙުܫۙۢܫ", 52612), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ޥެުީާޝޫަۙުܫۙۢܫ", 52612), resourceCulture);
             }
         }
 
@@ -167,7 +167,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ޤީާޝݒݢާݩޡުޥܬޫ", 6776), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ޤީާޝݒݢާݩޡުޥܬޫ", 6776), resourceCulture);
             }
         }
 
@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ߨߩߩ߼߰ࠉ߼ࠇ߳ࠉࠅߎ", 39386), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ߨߩߩ߼߰ࠉ߼ࠇ߳ࠉࠅߎ", 39386), resourceCulture);
             }
         }
 
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ॠॻॱॽे़ॱॹ॥॥ॹ࠴", 56489), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ॠॻॱॽे़ॱॹ॥॥ॹ࠴", 56489), resourceCulture);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ই” “ঘতো’ঙঁঙ঄ে", 46676), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ই” “ঘতো’ঙঁঙ঄ে", 46676), resourceCulture);
             }
         }
 
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("जऱात॰परघड०ातऺ", 58998), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("जऱात॰परघड०ातऺ", 58998), resourceCulture);
             }
         }
 
@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ܯܯ܂ܡܥܬܤ", 52894), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ܯܯ܂ܡܥܬܤ", 52894), resourceCulture);
             }
         }
 
@@ -215,7 +215,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ݠݽݲݮݜݮݮݵݯݳݭݯݥ", 65502), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ݠݽݲݮݜݮݮݵݯݳݭݯݥ", 65502), resourceCulture);
             }
         }
 
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ଽ଼ଡଞଶ଻ଣ", 15201), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ଽ଼ଡଞଶ଻ଣ", 15201), resourceCulture);
             }
         }
 
@@ -231,7 +231,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("୷୻୾ଽ୻଻୶୲୲୻ୣ", 16697), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("୷୻୾ଽ୻଻୶୲୲୻ୣ", 16697), resourceCulture);
             }
         }
 
@@ -239,7 +239,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("గణణల఼ధదలదఝఓ", 5555), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("గణణల఼ధదలదఝఓ", 5555), resourceCulture);
             }
         }
 
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("అణణలొ఻ష", 6779), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("అణణలొ఻ష", 6779), resourceCulture);
             }
         }
 
@@ -255,7 +255,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ೲೱ೯຾ೲ຾ೲ຾", 44766), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ೲೱ೯຾ೲ຾ೲ຾", 44766), resourceCulture);
             }
         }
 
@@ -263,7 +263,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ೲೱ೯຾຾ೲ຾", 35739), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ೲೱ೯຾຾ೲ຾", 35739), resourceCulture);
             }
         }
 
@@ -271,7 +271,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("थरगथण१զर", 7953), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("थरगथण१զर", 7953), resourceCulture);
             }
         }
 
@@ -279,7 +279,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("तरगथण़ण", 5028), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("तरगथण़ण", 5028), resourceCulture);
             }
         }
 
@@ -287,7 +287,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ड़ैै֭इ८à֩", 13001), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ड़ैै֭इ८à֩", 13001), resourceCulture);
             }
         }
 
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ঀञ०ऩ০ष८ऩञऩ", 63542), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ঀञ०ऩ০ष८ऩञऩ", 63542), resourceCulture);
             }
         }
 
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ୟ୔తକଢଫ", 22438), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ୟ୔తକଢଫ", 22438), resourceCulture);
             }
         }
 
@@ -311,7 +311,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("਌਋੃ખ  ", 25956), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("਌਋੃ખ  ", 25956), resourceCulture);
             }
         }
 
@@ -319,7 +319,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ଐବ୙ୟ  ଞ୙", 56289), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ଐବ୙ୟ  ଞ୙", 56289), resourceCulture);
             }
         }
 
@@ -327,7 +327,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ର୓୓ସ୓  ତ", 29447), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ର୓୓ସ୓  ତ", 29447), resourceCulture);
             }
         }
 
@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ழ௜௜௑௸௟௄௜௖ௗ", 42825), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ழ௜௜௑௸௟௄௜௖ௗ", 42825), resourceCulture);
             }
         }
 
@@ -343,7 +343,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("௘௜௜௑௄௑௙௚ௗ", 18196), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("௘௜௜௑௄௑௙௚ௗ", 18196), resourceCulture);
             }
         }
 
@@ -351,7 +351,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("३५५कक८झ५", 47672), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("३५५कक८झ५", 47672), resourceCulture);
             }
         }
 
@@ -359,7 +359,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("४५५कक८ॉ५", 4778), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("४५५कक८ॉ५", 4778), resourceCulture);
             }
         }
 
@@ -367,7 +367,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("༙རཞྙ྾ྸྱྥྨཫྵཞྴཤྵ", 23869), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("༙རཞྙ྾ྸྱྥྨཫྵཞྴཤྵ", 23869), resourceCulture);
             }
         }
 
@@ -375,7 +375,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("གཞྥྱཆྥྸྫྨྦ྄ྫྷ", 53337), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("གཞྥྱཆྥྸྫྨྦ྄ྫྷ", 53337), resourceCulture);
             }
         }
 
@@ -383,7 +383,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ྦྷྥྸྤྥྐྐྸྭྥྸྥྲྣྤ", 36837), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ྦྷྥྸྤྥྐྐྸྭྥྸྥྲྣྤ", 36837), resourceCulture);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ྩྥྸྥྪྪྸྥྸྥྲྫྤ", 44505), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ྩྥྸྥྪྪྸྥྸྥྲྫྤ", 44505), resourceCulture);
             }
         }
 
@@ -399,7 +399,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ࠜࠛࠇࠜࠪࠫ࠙࠘ࠚࠐࠜࡺ࡭ࡱ࠙ࠟࠎࠜࡹ࡬ࡰࠗࠝ", 26594), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ࠜࠛࠇࠜࠪࠫ࠙࠘ࠚࠐࠜࡺ࡭ࡱ࠙ࠟࠎࠜࡹ࡬ࡰࠗࠝ", 26594), resourceCulture);
             }
         }
 
@@ -407,7 +407,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("࡫ࡪࡸࠞࠡࠍࠍࠞࠕࠍࠛࠜࠡ࡞࡛ࡻ࡮ࡲ࡛ࡿ࡫࡮ࡲࡦАА", 39681), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("࡫ࡪࡸࠞࠡࠍࠍࠞࠕࠍࠛࠜࠡ࡞࡛ࡻ࡮ࡲ࡛ࡿ࡫࡮ࡲࡦАА", 39681), resourceCulture);
             }
         }
 
@@ -415,7 +415,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("рЯЮЮФУЧЫТТЧТХФ", 19318), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("рЯЮЮФУЧЫТТЧТХФ", 19318), resourceCulture);
             }
         }
 
@@ -423,7 +423,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѣѤѦѠўѠѠѡѝѣѿѸѺѢњџѝѣюѻѸѺ", 4018), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѣѤѦѠўѠѠѡѝѣѿѸѺѢњџѝѣюѻѸѺ", 4018), resourceCulture);
             }
         }
 
@@ -431,7 +431,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѶѾўѦѴѦѦѰўѭѧѪѦѬѱר", 8491), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѶѾўѦѴѦѦѰўѭѧѪѦѬѱר", 8491), resourceCulture);
             }
         }
 
@@ -439,7 +439,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѤѦѪѠѤѠѠѩѡўѨѡѧљѼ", 12017), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѤѦѪѠѤѠѠѩѡўѨѡѧљѼ", 12017), resourceCulture);
             }
         }
 
@@ -447,7 +447,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ӂ~~ӠӢӤӛ~ќ~", 11226), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ӂ~~ӠӢӤӛ~ќ~", 11226), resourceCulture);
             }
         }
 
@@ -455,7 +455,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ӂ~~ӠӢӛњќ~", 17228), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ӂ~~ӠӢӛњќ~", 17228), resourceCulture);
             }
         }
 
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԋԂԂԕԉԏԖԎ", 24839), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԋԂԂԕԉԏԖԎ", 24839), resourceCulture);
             }
         }
 
@@ -471,7 +471,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԍԔԔԔԌԖԊԗԛԊԕԕԗԑԗԚ", 47135), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԍԔԔԔԌԖԊԗԛԊԕԕԗԑԗԚ", 47135), resourceCulture);
             }
         }
 
@@ -479,7 +479,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԑԋԏԌԎԅԈԑԖԉԑԎԌԅԕԃԋԊԈԖԅԇԖԊԂԈԆ", 35743), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԑԋԏԌԎԅԈԑԖԉԑԎԌԅԕԃԋԊԈԖԅԇԖԊԂԈԆ", 35743), resourceCulture);
             }
         }
 
@@ -487,7 +487,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԩԳԣԶԧԥԮԫԸԣԼԫԉԫԭԩԨԦԯԩԨԫԫԫԉԭԨԪ", 22156), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԩԳԣԶԧԥԮԫԸԣԼԫԉԫԭԩԨԦԯԩԨԫԫԫԉԭԨԪ", 22156), resourceCulture);
             }
         }
 
@@ -495,7 +495,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("קץוםש׀זקגעדקצתؠثفقعلكقكؤةئ", 29394), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("קץוםש׀זקגעדקצתؠثفقعلكقكؤةئ", 29394), resourceCulture);
             }
         }
 
@@ -503,7 +503,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("روسوشؤصربصجسداؤنضدىصنصؤعدذ", 17582), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("روسوشؤصربصجسداؤنضدىصنصؤعدذ", 17582), resourceCulture);
             }
         }
 
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ؤעllpqsۗwqlؕۤ", 52294), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ؤעllpqsۗwqlؕۤ", 52294), resourceCulture);
             }
         }
 
@@ -519,7 +519,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ۊۇۃۉۆۇۉm|ۊ۞۝", 59197), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ۊۇۃۉۆۇۉm|ۊ۞۝", 59197), resourceCulture);
             }
         }
 
@@ -527,7 +527,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ۅۛۉۯۓۯۯۿ܅ܶ݁ܮۺܼ", 8952), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ۅۛۉۯۓۯۯۿ܅ܶ݁ܮۺܼ", 8952), resourceCulture);
             }
         }
 
@@ -535,7 +535,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ܕܛܑܯܓܯܯܿ܆ܵ݊ܩܹܽ", 59859), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ܕܛܑܯܓܯܯܿ܆ܵ݊ܩܹܽ", 59859), resourceCulture);
             }
         }
 
@@ -543,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("݇ܔܙݕݕܴݘ", 20081), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("݇ܔܙݕݕܴݘ", 20081), resourceCulture);
             }
         }
 
@@ -551,7 +551,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("݊ܕܙݕݕݘ܇", 41118), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("݊ܕܙݕݕݘ܇", 41118), resourceCulture);
             }
         }
 
@@ -559,7 +559,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϔώϐϔϔϒϗϏ", 2101), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϔώϐϔϔϒϗϏ", 2101), resourceCulture);
             }
         }
 
@@ -567,7 +567,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϖϛϓϕϚϝϜςϕϕϗσϓϘ", 23565), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϖϛϓϕϚϝϜςϕϕϗσϓϘ", 23565), resourceCulture);
             }
         }
 
@@ -575,7 +575,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ؖԟؤُখڟ؄خ؟פؤभ٥؝ؚؤक़ؤ؄خ؟؄ؤ،؂؄ؤ", 38681), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ؖԟؤُখڟ؄خ؟פؤभ٥؝ؚؤक़ؤ؄خ؟؄ؤ،؂؄ؤ", 38681), resourceCulture);
             }
         }
 
@@ -583,7 +583,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("؝إإ٥اأ٥إ٥أؠء٥", 21266), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("؝إإ٥اأ٥إ٥أؠء٥", 21266), resourceCulture);
             }
         }
 
@@ -591,7 +591,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("٩٨٣٩ٲ٩٦٥٨٤٢٩ٲٰٳٹٸ", 15395), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("٩٨٣٩ٲ٩٦٥٨٤٢٩ٲٰٳٹٸ", 15395), resourceCulture);
             }
         }
     }

@@ -11,493 +11,493 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         public static string OV_Oil_FVF_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17226), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17226), resourceCulture);
             }
         }
         
         public static string OV_Oil_Superficial_Velocity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 60280), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 60280), resourceCulture);
             }
         }
         
         public static string OV_Oil_Superficial_Velocity_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2271), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2271), resourceCulture);
             }
         }
         
         public static string OV_Oil_Velocity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14174), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14174), resourceCulture);
             }
         }
         
         public static string OV_Oil_Velocity_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 31986), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 31986), resourceCulture);
             }
         }
         
         public static string OV_Oil_viscosity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20328), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20328), resourceCulture);
             }
         }
         
         public static string OV_Oil_viscosity_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41526), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41526), resourceCulture);
             }
         }
         
         public static string OV_Oil_Water_slip_ratio {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20890), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20890), resourceCulture);
             }
         }
         
         public static string OV_Oil_Water_slip_ratio_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 65122), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 65122), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_forced_conv_HTC {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35174), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35174), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_forced_conv_HTC_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10628), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10628), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_forced_conv_Nusselt_no {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64207), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64207), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_forced_conv_Nusselt_no_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4417), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4417), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_free_conv_HTC {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15417), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15417), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_free_conv_HTC_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 55641), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 55641), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_free_conv_Nusselt_no_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17521), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17521), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_free_conv_Nusselt_no__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 40475), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 40475), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_Grashoff_number {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34844), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34844), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_Grashoff_number_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17484), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17484), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_HTC_for_buried__portion {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 11659), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 11659), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_HTC_for_buried__portion_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35376), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35376), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_HTC_for_exposed_portion {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15860), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15860), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_HTC_for_exposed_portion_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26262), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26262), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_Prandtl_number {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46390), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46390), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_Prandtl_number_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 55449), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 55449), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_Raleigh_number {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 11443), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 11443), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_Raleigh_number_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26025), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26025), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_Reynolds_number {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46475), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46475), resourceCulture);
             }
         }
         
         public static string OV_Outside_film_Reynolds_number_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29109), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29109), resourceCulture);
             }
         }
         
         public static string OV_Outside_fluid_film_heat_xfer_coef_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41367), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41367), resourceCulture);
             }
         }
         
         public static string OV_Outside_fluid_film_heat_xfer_coef__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 36890), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 36890), resourceCulture);
             }
         }
         
         public static string OV_Overall_Ambient_heat_xfer_coef_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18496), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18496), resourceCulture);
             }
         }
         
         public static string OV_Overall_Ambient_heat_xfer_coef__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ŨűŸŨőłŕņŋŋŸŦŊŅŎłŉœŸŏłņœŸşŁłŕŸńňłŁŸŸŴũ", 295), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ŨűŸŨőłŕņŋŋŸŦŊŅŎłŉœŸŏłņœŸşŁłŕŸńňłŁŸŸŴũ", 295), resourceCulture);
             }
         }
         
         public static string OV_Overall_Heat_Transfer_Coefficient {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63989), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63989), resourceCulture);
             }
         }
         
         public static string OV_Overall_Heat_Transfer_Coefficient_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47033), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47033), resourceCulture);
             }
         }
         
         public static string OV_Overall_HTC_of_buried_portion {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38430), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38430), resourceCulture);
             }
         }
         
         public static string OV_Overall_HTC_of_buried_portion_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18539), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18539), resourceCulture);
             }
         }
         
         public static string OV_Overall_HTC_of_exposed_portion {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52000), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52000), resourceCulture);
             }
         }
         
         public static string OV_Overall_HTC_of_exposed_portion_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19934), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19934), resourceCulture);
             }
         }
         
         public static string OV_Overall_outside_Diameter {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12618), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12618), resourceCulture);
             }
         }
         
         public static string OV_Overall_outside_Diameter_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48038), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48038), resourceCulture);
             }
         }
         
         public static string OV_Overall_pipe___coatings_Thickness {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49394), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49394), resourceCulture);
             }
         }
         
         public static string OV_Overall_pipe___coatings_Thickness_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47209), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47209), resourceCulture);
             }
         }
         
         public static string OV_Overall_resistance_of_buried_portion {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12139), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12139), resourceCulture);
             }
         }
         
         public static string OV_Overall_resistance_of_buried_portion_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48231), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48231), resourceCulture);
             }
         }
         
         public static string OV_Overall_resistance_of_exposed_portion {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7233), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7233), resourceCulture);
             }
         }
         
         public static string OV_Overall_resistance_of_exposed_portion_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38700), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38700), resourceCulture);
             }
         }
         
         public static string OV_Overall_Skin_Factor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 45001), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 45001), resourceCulture);
             }
         }
         
         public static string OV_Overall_Skin_Factor_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2226), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2226), resourceCulture);
             }
         }
         
         public static string OV_Overall_Temperature_Gradient {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 50451), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 50451), resourceCulture);
             }
         }
         
         public static string OV_Overall_Temperature_Gradient_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8698), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8698), resourceCulture);
             }
         }
         
         public static string OV_perforation_skin {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30901), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30901), resourceCulture);
             }
         }
         
         public static string OV_perforation_skin_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39831), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39831), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__1_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9684), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9684), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__1__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 76), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 76), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__2_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52584), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52584), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__2__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23954), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23954), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__3_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23297), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23297), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__3__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 5543), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 5543), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__4_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8390), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8390), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__4__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58529), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58529), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__5_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8414), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8414), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__5__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44897), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44897), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__6_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 55094), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 55094), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__6__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4906), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4906), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__7_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3703), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3703), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__7__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32768), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32768), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__8_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12042), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12042), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__8__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2180), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2180), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__9_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44853), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44853), resourceCulture);
             }
         }
         
         public static string OV_PFDAT__9__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9117), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9117), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_10_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 5717), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 5717), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_10__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 57275), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 57275), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_11_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62214), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62214), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_11__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37396), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37396), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_12_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 50508), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 50508), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_12__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1787), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1787), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_13_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 25074), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 25074), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_13__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39877), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39877), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_14_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62559), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62559), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_14__SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22522), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22522), resourceCulture);
             }
         }
         
         public static string OV_PFDAT_15_ {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28488), uhp59whgk_4xvh5);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28488), resourceCulture);
             }
         }
     }

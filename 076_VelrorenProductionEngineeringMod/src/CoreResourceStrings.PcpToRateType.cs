@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 9467), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 9467), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 41976), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 41976), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 46901), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 46901), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 35860), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 35860), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 31121), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 31121), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 21356), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 21356), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 61536), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 61536), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 36838), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 36838), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 33929), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 33929), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -94,7 +94,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 28147), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 28147), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 21907), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 21907), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 60392), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 60392), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 19974), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 19974), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 29053), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 29053), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 51549), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 51549), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 51075), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 51075), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 41085), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 41085), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 20962), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 20962), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 17180), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 17180), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 60467), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 60467), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -193,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 30771), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 30771), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 35481), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 35481), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 12971), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 12971), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 49753), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 49753), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 55683), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 55683), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -238,7 +238,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 10451), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 10451), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 53563), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 53563), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 45963), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 45963), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -265,7 +265,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 28661), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 28661), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 12936), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 12936), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -283,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 43313), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 43313), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 56282), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 56282), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 6124), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 6124), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 57281), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 57281), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -319,7 +319,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 17637), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 17637), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -328,7 +328,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 64879), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 64879), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -337,7 +337,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 55858), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 55858), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 27661), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 27661), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -355,7 +355,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 57990), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 57990), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -364,7 +364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 43812), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 43812), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -373,7 +373,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 63150), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 63150), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -382,7 +382,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 53296), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 53296), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 39477), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 39477), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -400,7 +400,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 25260), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 25260), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 13354), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 13354), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -418,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 55407), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 55407), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 26236), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 26236), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -436,7 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 63109), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 63109), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -445,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 38398), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 38398), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -454,7 +454,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 17846), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 17846), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 28619), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 28619), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -472,7 +472,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 59064), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 59064), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -481,7 +481,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("·\u0382Κ·ΈΒ΄·ΈΓξΤδοζΥΰβΈ·ΥβΤΤ\u03A2ΥβΈ΄Ι", 983), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("·\u0382Κ·ΈΒ΄·ΈΓξΤδοζΥΰβΈ·ΥβΤΤ\u03A2ΥβΈ΄Ι", 983), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -490,7 +490,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 59591), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 59591), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -499,7 +499,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 64844), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 64844), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -508,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 58099), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 58099), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -517,7 +517,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 14152), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 14152), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -526,7 +526,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 59541), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 59541), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -535,7 +535,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 39819), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 39819), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -544,7 +544,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 2646), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 2646), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -553,7 +553,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 19546), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 19546), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -562,7 +562,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 22345), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 22345), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -571,7 +571,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("ϷϲϪϷϸϢϴϷϸϯςφσϸϴϩ", 935), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("ϷϲϪϷϸϢϴϷϸϯςφσϸϴϩ", 935), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -580,7 +580,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 28532), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 28532), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -589,7 +589,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 25165), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 25165), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -598,7 +598,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 6692), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 6692), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -607,7 +607,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 64027), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 64027), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -616,7 +616,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 46398), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 46398), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -625,7 +625,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 16901), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 16901), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -634,7 +634,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 4632), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 4632), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -643,7 +643,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 2776), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 2776), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -652,7 +652,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 51236), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 51236), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -661,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 8704), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 8704), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -670,7 +670,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 2566), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 2566), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -679,7 +679,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 34877), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 34877), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -688,7 +688,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 50234), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 50234), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -697,7 +697,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 2098), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 2098), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -706,7 +706,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 16578), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 16578), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -715,7 +715,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 47115), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 47115), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -724,7 +724,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 65499), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 65499), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -733,7 +733,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 7716), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 7716), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -742,7 +742,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 53284), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 53284), CoreResourceStrings.resourceCulture);
             }
         }
 
@@ -751,7 +751,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [DebuggerNonUserCode]
             get
             {
-                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 37549), CoreResourceStrings.uhp59whgk_4xvh5);
+                return CoreResourceStrings.ResourceManager.GetString(dh17u8.mf5ztghr("", 37549), CoreResourceStrings.resourceCulture);
             }
         }
     }

@@ -14,7 +14,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_DistComp_Equip_Overlap {
 			get {
-				return ResourceManager.GetString("Validation_Well_DistComp_Equip_Overlap", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_DistComp_Equip_Overlap", resourceCulture);
 			}
 		}
 		
@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_Fluidlink {
 			get {
-				return ResourceManager.GetString("Validation_Well_Fluidlink", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_Fluidlink", resourceCulture);
 			}
 		}
 		
@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_GeothermalSurvey_FirstNodeNeedsValue {
 			get {
-				return ResourceManager.GetString("Validation_Well_GeothermalSurvey_FirstNodeNeedsValue", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_GeothermalSurvey_FirstNodeNeedsValue", resourceCulture);
 			}
 		}
 		
@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_GeothermalSurvey_LastNodeNeedsValue {
 			get {
-				return ResourceManager.GetString("Validation_Well_GeothermalSurvey_LastNodeNeedsValue", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_GeothermalSurvey_LastNodeNeedsValue", resourceCulture);
 			}
 		}
 		
@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_Looped_Branches {
 			get {
-				return ResourceManager.GetString("Validation_Well_Looped_Branches", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_Looped_Branches", resourceCulture);
 			}
 		}
 		
@@ -59,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_Not_Solvable {
 			get {
-				return ResourceManager.GetString("Validation_Well_Not_Solvable", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_Not_Solvable", resourceCulture);
 			}
 		}
 		
@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_SurfaceEquipment {
 			get {
-				return ResourceManager.GetString("Validation_Well_SurfaceEquipment", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_SurfaceEquipment", resourceCulture);
 			}
 		}
 		
@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_SurfaceEquipment_NoWellstreamOutlet {
 			get {
-				return ResourceManager.GetString("Validation_Well_SurfaceEquipment_NoWellstreamOutlet", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_SurfaceEquipment_NoWellstreamOutlet", resourceCulture);
 			}
 		}
 		
@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_SurfaceEquipment_WellstreamOutlet {
 			get {
-				return ResourceManager.GetString("Validation_Well_SurfaceEquipment_WellstreamOutlet", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_SurfaceEquipment_WellstreamOutlet", resourceCulture);
 			}
 		}
 		
@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Well_SurfaceEquipment_WellstreamOutlet_BC {
 			get {
-				return ResourceManager.GetString("Validation_Well_SurfaceEquipment_WellstreamOutlet_BC", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Well_SurfaceEquipment_WellstreamOutlet_BC", resourceCulture);
 			}
 		}
 		
@@ -104,7 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_CalibrationParameter {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_CalibrationParameter", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_CalibrationParameter", resourceCulture);
 			}
 		}
 		
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_CannotCombineConstantCAndSlopeN {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_CannotCombineConstantCAndSlopeN", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_CannotCombineConstantCAndSlopeN", resourceCulture);
 			}
 		}
 		
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_Max_Initial_Parameter_Factor {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_Max_Initial_Parameter_Factor", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_Max_Initial_Parameter_Factor", resourceCulture);
 			}
 		}
 		
@@ -131,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_Max_Ten_TuningFactor_Calibrate {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_Max_Ten_TuningFactor_Calibrate", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_Max_Ten_TuningFactor_Calibrate", resourceCulture);
 			}
 		}
 		
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_Min_Initial_Parameter_Factor {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_Min_Initial_Parameter_Factor", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_Min_Initial_Parameter_Factor", resourceCulture);
 			}
 		}
 		
@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_Missing_Gauge_MD {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_Missing_Gauge_MD", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_Missing_Gauge_MD", resourceCulture);
 			}
 		}
 		
@@ -158,7 +158,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_Missing_Gauge_Parameter {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_Missing_Gauge_Parameter", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_Missing_Gauge_Parameter", resourceCulture);
 			}
 		}
 		
@@ -167,7 +167,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_MultipleActiveArtificialLift {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_MultipleActiveArtificialLift", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_MultipleActiveArtificialLift", resourceCulture);
 			}
 		}
 		
@@ -176,7 +176,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_No_TuningFactor_Calibrate {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_No_TuningFactor_Calibrate", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_No_TuningFactor_Calibrate", resourceCulture);
 			}
 		}
 		
@@ -185,7 +185,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_NoActive_TestData {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_NoActive_TestData", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_NoActive_TestData", resourceCulture);
 			}
 		}
 		
@@ -194,7 +194,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_Requires_AtLeast_Measured_Temperature {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_Requires_AtLeast_Measured_Temperature", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_Requires_AtLeast_Measured_Temperature", resourceCulture);
 			}
 		}
 		
@@ -203,7 +203,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibration_TestParameter {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibration_TestParameter", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibration_TestParameter", resourceCulture);
 			}
 		}
 		
@@ -212,7 +212,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCalibrationOperation {
 			get {
-				return ResourceManager.GetString("Validation_WellCalibrationOperation", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCalibrationOperation", resourceCulture);
 			}
 		}
 		
@@ -221,7 +221,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCurvesOperation {
 			get {
-				return ResourceManager.GetString("Validation_WellCurvesOperation", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCurvesOperation", resourceCulture);
 			}
 		}
 		
@@ -230,7 +230,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellCurveSourceSensitivity {
 			get {
-				return ResourceManager.GetString("Validation_WellCurveSourceSensitivity", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellCurveSourceSensitivity", resourceCulture);
 			}
 		}
 		
@@ -239,7 +239,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellProducingAboveOrAtDesginRate {
 			get {
-				return ResourceManager.GetString("Validation_WellProducingAboveOrAtDesginRate", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellProducingAboveOrAtDesginRate", resourceCulture);
 			}
 		}
 		
@@ -248,7 +248,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellTrajectory_Measurements {
 			get {
-				return ResourceManager.GetString("Validation_WellTrajectory_Measurements", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellTrajectory_Measurements", resourceCulture);
 			}
 		}
 		
@@ -257,7 +257,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_WellTrajectory_MeasurementsLimitExceeded {
 			get {
-				return ResourceManager.GetString("Validation_WellTrajectory_MeasurementsLimitExceeded", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_WellTrajectory_MeasurementsLimitExceeded", resourceCulture);
 			}
 		}
 		
@@ -266,7 +266,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Zone {
 			get {
-				return ResourceManager.GetString("Validation_Zone", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Zone", resourceCulture);
 			}
 		}
 		
@@ -275,7 +275,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string Validation_Zonelink {
 			get {
-				return ResourceManager.GetString("Validation_Zonelink", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("Validation_Zonelink", resourceCulture);
 			}
 		}
 		
@@ -284,7 +284,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationBoreholeDiameterWithCasingOD {
 			get {
-				return ResourceManager.GetString("ValidationBoreholeDiameterWithCasingOD", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationBoreholeDiameterWithCasingOD", resourceCulture);
 			}
 		}
 		
@@ -293,7 +293,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationBoreholeDiameterWithOpenHole {
 			get {
-				return ResourceManager.GetString("ValidationBoreholeDiameterWithOpenHole", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationBoreholeDiameterWithOpenHole", resourceCulture);
 			}
 		}
 		
@@ -302,7 +302,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationDistanceToOuterBoundary {
 			get {
-				return ResourceManager.GetString("ValidationDistanceToOuterBoundary", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationDistanceToOuterBoundary", resourceCulture);
 			}
 		}
 		
@@ -311,7 +311,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationMinProdGasObjectiveFuncAndFixedGasNotAllowed {
 			get {
-				return ResourceManager.GetString("ValidationMinProdGasObjectiveFuncAndFixedGasNotAllowed", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationMinProdGasObjectiveFuncAndFixedGasNotAllowed", resourceCulture);
 			}
 		}
 		
@@ -320,7 +320,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationMinTotalGasObjectiveFuncAndFixedGasNotAllowed {
 			get {
-				return ResourceManager.GetString("ValidationMinTotalGasObjectiveFuncAndFixedGasNotAllowed", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationMinTotalGasObjectiveFuncAndFixedGasNotAllowed", resourceCulture);
 			}
 		}
 		
@@ -329,7 +329,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerInitValueWithinRange {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerInitValueWithinRange", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerInitValueWithinRange", resourceCulture);
 			}
 		}
 		
@@ -338,7 +338,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerMaxChokeSize {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerMaxChokeSize", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerMaxChokeSize", resourceCulture);
 			}
 		}
 		
@@ -347,7 +347,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerMaxEspFreq {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerMaxEspFreq", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerMaxEspFreq", resourceCulture);
 			}
 		}
 		
@@ -356,7 +356,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerMaxGaslift {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerMaxGaslift", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerMaxGaslift", resourceCulture);
 			}
 		}
 		
@@ -365,7 +365,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerMaxPcpSpeed {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerMaxPcpSpeed", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerMaxPcpSpeed", resourceCulture);
 			}
 		}
 		
@@ -374,7 +374,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerMaxRateAndFixedRateNotAllowed {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerMaxRateAndFixedRateNotAllowed", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerMaxRateAndFixedRateNotAllowed", resourceCulture);
 			}
 		}
 		
@@ -383,7 +383,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerMinChokeSize {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerMinChokeSize", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerMinChokeSize", resourceCulture);
 			}
 		}
 		
@@ -392,7 +392,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerMinEspFreq {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerMinEspFreq", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerMinEspFreq", resourceCulture);
 			}
 		}
 		
@@ -401,7 +401,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerMinGasLift {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerMinGasLift", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerMinGasLift", resourceCulture);
 			}
 		}
 		
@@ -410,7 +410,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationOptimizerMinPcpSpeed {
 			get {
-				return ResourceManager.GetString("ValidationOptimizerMinPcpSpeed", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationOptimizerMinPcpSpeed", resourceCulture);
 			}
 		}
 		
@@ -419,7 +419,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationPerforationAlreadyExists {
 			get {
-				return ResourceManager.GetString("ValidationPerforationAlreadyExists", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationPerforationAlreadyExists", resourceCulture);
 			}
 		}
 		
@@ -428,7 +428,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationSpacingBetweenFractures {
 			get {
-				return ResourceManager.GetString("ValidationSpacingBetweenFractures", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationSpacingBetweenFractures", resourceCulture);
 			}
 		}
 		
@@ -437,7 +437,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizer {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizer", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizer", resourceCulture);
 			}
 		}
 		
@@ -446,7 +446,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerDampingThreshold {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerDampingThreshold", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerDampingThreshold", resourceCulture);
 			}
 		}
 		
@@ -455,7 +455,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerFailureTolerance {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerFailureTolerance", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerFailureTolerance", resourceCulture);
 			}
 		}
 		
@@ -464,7 +464,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerGroupNames {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerGroupNames", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerGroupNames", resourceCulture);
 			}
 		}
 		
@@ -473,7 +473,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerMinPowerAndFixedPowerNotAllower {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerMinPowerAndFixedPowerNotAllower", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerMinPowerAndFixedPowerNotAllower", resourceCulture);
 			}
 		}
 		
@@ -482,7 +482,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerObjectiveFuncChokeWithGL {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncChokeWithGL", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncChokeWithGL", resourceCulture);
 			}
 		}
 		
@@ -491,7 +491,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerObjectiveFuncFixedLiquidNotAllowedMin {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncFixedLiquidNotAllowedMin", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncFixedLiquidNotAllowedMin", resourceCulture);
 			}
 		}
 		
@@ -500,7 +500,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerObjectiveFuncFixedOilGasRateNeeded {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncFixedOilGasRateNeeded", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncFixedOilGasRateNeeded", resourceCulture);
 			}
 		}
 		
@@ -509,7 +509,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerObjectiveFuncFixedOilLiquidRateNeeded {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncFixedOilLiquidRateNeeded", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncFixedOilLiquidRateNeeded", resourceCulture);
 			}
 		}
 		
@@ -518,7 +518,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerObjectiveFuncFixedRateNeeded {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncFixedRateNeeded", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerObjectiveFuncFixedRateNeeded", resourceCulture);
 			}
 		}
 		
@@ -527,7 +527,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// </summary>
 		public static string ValidationWellOptimizerOptimizationTarget {
 			get {
-				return ResourceManager.GetString("ValidationWellOptimizerOptimizationTarget", uhp59whgk_4xvh5);
+				return ResourceManager.GetString("ValidationWellOptimizerOptimizationTarget", resourceCulture);
 			}
 		}
 	}

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerDrawdownTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerDrawdownTooltip", resourceCulture);
             }
         }
 
@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerEfficiency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerEfficiency", resourceCulture);
             }
         }
 
@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerEfficiencyTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerEfficiencyTooltip", resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerEVRMax", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerEVRMax", resourceCulture);
             }
         }
 
@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerEVRMaxTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerEVRMaxTooltip", resourceCulture);
             }
         }
 
@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerFrequency", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerFrequency", resourceCulture);
             }
         }
 
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerFrequencyTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerFrequencyTooltip", resourceCulture);
             }
         }
         
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerGasliftRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerGasliftRate", resourceCulture);
             }
         }
 
@@ -74,7 +74,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerGasliftRateTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerGasliftRateTooltip", resourceCulture);
             }
         }
         
@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerGORMax", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerGORMax", resourceCulture);
             }
         }
 
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerGORMaxTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerGORMaxTooltip", resourceCulture);
             }
         }
 
@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerH2SMax", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerH2SMax", resourceCulture);
             }
         }
 
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerH2SMaxTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerH2SMaxTooltip", resourceCulture);
             }
         }
         
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerLiquidRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerLiquidRate", resourceCulture);
             }
         }
 
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerLiquidRateTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerLiquidRateTooltip", resourceCulture);
             }
         }
         
@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerOilRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerOilRate", resourceCulture);
             }
         }
 
@@ -138,7 +138,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerOilRateTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerOilRateTooltip", resourceCulture);
             }
         }
         
@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerPercentGasRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerPercentGasRate", resourceCulture);
             }
         }
         
@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerPercentOilRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerPercentOilRate", resourceCulture);
             }
         }
         
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerPercentWaterRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerPercentWaterRate", resourceCulture);
             }
         }
         
@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerPower", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerPower", resourceCulture);
             }
         }
 
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerPowerTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerPowerTooltip", resourceCulture);
             }
         }
         
@@ -186,7 +186,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerSpeed", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerSpeed", resourceCulture);
             }
         }
 
@@ -194,7 +194,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerSpeedTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerSpeedTooltip", resourceCulture);
             }
         }
         
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerTHP", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerTHP", resourceCulture);
             }
         }
 
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerTHPTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerTHPTooltip", resourceCulture);
             }
         }
         
@@ -218,7 +218,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerTotalGasInjected", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerTotalGasInjected", resourceCulture);
             }
         }
         
@@ -226,7 +226,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerTotalGasRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerTotalGasRate", resourceCulture);
             }
         }
 
@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerTotalGasRateTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerTotalGasRateTooltip", resourceCulture);
             }
         }
 
@@ -242,7 +242,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerTotalOilRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerTotalOilRate", resourceCulture);
             }
         }
 
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerTotalPowerUsed", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerTotalPowerUsed", resourceCulture);
             }
         }
         
@@ -258,7 +258,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerTotalWaterRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerTotalWaterRate", resourceCulture);
             }
         }
 
@@ -266,7 +266,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerWaterRate", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerWaterRate", resourceCulture);
             }
         }
 
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerWaterRateTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerWaterRateTooltip", resourceCulture);
             }
         }
         
@@ -282,7 +282,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerWellIsShutOff", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerWellIsShutOff", resourceCulture);
             }
         }
 
@@ -290,7 +290,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerWellIsShutOffTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerWellIsShutOffTooltip", resourceCulture);
             }
         }
 
@@ -298,7 +298,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerWHT", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerWHT", resourceCulture);
             }
         }
         
@@ -306,7 +306,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WellOptimizerWHTTooltip", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WellOptimizerWHTTooltip", resourceCulture);
             }
         }
 
@@ -314,7 +314,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("WriteInputError", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("WriteInputError", resourceCulture);
             }
         }
         
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ResourceManager.GetString("XAxisSensitivity", uhp59whgk_4xvh5);
+                return ResourceManager.GetString("XAxisSensitivity", resourceCulture);
             }
         }
     }
