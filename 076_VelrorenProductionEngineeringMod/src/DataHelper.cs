@@ -49,22 +49,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public static string GetUniqueName(string rootName, IEnumerable<string> existingNames, bool isCopy = false)
         {
             int num = 0;
-            string str1 = rootName;
-            while (existingNames.Any(existingName => str1 == existingName))
+            string uniqueName = rootName;
+            while (existingNames.Any(existingName => uniqueName == existingName))
             {
                 if (num == 0)
                 {
                     ++num;
-                    str1 = !isCopy ? string.Format(CoreResourceStrings.NetworkEditorInsertEquipement, rootName, num.ToString()) : string.Format(CoreResourceStrings.NetworkEditorCopyEquipementFirst, rootName);
+                    uniqueName = !isCopy ? string.Format(CoreResourceStrings.NetworkEditorInsertEquipement, rootName, num.ToString()) : string.Format(CoreResourceStrings.NetworkEditorCopyEquipementFirst, rootName);
                 }
                 else
                 {
-                    string str2 = !isCopy ? string.Format(CoreResourceStrings.NetworkEditorInsertEquipement, rootName, num.ToString()) : string.Format(CoreResourceStrings.NetworkEditorCopyEquipement, rootName, num.ToString());
+                    string nextName = !isCopy ? string.Format(CoreResourceStrings.NetworkEditorInsertEquipement, rootName, num.ToString()) : string.Format(CoreResourceStrings.NetworkEditorCopyEquipement, rootName, num.ToString());
                     ++num;
-                    str1 = str2;
+                    uniqueName = nextName;
                 }
             }
-            return str1;
+            return uniqueName;
         }
 
         public static bool IsNullObject(this IDomainObject obj)
