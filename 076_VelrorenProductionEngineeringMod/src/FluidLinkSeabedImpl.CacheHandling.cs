@@ -14,9 +14,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region Protected properties
         protected override IDictionary<string, IDictionary<string, IList<string>>> GetPartToAttributePropertyPairsMap()
         {
-			if(xb_sl1trcveshohsujhhbwfdi0mxln7b195 == null)
+			if(partToAttributePropertyPairsMap == null)
 			{
-				xb_sl1trcveshohsujhhbwfdi0mxln7b195 = new Dictionary<string, IDictionary<string, IList<string>>>();
+				partToAttributePropertyPairsMap = new Dictionary<string, IDictionary<string, IList<string>>>();
                 Dictionary<string, IList<string>> mapKeyToPropertylist = new  Dictionary<string, IList<string>>(31);
 
 
@@ -51,9 +51,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				mapKeyToPropertylist.Add(StC.MFLFluid, new string[]{StC.MFLFluidName});
 				mapKeyToPropertylist.Add(StC.GravelPack, new string[]{StC.GravelPackName});
 				mapKeyToPropertylist.Add(StC.Completion, new string[]{StC.CompletionName});
-				xb_sl1trcveshohsujhhbwfdi0mxln7b195.Add(string.Empty, mapKeyToPropertylist);
+				partToAttributePropertyPairsMap.Add(string.Empty, mapKeyToPropertylist);
 			}
-            return xb_sl1trcveshohsujhhbwfdi0mxln7b195;
+            return partToAttributePropertyPairsMap;
         }
         #endregion
 
@@ -97,9 +97,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return false; 
 		}
 		#region Private Methods
-        internal void UncacheBlackOilFluid(bool force=false) { vuukjsj88et2_r63t2edc4q0u.Uncache(); }
-		internal void UncacheCompositionalFluid(bool force=false) { ygqoob01z2dig2jmssm536mz5g_tt5.Uncache(); }
-		internal void UncacheMFLFluid(bool force=false) { ichx_4t4q7sjhu4stdmu.Uncache(); }
+        internal void UncacheBlackOilFluid(bool force=false) { blackOilFluidCache.Uncache(); }
+		internal void UncacheCompositionalFluid(bool force=false) { compositionalFluidCache.Uncache(); }
+		internal void UncacheMFLFluid(bool force=false) { mflFluidCache.Uncache(); }
 		#region Cross-model references handling
 		
 		private void OnGravelPackDeleted(object sender, EventArgs e)
@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 		#endregion
 		internal void UncacheCompletion(bool force=false) { a2ltbbmwrak.Uncache(); }
-		internal void UncacheCompletionConingPoints(bool force=false) { kwca0q69g754.Uncache(); }
+		internal void UncacheCompletionConingPoints(bool force=false) { coningPointsCache.Uncache(); }
 		internal void UncacheFluids(bool force=false) { mfnf3szh.Uncache(); }
 		private void OnCompletionDeleted(object sender, EventArgs e)
 		{
@@ -123,7 +123,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 		}
 		internal void UncacheGravelPack(bool force=false) { jrs4wttv.Uncache(); }
-		internal void UncacheCompletions(bool force=false) { oxwj0yqp8snko9.Uncache(); }
+		internal void UncacheCompletions(bool force=false) { completionModelsCache.Uncache(); }
 		private void OnCompletionTestPointDeleted(object sender, EventArgs e)
 		{
 			var deleted = ((IDictionaryObjectEx)sender);
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 		}
 
-		internal void UncacheCompletionTestPoints(bool force=false) { id8_ijxl02.Uncache(); }
+		internal void UncacheCompletionTestPoints(bool force=false) { completionTestPointsCache.Uncache(); }
 		#endregion
 
 		#endregion

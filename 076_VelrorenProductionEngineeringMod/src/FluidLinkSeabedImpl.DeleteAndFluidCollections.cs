@@ -14,8 +14,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static ISelectQuery CustomProperty(IModel model, IStructuredQueryFactory factory)
         {
-            if (pp1dwkj0lwp4dep2uuc != null && model == q3cuxo9s)
-                return pp1dwkj0lwp4dep2uuc;
+            if (customPropertyQuery != null && model == cachedQueryModel)
+                return customPropertyQuery;
 
             IEntityDefinition entity = model.GetEntity(NuEntityTypes_Constants.PMLDectEntityType_StarfishCustomEntityNames);
             ISimpleTableReference tableReference = factory.CreateSimpleTableReference(entity, "T34");
@@ -56,15 +56,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                    PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(1, QueryDataTypes.INTEGER, TypeHelper.IntegerAverage, 0))),
                                                            null);
 
-            pp1dwkj0lwp4dep2uuc = query;
-            q3cuxo9s = model;
-            return pp1dwkj0lwp4dep2uuc;
+            customPropertyQuery = query;
+            cachedQueryModel = model;
+            return customPropertyQuery;
         }
 
         private static ISelectQuery CustomPropertyLFState(IModel model, IStructuredQueryFactory factory)
         {
-            if (s8eydeoha27ojtpc_82 != null && model == q3cuxo9s)
-                return s8eydeoha27ojtpc_82;
+            if (customPropertyLFStateQuery != null && model == cachedQueryModel)
+                return customPropertyLFStateQuery;
 
             IEntityDefinition entity = model.GetEntity("");
             ISimpleTableReference tableReference = factory.CreateSimpleTableReference(entity, "");
@@ -105,9 +105,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                    PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(1, QueryDataTypes.INTEGER, TypeHelper.IntegerAverage, 0))),
                                                            null);
 
-            s8eydeoha27ojtpc_82 = query;
-            q3cuxo9s = model;
-            return s8eydeoha27ojtpc_82;
+            customPropertyLFStateQuery = query;
+            cachedQueryModel = model;
+            return customPropertyLFStateQuery;
         }
 
         private static void LinkedObjectDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e)
@@ -138,10 +138,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
         }
 
-        internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> aaqmdg1g6z04pio)
+        internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            DomainObjectCollection<AbstractDOGObject> objectsToDelete = aaqmdg1g6z04pio;
-
             FluidLinkSeabedImplAccessor accessor = (FluidLinkSeabedImplAccessor)GetImplAccessor<IImplFluidLink>(DataSource);
             if (!accessor.OnImplRemoving(this))
             {
@@ -168,10 +166,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             #endregion
 
             #region completionModel
-            if (oxwj0yqp8snko9.TrueForAll(CreateCompletionModelCollection,
+            if (completionModelsCache.TrueForAll(CreateCompletionModelCollection,
                                             impl => ((CompletionModelSeabedImpl)impl).CanDelete(objectsToDelete)))
             {
-                oxwj0yqp8snko9.ForEach(CreateCompletionModelCollection, obj =>
+                completionModelsCache.ForEach(CreateCompletionModelCollection, obj =>
                                                    {
                                                        txn.Lock(Accessor.Host.Admin.ToFacade(obj));
                                                        objectsToDelete.Add((AbstractDOGObject)obj);
@@ -184,10 +182,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             #endregion
 
             #region completionTestPoint
-            if (id8_ijxl02.TrueForAll(AquireCompletionTestPoints,
+            if (completionTestPointsCache.TrueForAll(AquireCompletionTestPoints,
                                                 impl => ((CompletionTestPointSeabedImpl)impl).CanDelete(objectsToDelete)))
             {
-                id8_ijxl02.ForEach(AquireCompletionTestPoints, obj =>
+                completionTestPointsCache.ForEach(AquireCompletionTestPoints, obj =>
                                                               {
                                                                   txn.Lock(Accessor.Host.Admin.ToFacade(obj));
                                                                   objectsToDelete.Add((AbstractDOGObject)obj);
@@ -200,10 +198,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             #endregion
 
             #region completionConingPoint
-            if (kwca0q69g754.TrueForAll(LoadConingPoints,
+            if (coningPointsCache.TrueForAll(LoadConingPoints,
                                                   impl => ((CompletionConingPointSeabedImpl)impl).CanDelete(objectsToDelete)))
             {
-                kwca0q69g754.ForEach(LoadConingPoints, obj =>
+                coningPointsCache.ForEach(LoadConingPoints, obj =>
                                                                   {
                                                                       txn.Lock(Accessor.Host.Admin.ToFacade(obj));
                                                                       objectsToDelete.Add((AbstractDOGObject)obj);

@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public virtual void UpdateConingDataCache(IEnumerable<IImplCompletionConingPoint> collection)
         {
-            UpdateCollectionCache(kwca0q69g754, collection, OnConingPointsDeletedDispatchedHandler);
+            UpdateCollectionCache(coningPointsCache, collection, OnConingPointsDeletedDispatchedHandler);
         }
 
         public virtual void UpdateFluidsCache(IEnumerable<IImplFluid> collection)
@@ -70,12 +70,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public virtual void UpdateInflowModelsCache(IEnumerable<IImplCompletionModel> collection)
         {
-            UpdateCollectionCache(oxwj0yqp8snko9, collection, OnCompletionModelDeleted);
+            UpdateCollectionCache(completionModelsCache, collection, OnCompletionModelDeleted);
         }
 
         public virtual void UpdateTestDataCache(IEnumerable<IImplCompletionTestPoint> collection)
         {
-            UpdateCollectionCache(id8_ijxl02, collection, OnCompletionTestPointObjectDeleted);
+            UpdateCollectionCache(completionTestPointsCache, collection, OnCompletionTestPointObjectDeleted);
         }
         #endregion
     }

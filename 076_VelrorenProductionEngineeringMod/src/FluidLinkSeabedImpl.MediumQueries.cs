@@ -11,9 +11,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         private static ISelectQuery GetConsumesUtilityMediumQuery(IModel model, IStructuredQueryFactory queryFactory)
         {
-            if (((g13ivym2pniqlku6mt_ != null) && (model == q3cuxo9s)))
+            if (((consumesUtilityMediumQuery != null) && (model == cachedQueryModel)))
             {
-                return g13ivym2pniqlku6mt_;
+                return consumesUtilityMediumQuery;
             }
             IEntityDefinition entity = model.GetEntity(("ConsumesUtilityMedium" + ("+All" + "+Replacements")));
 
@@ -34,22 +34,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 queryFactory.CreateAttributeOperand(
                     entity.GetAttribute("NuDescription"),
                     table));
-            g13ivym2pniqlku6mt_ = queryFactory.CreateSelectQuery(
+            consumesUtilityMediumQuery = queryFactory.CreateSelectQuery(
                 attributes,
                 table,
                 queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("NuDescription"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "0", 0)),
                 null);
 
-            q3cuxo9s = model;
+            cachedQueryModel = model;
 
-            return g13ivym2pniqlku6mt_;
+            return consumesUtilityMediumQuery;
         }
 
         private static ISelectQuery GetCoolTypeModelQuery(IModel model, IStructuredQueryFactory queryFactory)
         {
-            if (((ms1641y8g5qbvxro1si != null) && (model == q3cuxo9s)))
+            if (((coolTypeModelQuery != null) && (model == cachedQueryModel)))
             {
-                return ms1641y8g5qbvxro1si;
+                return coolTypeModelQuery;
             }
             IEntityDefinition entity = model.GetEntity(("CoolType" + "Model"));
 
@@ -63,22 +63,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 queryFactory.CreateAttributeOperand(
                     entity.GetAttribute("NuDescription"),
                     table));
-            ms1641y8g5qbvxro1si = queryFactory.CreateSelectQuery(
+            coolTypeModelQuery = queryFactory.CreateSelectQuery(
                 attributes,
                 table,
                 queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("LastSavedDate"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "2", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("NuUid"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "0", 0))),
                 null);
 
-            q3cuxo9s = model;
+            cachedQueryModel = model;
 
-            return ms1641y8g5qbvxro1si;
+            return coolTypeModelQuery;
         }
 
         private static ISelectQuery GetEquipmentReadsMediumQuery(IModel model, IStructuredQueryFactory queryFactory)
         {
-            if (((iphdjqm5f0sm9htwcyb != null) && (model == q3cuxo9s)))
+            if (((equipmentReadsMediumQuery != null) && (model == cachedQueryModel)))
             {
-                return iphdjqm5f0sm9htwcyb;
+                return equipmentReadsMediumQuery;
             }
             IEntityDefinition entity = model.GetEntity(("EquipmentReads" + "Medium"));
 
@@ -92,22 +92,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 queryFactory.CreateAttributeOperand(
                     entity.GetAttribute("NuDescription"),
                     table));
-            iphdjqm5f0sm9htwcyb = queryFactory.CreateSelectQuery(
+            equipmentReadsMediumQuery = queryFactory.CreateSelectQuery(
                 attributes,
                 table,
                 queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("LastSavedDate"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "2", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("NuUid"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "0", 0))),
                 null);
 
-            q3cuxo9s = model;
+            cachedQueryModel = model;
 
-            return iphdjqm5f0sm9htwcyb;
+            return equipmentReadsMediumQuery;
         }
 
         private static ISelectQuery GetProcessMediumDataMediumQuery(IModel model, IStructuredQueryFactory queryFactory)
         {
-            if (((qs154n5uj7al7vmxi4c != null) && (model == q3cuxo9s)))
+            if (((processMediumDataMediumQuery != null) && (model == cachedQueryModel)))
             {
-                return qs154n5uj7al7vmxi4c;
+                return processMediumDataMediumQuery;
             }
             IEntityDefinition entity = model.GetEntity(("ProcessMedium" + "DataMedium"));
 
@@ -121,22 +121,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 queryFactory.CreateAttributeOperand(
                     entity.GetAttribute("NuDescription"),
                     table));
-            qs154n5uj7al7vmxi4c = queryFactory.CreateSelectQuery(
+            processMediumDataMediumQuery = queryFactory.CreateSelectQuery(
                 attributes,
                 table,
                 queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("LastSavedDate"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "2", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("NuUid"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "0", 0))),
                 null);
 
-            q3cuxo9s = model;
+            cachedQueryModel = model;
 
-            return qs154n5uj7al7vmxi4c;
+            return processMediumDataMediumQuery;
         }
 
         private static ISelectQuery GetPropulsionMethodLibraryQuery(IModel model, IStructuredQueryFactory queryFactory)
         {
-            if (((uafvre4e5o1w18wfhzl != null) && (model == q3cuxo9s)))
+            if (((propulsionMethodLibraryQuery != null) && (model == cachedQueryModel)))
             {
-                return uafvre4e5o1w18wfhzl;
+                return propulsionMethodLibraryQuery;
             }
             IEntityDefinition entity = model.GetEntity(("FileReferencePropulsionMethodLibrary" + ("Data" + "Medium")));
 
@@ -150,22 +150,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 queryFactory.CreateAttributeOperand(
                     entity.GetAttribute("NuDescription"),
                     table));
-            uafvre4e5o1w18wfhzl = queryFactory.CreateSelectQuery(
+            propulsionMethodLibraryQuery = queryFactory.CreateSelectQuery(
                 attributes,
                 table,
                 queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("LastSavedDate"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "2", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("NuUid"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "0", 0))),
                 null);
 
-            q3cuxo9s = model;
+            cachedQueryModel = model;
 
-            return uafvre4e5o1w18wfhzl;
+            return propulsionMethodLibraryQuery;
         }
 
         private static ISelectQuery GetSandPluggedPropertiesQuery(IModel model, IStructuredQueryFactory queryFactory)
         {
-            if (((oy1kp7o3kmzzg5p5tw5 != null) && (model == q3cuxo9s)))
+            if (((sandPluggedPropertiesQuery != null) && (model == cachedQueryModel)))
             {
-                return oy1kp7o3kmzzg5p5tw5;
+                return sandPluggedPropertiesQuery;
             }
             IEntityDefinition entity = model.GetEntity(("SandPlugged" + "Properties"));
 
@@ -179,15 +179,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 queryFactory.CreateAttributeOperand(
                     entity.GetAttribute("NuDescription"),
                     table));
-            oy1kp7o3kmzzg5p5tw5 = queryFactory.CreateSelectQuery(
+            sandPluggedPropertiesQuery = queryFactory.CreateSelectQuery(
                 attributes,
                 table,
                 queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("LastSavedDate"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "2", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("NuUid"), table), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "0", 0))),
                 null);
 
-            q3cuxo9s = model;
+            cachedQueryModel = model;
 
-            return oy1kp7o3kmzzg5p5tw5;
+            return sandPluggedPropertiesQuery;
         }
     }
 }

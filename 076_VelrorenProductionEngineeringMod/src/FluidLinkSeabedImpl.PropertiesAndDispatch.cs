@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Cached]
 		public IDomainObjectCollection<IImplCompletionTestPoint> TestData
 		{
-			get { return id8_ijxl02.Get(AquireCompletionTestPoints); }
+			get { return completionTestPointsCache.Get(AquireCompletionTestPoints); }
 		}
 		#endregion
 
@@ -141,35 +141,35 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		static private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery GetIdQuery__FLUID_LINK_ID(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel targetModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory queryFactory)
 		{
-			if (tjcql2lpmavkx1lx68b != null && targetModel == q3cuxo9s) return tjcql2lpmavkx1lx68b;
+			if (idQuery != null && targetModel == cachedQueryModel) return idQuery;
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity = targetModel.GetEntity("ENTITY_A");
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference table = queryFactory.CreateSimpleTableReference(entity, "TABLE_A");
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeExpression selectExpression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute("ID"), table));
-			tjcql2lpmavkx1lx68b = queryFactory.CreateSelectQuery(selectExpression, table, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("ID"), table), Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, "FLUID_LINK_ID", 0)), null);
-			q3cuxo9s = targetModel;
-			return tjcql2lpmavkx1lx68b;
+			idQuery = queryFactory.CreateSelectQuery(selectExpression, table, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("ID"), table), Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, "FLUID_LINK_ID", 0)), null);
+			cachedQueryModel = targetModel;
+			return idQuery;
 		}
 
 		static private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery GetExtendedQuery__FLUID_LINK_ID(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel targetModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory queryFactory)
 		{
-			if (xlswtipkdwz7x4sdsdi != null && targetModel == q3cuxo9s) return xlswtipkdwz7x4sdsdi;
+			if (extendedQuery != null && targetModel == cachedQueryModel) return extendedQuery;
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity = targetModel.GetEntity("ENTITY_B");
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference table = queryFactory.CreateSimpleTableReference(entity, "TABLE_B");
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeExpression selectExpression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute("ATTRIBUTE_B1"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("RESERVOIR_PRESSURE"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("RESERVOIR_TEMPERATURE"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("USE_WATER_RATIO"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("USE_GAS_RATIO"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("USE_FLUID_OVERRIDES"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("USE_TEST_DATA"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("ATTRIBUTE_B2"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("USE_CONING"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("WATER_CUT"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("WGR"), table), queryFactory.CreateAttributeOperand(entity.GetAttribute("ID"), table));
-			xlswtipkdwz7x4sdsdi = queryFactory.CreateSelectQuery(selectExpression, table, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("ID"), table), Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, "FLUID_LINK_ID", 0)), null);
-			q3cuxo9s = targetModel;
-			return xlswtipkdwz7x4sdsdi;
+			extendedQuery = queryFactory.CreateSelectQuery(selectExpression, table, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("ID"), table), Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, "FLUID_LINK_ID", 0)), null);
+			cachedQueryModel = targetModel;
+			return extendedQuery;
 		}
 
 		static private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery GetFluidLinkSeabedQuery__FLUID_LINK_ID(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel targetModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory queryFactory)
 		{
-			if (hdkr0v580poblm0ytn1 != null && targetModel == q3cuxo9s) return hdkr0v580poblm0ytn1;
+			if (fluidLinkSeabedQuery != null && targetModel == cachedQueryModel) return fluidLinkSeabedQuery;
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity_FLUID_LINK_SEABED_ = targetModel.GetEntity("FLUID_LINK_SEABED");
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference table_FLUID_LINK_SEABED_ = queryFactory.CreateSimpleTableReference(entity_FLUID_LINK_SEABED_, "FLUID_LINK_SEABED");
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeExpression selectExpression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("RESERVOIR_PRESSURE"), table_FLUID_LINK_SEABED_), queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("RESERVOIR_TEMPERATURE"), table_FLUID_LINK_SEABED_), queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("USE_WATER_RATIO"), table_FLUID_LINK_SEABED_), queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("USE_GAS_RATIO"), table_FLUID_LINK_SEABED_), queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("USE_FLUID_OVERRIDES"), table_FLUID_LINK_SEABED_), queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("USE_TEST_DATA"), table_FLUID_LINK_SEABED_), queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("USE_CONING"), table_FLUID_LINK_SEABED_), queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("WATER_CUT"), table_FLUID_LINK_SEABED_), queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("WGR"), table_FLUID_LINK_SEABED_), queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("ID"), table_FLUID_LINK_SEABED_));
-			hdkr0v580poblm0ytn1 = queryFactory.CreateSelectQuery(selectExpression, table_FLUID_LINK_SEABED_, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("ID"), table_FLUID_LINK_SEABED_), Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, "FLUID_LINK_ID", 0)), null);
-			q3cuxo9s = targetModel;
-			return hdkr0v580poblm0ytn1;
+			fluidLinkSeabedQuery = queryFactory.CreateSelectQuery(selectExpression, table_FLUID_LINK_SEABED_, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity_FLUID_LINK_SEABED_.GetAttribute("ID"), table_FLUID_LINK_SEABED_), Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, "FLUID_LINK_ID", 0)), null);
+			cachedQueryModel = targetModel;
+			return fluidLinkSeabedQuery;
 		}
 		#endregion
 	}

@@ -14,30 +14,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	public abstract partial class FluidLinkSeabedImpl : EquipmentSeabedImpl, IImplFluidLink, IImplEquipment, IImplNamedItem, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplNamedItem>, IEquatable<IImplEquipment>, IEquatable<IImplFluidLink>
 	{
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel q3cuxo9s;
-		private static System.Collections.Generic.IDictionary<string, System.Collections.Generic.IDictionary<string, System.Collections.Generic.IList<string>>> xb_sl1trcveshohsujhhbwfdi0mxln7b195;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery tjcql2lpmavkx1lx68b;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery xlswtipkdwz7x4sdsdi;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery hdkr0v580poblm0ytn1;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery g13ivym2pniqlku6mt_;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery ms1641y8g5qbvxro1si;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery iphdjqm5f0sm9htwcyb;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery qs154n5uj7al7vmxi4c;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery uafvre4e5o1w18wfhzl;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery oy1kp7o3kmzzg5p5tw5;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery c9khar3wh17yaucsc0x;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery xtmfqti3_gcrww1814d;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery z2ifp3aupogbwamvpvq;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery d8cimfv82wd42ijdxga;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery zuubmv1u5dxz6dj01tu;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery k8ti9rdeqnu9i0b_qk8;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery jdrcj_dvfje22lywxj5;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery b3mcdslauf_9g4u6jl6;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery wqwzv9wbbnqu5w20fbw;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery rtu7i23t_rvfkvprboi;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery os4_d53x6jv046p3gi0;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery pp1dwkj0lwp4dep2uuc;
-		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery s8eydeoha27ojtpc_82;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel cachedQueryModel;
+		private static System.Collections.Generic.IDictionary<string, System.Collections.Generic.IDictionary<string, System.Collections.Generic.IList<string>>> partToAttributePropertyPairsMap;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery idQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery extendedQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery fluidLinkSeabedQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery consumesUtilityMediumQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery coolTypeModelQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery equipmentReadsMediumQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery processMediumDataMediumQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery propulsionMethodLibraryQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery sandPluggedPropertiesQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery aimBoundaryQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery aimBulkaccessAllQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery aimMssAllQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery aimMbafQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery aimMssQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery aimMfmQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery ownedEntityIdsByRelationshipQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery ownedEntityIdsByRelationshipQueryTagFrom;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery ownedEntityIdsByRelationshipQueryTagFromTo;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery ownedEntityIdsByRelationshipQueryTagTo;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery ownedEntityIdsByRelationshipQueryTagNested;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery customPropertyQuery;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery customPropertyLFStateQuery;
 		public static CompletionTestType ConvertToCompletionTestType(string originalValue)
 		{
 			return EnumHelper.FromString<CompletionTestType>(originalValue);
@@ -70,13 +70,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		: 	base(cacheApiInstance, accessor, dataSource, initValuePairs)
 		{
 		}
-		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplBlackOilFluid> vuukjsj88et2_r63t2edc4q0u = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplBlackOilFluid>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplBlackOilFluid> blackOilFluidCache = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplBlackOilFluid>();
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
 		public IImplBlackOilFluid AssociatedBlackOilFluid
 		{
 			get
 			{
-				return vuukjsj88et2_r63t2edc4q0u.Get(new System.Func<IImplBlackOilFluid>(GetBlackOilInternal));
+				return blackOilFluidCache.Get(new System.Func<IImplBlackOilFluid>(GetBlackOilInternal));
 			}
 			set
 			{
@@ -84,7 +84,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					var previousValue = this.AssociatedBlackOilFluid;
 					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(BlackOilDeletedDispatched));
-					vuukjsj88et2_r63t2edc4q0u.Uncache();
+					blackOilFluidCache.Uncache();
 					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(BlackOilFluidSeabedImpl)value).GetRootPart() != null)))
 					{
 						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 62979), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(BlackOilFluidSeabedImpl)value).GetRootPart().GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)));
@@ -94,17 +94,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 62979), null);
 					}
 
-					vuukjsj88et2_r63t2edc4q0u.Update(value);
+					blackOilFluidCache.Update(value);
 				}
 			}
 		}
-		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompositionalFluid> ygqoob01z2dig2jmssm536mz5g_tt5 = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompositionalFluid>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompositionalFluid> compositionalFluidCache = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompositionalFluid>();
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
 		public IImplCompositionalFluid AssociatedCompositionalFluid
 		{
 			get
 			{
-				return ygqoob01z2dig2jmssm536mz5g_tt5.Get(new System.Func<IImplCompositionalFluid>(GetCompositionalInternal));
+				return compositionalFluidCache.Get(new System.Func<IImplCompositionalFluid>(GetCompositionalInternal));
 			}
 			set
 			{
@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					var previousValue = this.AssociatedCompositionalFluid;
 					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(CompositionalDeletedDispatched));
-					ygqoob01z2dig2jmssm536mz5g_tt5.Uncache();
+					compositionalFluidCache.Uncache();
 					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(CompositionalFluidSeabedImpl)value).GetRootPart() != null)))
 					{
 						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 31584), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(CompositionalFluidSeabedImpl)value).GetRootPart().GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)));
@@ -122,17 +122,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 31584), null);
 					}
 
-					ygqoob01z2dig2jmssm536mz5g_tt5.Update(value);
+					compositionalFluidCache.Update(value);
 				}
 			}
 		}
-		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplMFLFluid> ichx_4t4q7sjhu4stdmu = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplMFLFluid>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplMFLFluid> mflFluidCache = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplMFLFluid>();
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
 		public IImplMFLFluid AssociatedMFLFluid
 		{
 			get
 			{
-				return ichx_4t4q7sjhu4stdmu.Get(new System.Func<IImplMFLFluid>(GetMFLInternal));
+				return mflFluidCache.Get(new System.Func<IImplMFLFluid>(GetMFLInternal));
 			}
 			set
 			{
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					var previousValue = this.AssociatedMFLFluid;
 					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(MFLDeletedDispatched));
-					ichx_4t4q7sjhu4stdmu.Uncache();
+					mflFluidCache.Uncache();
 					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(MFLFluidSeabedImpl)value).GetRootPart() != null)))
 					{
 						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 27685), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(MFLFluidSeabedImpl)value).GetRootPart().GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)));
@@ -150,7 +150,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 27685), null);
 					}
 
-					ichx_4t4q7sjhu4stdmu.Update(value);
+					mflFluidCache.Update(value);
 				}
 			}
 		}
@@ -216,13 +216,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 30856), value, false);
 			}
 		}
-		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionConingPoint> kwca0q69g754 = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionConingPoint>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionConingPoint> coningPointsCache = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionConingPoint>();
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
 		public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectCollection<IImplCompletionConingPoint> ConingData
 		{
 			get
 			{
-				return kwca0q69g754.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionConingPoint>>(LoadConingPoints));
+				return coningPointsCache.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionConingPoint>>(LoadConingPoints));
 			}
 		}
 		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid> mfnf3szh = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid>();
@@ -299,14 +299,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 19724), value, false);
 			}
 		}
-		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionModel> oxwj0yqp8snko9 = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionModel>();
-		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionTestPoint> id8_ijxl02 = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionTestPoint>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionModel> completionModelsCache = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionModel>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionTestPoint> completionTestPointsCache = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionTestPoint>();
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
 		public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectCollection<IImplCompletionModel> InflowModels
 		{
 			get
 			{
-				return oxwj0yqp8snko9.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionModel>>(CreateCompletionModelCollection));
+				return completionModelsCache.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionModel>>(CreateCompletionModelCollection));
 			}
 		}
 		public override System.Type InterfaceType
