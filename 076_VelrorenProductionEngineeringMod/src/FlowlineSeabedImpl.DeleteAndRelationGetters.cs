@@ -238,7 +238,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             if (DBNull.Value != surveyId)
             {
-                var query = smkdkztvniui5ul9(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                var query = SelectDetailedGeographicSurveyById(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 var queryCombinesBranchAndTemporalContexts = dictionary.IsNew == false;
                 surveys = QueryEntities<IImplDetailedGeographicSurvey>(
                     (ISimpleTableReference)query.TableReference,
@@ -253,7 +253,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 surveys = null;
             }
 
-            SubscribeToObjectDeleted(surveys, this, my_fp_fxcgh6vmanan8gtkmch0q__lq5vckuvicq42ul59820);
+            SubscribeToObjectDeleted(surveys, this, UncacheDetailedGeographicSurveysOnDeletedDispatched);
             return surveys;
         }
 
@@ -269,7 +269,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             if (DBNull.Value != surveyId)
             {
-                var query = mbf0exz5z5xn1m27(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                var query = SelectBasicDeviationSurveyById(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 var queryCombinesBranchAndTemporalContexts = dictionary.IsNew == false;
                 surveys = QueryEntities<IImplBasicDeviationSurvey>(
                     (ISimpleTableReference)query.TableReference,
@@ -300,7 +300,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             if (DBNull.Value != surveyId)
             {
-                var query = qnhcz4tvougotk4r(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                var query = SelectFlowlineGeothermalSurveyById(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 var queryCombinesBranchAndTemporalContexts = dictionary.IsNew == false;
                 surveys = QueryEntities<IImplFlowlineGeothermalSurvey>(
                     (ISimpleTableReference)query.TableReference,
@@ -319,7 +319,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 surveys = null;
             }
 
-            SubscribeToObjectDeleted(surveys, this, is22ihpno4mqw9y9tugtzitoswkx3novdl);
+            SubscribeToObjectDeleted(surveys, this, UncacheFlowlineGeothermalSurveysOnDeletedDispatched);
             return surveys;
         }
 
@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (idAsObject != DBNull.Value)
             {
                 ISelectQuery query = null;
-                query = wgg21lgsiruh13tb(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                query = SelectFlowCorrelationById(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 if (overrideCorrelation == null)
                 {
                     overrideCorrelation = QueryEntity<IImplFlowCorrelation>(
@@ -365,7 +365,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (idAsObject != DBNull.Value)
             {
                 ISelectQuery query = null;
-                query = wo5d_8pcktnl65sd(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                query = SelectDeWaardCorrosionModelByRid(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 if (overrideDeWaardCorrosionModel == null)
                 {
                     overrideDeWaardCorrosionModel = QueryEntity<IImplDeWaardCorrosionModel>(
@@ -376,7 +376,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
             }
 
-            SubscribeToObjectDeleted(overrideDeWaardCorrosionModel, this, x41wueapczuaycls_4q11zdq4fsohyig6bd1dpn7hz3ejzxxdzv2s);
+            SubscribeToObjectDeleted(overrideDeWaardCorrosionModel, this, UncacheDeWaardCorrosionModelOnDeletedDispatched);
 
             return overrideDeWaardCorrosionModel;
         }
@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (idAsObject != DBNull.Value)
             {
                 ISelectQuery query = null;
-                query = njzg_xts9n1364ic(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                query = SelectMAOPModelByRid(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 if (overrideMAOPModel == null)
                 {
                     overrideMAOPModel = QueryEntity<IImplMAOPModel>(
@@ -405,7 +405,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
             }
 
-            SubscribeToObjectDeleted(overrideMAOPModel, this, k88y3pfssj89sfjf36t76tf78dk8cg8zfcrd4cb2p);
+            SubscribeToObjectDeleted(overrideMAOPModel, this, UncacheMAOPModelOnDeletedDispatched);
 
             return overrideMAOPModel;
         }

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     public partial class FlowlineSeabedImpl
     {
-        private static IDictionary<string, IDictionary<string, IList<string>>> i1k6qek1pdr0darmcwx9_9ntx358qw8u1zn;
+        private static IDictionary<string, IDictionary<string, IList<string>>> partToAttributePropertyPairsMap;
 
         // A select of the entity's rows whose key attribute equals the one parameter.
         private static ISelectQuery SelectByKey(IModel model, IStructuredQueryFactory queryFactory, string entityName, string keyAttribute)
@@ -33,25 +33,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, keyAttribute, 0)));
         }
 
-        private static ISelectQuery smkdkztvniui5ul9(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "DetailedGeographicSurvey", "ID");
+        private static ISelectQuery SelectDetailedGeographicSurveyById(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "DetailedGeographicSurvey", "ID");
 
-        private static ISelectQuery mbf0exz5z5xn1m27(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "BasicDeviationSurvey", "ID");
+        private static ISelectQuery SelectBasicDeviationSurveyById(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "BasicDeviationSurvey", "ID");
 
-        private static ISelectQuery qnhcz4tvougotk4r(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "FlowlineGeothermalSurvey", "ID");
+        private static ISelectQuery SelectFlowlineGeothermalSurveyById(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "FlowlineGeothermalSurvey", "ID");
 
-        private static ISelectQuery tsz62_vn4gt4549u(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "SimpleGeographicSurvey", "FlowlineOID");
+        private static ISelectQuery SelectSimpleGeographicSurveysByFlowlineOid(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "SimpleGeographicSurvey", "FlowlineOID");
 
-        private static ISelectQuery wgg21lgsiruh13tb(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "FlowCorrelation", "ID");
+        private static ISelectQuery SelectFlowCorrelationById(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "FlowCorrelation", "ID");
 
-        private static ISelectQuery wo5d_8pcktnl65sd(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "DeWaardCorrosionModel", "RID");
+        private static ISelectQuery SelectDeWaardCorrosionModelByRid(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "DeWaardCorrosionModel", "RID");
 
-        private static ISelectQuery njzg_xts9n1364ic(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "MAOPModel", "RID");
+        private static ISelectQuery SelectMAOPModelByRid(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "MAOPModel", "RID");
 
-        private static ISelectQuery klrvrytide7olomr(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "HeatTransferOptions", "RID");
+        private static ISelectQuery SelectHeatTransferOptionsByRid(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "HeatTransferOptions", "RID");
 
-        private static ISelectQuery tkruuyp0agrtafzt(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "TpaCorrosionModel", "RID");
+        private static ISelectQuery SelectTpaCorrosionModelByRid(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "TpaCorrosionModel", "RID");
 
-        private static ISelectQuery p1j5vb0vtd59ex5o(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "Pipe", "RID");
+        private static ISelectQuery SelectPipeByRid(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "Pipe", "RID");
 
         // The setters of FlowlineSeabedImpl.OverrideDeWaardToWaterInterpolationProperties.cs store the RID of the referenced object in the
         // column of the property's name; the getters read it back as the object.
@@ -66,15 +66,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             switch (column)
             {
                 case "OverrideDeWaardCorrosionModel":
-                    return QueryByKey<IImplDeWaardCorrosionModel>(wo5d_8pcktnl65sd(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
+                    return QueryByKey<IImplDeWaardCorrosionModel>(SelectDeWaardCorrosionModelByRid(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
                 case "OverrideMAOPModel":
-                    return QueryByKey<IImplMAOPModel>(njzg_xts9n1364ic(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
+                    return QueryByKey<IImplMAOPModel>(SelectMAOPModelByRid(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
                 case "OverrideTpaCorrosionModel":
-                    return QueryByKey<IImplTpaCorrosionModel>(tkruuyp0agrtafzt(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
+                    return QueryByKey<IImplTpaCorrosionModel>(SelectTpaCorrosionModelByRid(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
                 case "OverrideTransferOptions":
-                    return QueryByKey<IImplHeatTransferOptions>(klrvrytide7olomr(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
+                    return QueryByKey<IImplHeatTransferOptions>(SelectHeatTransferOptionsByRid(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
                 case "Section":
-                    return QueryByKey<IImplPipe>(p1j5vb0vtd59ex5o(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
+                    return QueryByKey<IImplPipe>(SelectPipeByRid(OdtDataSource.StarfishMetaModel, StarfishQueryFactory), key);
                 default:
                     return null;
             }
@@ -91,32 +91,32 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         // A deleted referenced object or collection member drops the cache that holds it.
         private static void OnOverrideCorrelationDeleted(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheFlowCorrelation(true);
 
-        private static void my_fp_fxcgh6vmanan8gtkmch0q__lq5vckuvicq42ul59820(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheDetailedGeographicSurveys(true);
+        private static void UncacheDetailedGeographicSurveysOnDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheDetailedGeographicSurveys(true);
 
-        private static void vnw52hn_brlbwjuisxiz0y982tze5z_9bq5r68cc(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheBasicDeviationSurveys(true);
+        private static void UncacheBasicDeviationSurveysOnDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheBasicDeviationSurveys(true);
 
-        private static void is22ihpno4mqw9y9tugtzitoswkx3novdl(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheFlowlineGeothermalSurveys(true);
+        private static void UncacheFlowlineGeothermalSurveysOnDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheFlowlineGeothermalSurveys(true);
 
-        private static void aab_crovxpsmviu6cn6805mqnth5e64n6_ods_fk_94pmtv(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheSimpleGeographicSurveys(true);
+        private static void UncacheSimpleGeographicSurveysOnDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheSimpleGeographicSurveys(true);
 
-        private static void x41wueapczuaycls_4q11zdq4fsohyig6bd1dpn7hz3ejzxxdzv2s(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheDeWaardCorrosionModel(true);
+        private static void UncacheDeWaardCorrosionModelOnDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheDeWaardCorrosionModel(true);
 
-        private static void k88y3pfssj89sfjf36t76tf78dk8cg8zfcrd4cb2p(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheMAOPModel(true);
+        private static void UncacheMAOPModelOnDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheMAOPModel(true);
 
-        private static void jjj1so5mxu5jy71oeienj_w6ndkfn80r39mnpi5bzx9ftki(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheHeatTransferOptions(true);
+        private static void UncacheHeatTransferOptionsOnDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheHeatTransferOptions(true);
 
-        private static void iz1u_1xd7tdircnoap2csd67ib_9yytnll3tjrs64rewuakzl(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheTpaCorrosionModel(true);
+        private static void UncacheTpaCorrosionModelOnDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncacheTpaCorrosionModel(true);
 
-        private static void bona98e5gl6b2atbjtucdpfs4936hra(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncachePipe(true);
+        private static void UncachePipeOnDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FlowlineSeabedImpl)e.TargetObject).UncachePipe(true);
 
-        private void nayosa7ip1oi9p7dg2i2ymxa0aqqtahsu6owbkcpdr(object deletedObject, EventArgs e) => UncacheDeWaardCorrosionModel(true);
+        private void UncacheDeWaardCorrosionModelOnDeleted(object deletedObject, EventArgs e) => UncacheDeWaardCorrosionModel(true);
 
-        private void axd4jruo0mdummd8ab5bx357qrgv9e(object deletedObject, EventArgs e) => UncacheMAOPModel(true);
+        private void UncacheMAOPModelOnDeleted(object deletedObject, EventArgs e) => UncacheMAOPModel(true);
 
-        private void egxo1bjkyj3gfygft0_81xndtno36an3luvb7w(object deletedObject, EventArgs e) => UncacheTpaCorrosionModel(true);
+        private void UncacheTpaCorrosionModelOnDeleted(object deletedObject, EventArgs e) => UncacheTpaCorrosionModel(true);
 
-        private void zuv6y5ipyk6850sdy4oj415h87jrbshg8n0y(object deletedObject, EventArgs e) => UncacheHeatTransferOptions(true);
+        private void UncacheHeatTransferOptionsOnDeleted(object deletedObject, EventArgs e) => UncacheHeatTransferOptions(true);
 
-        private void bm89anubkz1d6t93xt6x(object deletedObject, EventArgs e) => UncachePipe(true);
+        private void UncachePipeOnDeleted(object deletedObject, EventArgs e) => UncachePipe(true);
     }
 }

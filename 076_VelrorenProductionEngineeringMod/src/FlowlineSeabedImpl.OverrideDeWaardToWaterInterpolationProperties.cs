@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     Velroren.Production.Engineering.Model.StandardDomain.IImplDeWaardCorrosionModel newDeWaardCorrosionModel = this.OverrideDeWaardCorrosionModel;
                     this.SubscribeToObjectDeleted(((IDomainObjectImpl)(value)), this, delegate (object sender, ObjectDeletedDispatchedEventArgs args)
                             {
-                                ((FlowlineSeabedImpl)(args.TargetObject)).nayosa7ip1oi9p7dg2i2ymxa0aqqtahsu6owbkcpdr(args.DeletedObject, null);
+                                ((FlowlineSeabedImpl)(args.TargetObject)).UncacheDeWaardCorrosionModelOnDeleted(args.DeletedObject, null);
                             });
                     this.cachedOverrideDeWaardCorrosionModel.Uncache();
                     if ((((value != null) 
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     Velroren.Production.Engineering.Model.StandardDomain.IImplMAOPModel newMAOPModel = this.OverrideMAOPModel;
                     this.SubscribeToObjectDeleted(((IDomainObjectImpl)(value)), this, delegate (object sender, ObjectDeletedDispatchedEventArgs args)
                             {
-                                ((FlowlineSeabedImpl)(args.TargetObject)).axd4jruo0mdummd8ab5bx357qrgv9e(args.DeletedObject, null);
+                                ((FlowlineSeabedImpl)(args.TargetObject)).UncacheMAOPModelOnDeleted(args.DeletedObject, null);
                             });
                     this.cachedOverrideMAOPModel.Uncache();
                     if ((((value != null) 
@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     Velroren.Production.Engineering.Model.StandardDomain.IImplTpaCorrosionModel newTpaCorrosionModel = this.OverrideTpaCorrosionModel;
                     this.SubscribeToObjectDeleted(((IDomainObjectImpl)(value)), this, delegate (object sender, ObjectDeletedDispatchedEventArgs args)
                             {
-                                ((FlowlineSeabedImpl)(args.TargetObject)).egxo1bjkyj3gfygft0_81xndtno36an3luvb7w(args.DeletedObject, null);
+                                ((FlowlineSeabedImpl)(args.TargetObject)).UncacheTpaCorrosionModelOnDeleted(args.DeletedObject, null);
                             });
                     this.cachedOverrideTpaCorrosionModel.Uncache();
                     if ((((value != null) 
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     Velroren.Production.Engineering.Model.StandardDomain.IImplHeatTransferOptions newTransferOptions = this.OverrideTransferOptions;
                     this.SubscribeToObjectDeleted(((IDomainObjectImpl)(value)), this, delegate (object sender, ObjectDeletedDispatchedEventArgs args)
                             {
-                                ((FlowlineSeabedImpl)(args.TargetObject)).zuv6y5ipyk6850sdy4oj415h87jrbshg8n0y(args.DeletedObject, null);
+                                ((FlowlineSeabedImpl)(args.TargetObject)).UncacheHeatTransferOptionsOnDeleted(args.DeletedObject, null);
                             });
                     this.cachedOverrideHeatTransferOptions.Uncache();
                     if ((((value != null) 
@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     Velroren.Production.Engineering.Model.StandardDomain.IImplPipe newSection = this.Section;
                     this.SubscribeToObjectDeleted(((IDomainObjectImpl)(value)), this, delegate (object sender, ObjectDeletedDispatchedEventArgs args)
                             {
-                                ((FlowlineSeabedImpl)(args.TargetObject)).bm89anubkz1d6t93xt6x(args.DeletedObject, null);
+                                ((FlowlineSeabedImpl)(args.TargetObject)).UncachePipeOnDeleted(args.DeletedObject, null);
                             });
                     this.cachedOverridePipe.Uncache();
                     if ((((value != null) 

@@ -24,8 +24,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region Relations
 
 		protected override IDictionary<string, IDictionary<string, IList<string>>> GetPartToAttributePropertyPairsMap() {
-			if (i1k6qek1pdr0darmcwx9_9ntx358qw8u1zn == null) {
-				i1k6qek1pdr0darmcwx9_9ntx358qw8u1zn = new Dictionary<string, IDictionary<string, IList<string>>>();
+			if (partToAttributePropertyPairsMap == null) {
+				partToAttributePropertyPairsMap = new Dictionary<string, IDictionary<string, IList<string>>>();
 
 				Dictionary<string, IList<string>> attrmap = new Dictionary<string, IList<string>>(43);
 				attrmap.Add(JetBrains.Annotations.dh17u8.mf5ztghr("", 2013), new string[] {JetBrains.Annotations.dh17u8.mf5ztghr("", 2013)});
@@ -72,9 +72,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				attrmap.Add(JetBrains.Annotations.dh17u8.mf5ztghr("", 42854), new string[] {JetBrains.Annotations.dh17u8.mf5ztghr("", 24167)});
 				attrmap.Add(JetBrains.Annotations.dh17u8.mf5ztghr("", 35141), new string[] {JetBrains.Annotations.dh17u8.mf5ztghr("", 62833)});
 
-				i1k6qek1pdr0darmcwx9_9ntx358qw8u1zn.Add(string.Empty, attrmap);
+				partToAttributePropertyPairsMap.Add(string.Empty, attrmap);
 			}
-			return i1k6qek1pdr0darmcwx9_9ntx358qw8u1zn;
+			return partToAttributePropertyPairsMap;
 		}
 
 		#region HeatTransferOptionsId
@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			if (nId != DBNull.Value)
 			{
 				ISelectQuery q = null;
-				q = klrvrytide7olomr(
+				q = SelectHeatTransferOptionsByRid(
 					this.OdtDataSource.StarfishMetaModel,
 				 AbstractDOGObject.StarfishQueryFactory );
 
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 			}
 
-			this.SubscribeToObjectDeleted(retVal, this, jjj1so5mxu5jy71oeienj_w6ndkfn80r39mnpi5bzx9ftki);
+			this.SubscribeToObjectDeleted(retVal, this, UncacheHeatTransferOptionsOnDeletedDispatched);
 
 			return retVal;
 		}
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			if (nId != DBNull.Value)
 			{
 				ISelectQuery q = null;
-				q = tkruuyp0agrtafzt(
+				q = SelectTpaCorrosionModelByRid(
 					this.OdtDataSource.StarfishMetaModel,
 				 AbstractDOGObject.StarfishQueryFactory );
 
@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 			}
 
-			this.SubscribeToObjectDeleted(retVal, this, iz1u_1xd7tdircnoap2csd67ib_9yytnll3tjrs64rewuakzl);
+			this.SubscribeToObjectDeleted(retVal, this, UncacheTpaCorrosionModelOnDeletedDispatched);
 
 			return retVal;
 		}
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			if (nId != DBNull.Value)
 			{
 				ISelectQuery q = null;
-				q = p1j5vb0vtd59ex5o(
+				q = SelectPipeByRid(
 					this.OdtDataSource.StarfishMetaModel,
 				 AbstractDOGObject.StarfishQueryFactory );
 
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 			}
 
-			this.SubscribeToObjectDeleted(retVal, this, bona98e5gl6b2atbjtucdpfs4936hra);
+			this.SubscribeToObjectDeleted(retVal, this, UncachePipeOnDeletedDispatched);
 
 			return retVal;
 		}
@@ -222,7 +222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ret = null;
 			else
 			{ 
-				ISelectQuery q = tsz62_vn4gt4549u(
+				ISelectQuery q = SelectSimpleGeographicSurveysByFlowlineOid(
 					this.OdtDataSource.StarfishMetaModel,
 				 AbstractDOGObject.StarfishQueryFactory );
 
@@ -239,7 +239,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				 								ret.CacheState = CollectionCacheState.LowerBoundIncluded;
 												
 			}
-			this.SubscribeToObjectDeleted(ret, this, aab_crovxpsmviu6cn6805mqnth5e64n6_ods_fk_94pmtv);
+			this.SubscribeToObjectDeleted(ret, this, UncacheSimpleGeographicSurveysOnDeletedDispatched);
 
 			return ret;
 		}

@@ -60,22 +60,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		
 		public virtual void UpdateDetailedGeographicSurveysCache(IEnumerable<IImplDetailedGeographicSurvey> collection)
 		{
-			UpdateCollectionCache(cachedDetailedGeographicSurveys, collection, my_fp_fxcgh6vmanan8gtkmch0q__lq5vckuvicq42ul59820);
+			UpdateCollectionCache(cachedDetailedGeographicSurveys, collection, UncacheDetailedGeographicSurveysOnDeletedDispatched);
 		}
 
 		public virtual void UpdateDeviationSurveysCache(IEnumerable<IImplBasicDeviationSurvey> collection)
 		{
-			UpdateCollectionCache(cachedDeviationSurveys, collection, vnw52hn_brlbwjuisxiz0y982tze5z_9bq5r68cc);
+			UpdateCollectionCache(cachedDeviationSurveys, collection, UncacheBasicDeviationSurveysOnDeletedDispatched);
 		}
 
 		public virtual void UpdateGeoSurveysCache(IEnumerable<IImplFlowlineGeothermalSurvey> collection)
 		{
-			UpdateCollectionCache(cachedGeoSurveys, collection, is22ihpno4mqw9y9tugtzitoswkx3novdl);
+			UpdateCollectionCache(cachedGeoSurveys, collection, UncacheFlowlineGeothermalSurveysOnDeletedDispatched);
 		}
 
 		public virtual void UpdateSimpleGeographicSurveysCache(IEnumerable<IImplSimpleGeographicSurvey> collection)
 		{
-			UpdateCollectionCache(cachedSurveyPoints, collection, aab_crovxpsmviu6cn6805mqnth5e64n6_ods_fk_94pmtv);
+			UpdateCollectionCache(cachedSurveyPoints, collection, UncacheSimpleGeographicSurveysOnDeletedDispatched);
 		}
 
 	} 
