@@ -374,7 +374,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 		internal override bool CanDelete (DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
-			if (!((BoreholeSeabedImplAccessor)GetImplAccessor<IImplBorehole> (DataSource)).teh5l2knli5o_ (this)) {
+			if (!((BoreholeSeabedImplAccessor)GetImplAccessor<IImplBorehole> (DataSource)).BaseOnImplRemoving (this)) {
 				return false;
 			}
 			INuTransaction txn = NuDataManager.TransactionManager.GetCurrent (OdtTransactionManager.DefaultCurrentContext);

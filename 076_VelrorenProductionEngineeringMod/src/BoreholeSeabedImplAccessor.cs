@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[ExcludeFromCodeCoverage]
 	public class BoreholeSeabedImplAccessor: ImplAccessor<IImplBorehole>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem> {
         // A removal that a subscriber of ImplRemoving refuses is vetoed.
-        internal bool teh5l2knli5o_(IImplBorehole impl)
+        internal bool BaseOnImplRemoving(IImplBorehole impl)
         {
             return OnImplRemoving(impl);
         }
