@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (((deletedPart.State & Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityState.kvdDeleted) 
                         == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityState.kvdDeleted))
             {
-                this.cjg_201nbxoromrp(true);
+                this.UncacheFluidLink(true);
             }
         }
         
@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         protected override void OnUncache()
         {
             base.OnUncache();
-            this.cjg_201nbxoromrp(false);
+            this.UncacheFluidLink(false);
         }
         
         protected override bool SetPartByName(string partName, IDictionaryObjectEx part)
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return false;
         }
         
-        internal void cjg_201nbxoromrp(bool deleted)
+        internal void UncacheFluidLink(bool deleted)
         {
             this.fluidLinkCache.Uncache();
         }

@@ -271,9 +271,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         // The uncache of RelativePermeabilityData that a relative permeability point calls when its
-        // model changes (hidden name). The collection is read through the association on every get,
+        // model changes. The collection is read through the association on every get,
         // so no cache holds it.
-        internal void u2tw5zi0_48nh77l2t1zzke2f8u_97c(bool deleted)
+        internal void UncacheRelativePermeabilityData(bool deleted)
         {
         }
 

@@ -191,13 +191,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if ((previousValue != null))
 					{
-						((CompletionModelSeabedImpl)previousValue).cjg_201nbxoromrp(false);
+						((CompletionModelSeabedImpl)previousValue).UncacheFluidLink(false);
 						((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)previousValue).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 60588));
 					}
 
 					if ((value != null))
 					{
-						((CompletionModelSeabedImpl)value).cjg_201nbxoromrp(false);
+						((CompletionModelSeabedImpl)value).UncacheFluidLink(false);
 						((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)value).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 60588));
 					}
 

@@ -48,11 +48,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                         this.PutColumn(((IDictionaryObjectEx)(base.GetRootPart(EntityCreateOption.Create))), dh17u8.mf5ztghr("", 32938), ((System.Object)(null)));
                     }
                     if (((DarcyCompletionModelSeabedImpl)(oldValue)) != null) {
-                        ((DarcyCompletionModelSeabedImpl)(oldValue)).u2tw5zi0_48nh77l2t1zzke2f8u_97c(false);
+                        ((DarcyCompletionModelSeabedImpl)(oldValue)).UncacheRelativePermeabilityData(false);
                         ((AbstractDOGObject)((DarcyCompletionModelSeabedImpl)(oldValue))).RaiseCollectionChanged(dh17u8.mf5ztghr("", 5657));
                     }
                     if (((DarcyCompletionModelSeabedImpl)(value)) != null) {
-                        ((DarcyCompletionModelSeabedImpl)(value)).u2tw5zi0_48nh77l2t1zzke2f8u_97c(false);
+                        ((DarcyCompletionModelSeabedImpl)(value)).UncacheRelativePermeabilityData(false);
                         ((AbstractDOGObject)((DarcyCompletionModelSeabedImpl)(value))).RaiseCollectionChanged(dh17u8.mf5ztghr("", 5657));
                     }
                     darcyCompletionModelCache.Update(value);
