@@ -18,13 +18,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         IAbstractEntityImplAccessor<IImplNamedItem>,
         IAbstractEntityImplAccessor<IImplModelItem>
     {
-        private static readonly DictionaryCache.StringDataModelType gwh3gjrmnb5qams_ = new DictionaryCache.StringDataModelType("BLACK_OIL_FLUID_SEABED");
+        private static readonly DictionaryCache.StringDataModelType ms_DataModelType = new DictionaryCache.StringDataModelType("BLACK_OIL_FLUID_SEABED");
 
         protected override DictionaryCache.StringDataModelType DataModelType
         {
             get
             {
-                return gwh3gjrmnb5qams_;
+                return ms_DataModelType;
             }
         }
 

@@ -59,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				// Always returns the same stored type value; the base class uses it to identify
 				// the records this accessor maps.
-				return k51kbr0qmtf99v2u; 
+				return ms_DataModelType; 
 			} 
 		}
 
@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region Methods
 
-		private static readonly StringDataModelType k51kbr0qmtf99v2u = new StringDataModelType("DarcyCompletionModel");
+		private static readonly StringDataModelType ms_DataModelType = new StringDataModelType("DarcyCompletionModel");
 
 		// A removal that the facade's deleting handlers refuse is cancelled.
 		private void AfterImplRemoving(object sender, ImplDeletingEventArgs<IImplDarcyCompletionModel> e)

@@ -20,9 +20,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             };
         }
 
-        private static readonly Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType swv_uedelj6728ih = new Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType("DistributedCompletionModel");
+        private static readonly Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType ms_DataModelType = new Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType("DistributedCompletionModel");
 
-        protected override Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType DataModelType => swv_uedelj6728ih;
+        protected override Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType DataModelType => ms_DataModelType;
 
         internal bool CanRemoveImpl(IImplDistributedCompletionModel impl)
         {
