@@ -28,29 +28,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         var model = Model;
         if ((object)criteria.OverrideTransferOptions.Operator == PredicateOperator.IS_NULL)
         {
-          var null2155_12 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.IS_NULL);
-          return null2155_12;
+          return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.IS_NULL);
         }
         else if ((object)criteria.OverrideTransferOptions.Operator == PredicateOperator.IS_NOT_NULL)
         {
-          var null2177_12 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.IS_NOT_NULL);
-          return null2177_12;
+          return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.IS_NOT_NULL);
         }
         else if ((object)criteria.OverrideTransferOptions.Operator == PredicateOperator.EQUAL_TO)
         {
-          var count2199_12 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "int", 0));
+          var predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "int", 0));
           parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<HeatTransferOptionsSeabedImpl>(criteria.OverrideTransferOptions.SingletonConstraintValue).GetRootPart(EntityCreateOption.LEAVE_PENDING).GetInt("ImplId"))));
-          return count2199_12;
+          return predicate;
         }
         else if ((object)criteria.OverrideTransferOptions.Operator == PredicateOperator.NOT_EQUAL_TO)
         {
-          var count2256_12 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "int", 0));
+          var predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "int", 0));
           parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<HeatTransferOptionsSeabedImpl>(criteria.OverrideTransferOptions.SingletonConstraintValue).GetRootPart(EntityCreateOption.LEAVE_PENDING).GetInt("ImplId"))));
-          return count2256_12;
+          return predicate;
         }
         else if ((object)criteria.OverrideTransferOptions.Operator == PredicateOperator.IN)
         {
-          var count2319_12 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "int", 0));
+          var predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "int", 0));
           if (criteria.OverrideTransferOptions.SetConstraintValues != null)
           {
             int[] intIds = new int[criteria.OverrideTransferOptions.SetConstraintValues.Count];
@@ -64,11 +62,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           {
             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<HeatTransferOptionsSeabedImpl>(criteria.OverrideTransferOptions.SingletonConstraintValue).GetRootPart(EntityCreateOption.LEAVE_PENDING).GetInt("ImplId"))));
           }
-          return count2319_12;
+          return predicate;
         }
         else if ((object)criteria.OverrideTransferOptions.Operator == PredicateOperator.NOT_IN)
         {
-          var count2418_12 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "int", 0));
+          var predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("transferOptionsId"), typeEntityReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "int", 0));
           if (criteria.OverrideTransferOptions.SetConstraintValues != null)
           {
             int[] intIds = new int[criteria.OverrideTransferOptions.SetConstraintValues.Count];
@@ -82,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           {
             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<HeatTransferOptionsSeabedImpl>(criteria.OverrideTransferOptions.SingletonConstraintValue).GetRootPart(EntityCreateOption.LEAVE_PENDING).GetInt("ImplId"))));
           }
-          return count2418_12;
+          return predicate;
         }
 
         return null;

@@ -19,24 +19,24 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
 
             /// <summary>
-            /// Build the criterion824_6 query
+            /// Build the criterion query
             /// </summary>
             protected IConditional GetMaxEvr(LocalConstraintItemAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-                IConditional criterion824_6 = null;
-                ISimpleTableReference rootReference824_6 = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
+                IConditional criterion = null;
+                ISimpleTableReference rootReference = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
                 if ((criteria.MaxEvr.Operator == PredicateOperator.IS_NULL ||
                 criteria.MaxEvr.Operator == PredicateOperator.IS_NOT_NULL))
                 {
-                criterion824_6 = StarfishQueryFactory.CreatePredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_6.QueryEntity.GetAttribute("CstEvr"), rootReference824_6), criteria.MaxEvr.Operator);
-               return criterion824_6;
+                criterion = StarfishQueryFactory.CreatePredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstEvr"), rootReference), criteria.MaxEvr.Operator);
+               return criterion;
                 }
                 if (criteria.MaxEvr.Operator != PredicateOperator.BETWEEN &&
                 criteria.MaxEvr.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                criterion824_6 = StarfishQueryFactory.CreateBinaryPredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_6.QueryEntity.GetAttribute("CstEvr"), rootReference824_6),
+                criterion = StarfishQueryFactory.CreateBinaryPredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstEvr"), rootReference),
                 criteria.MaxEvr.Operator,
                 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, DiagnosticRes.EmptyString));
                 if (criteria.MaxEvr.SetConstraintValues != null)
@@ -49,30 +49,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                    StarfishQueryFactory.CreateDataValue(criteria.MaxEvr.SingletonConstraintValue)));
               }
-                   return criterion824_6;
+                   return criterion;
                 }
-                return criterion824_6;
+                return criterion;
             }
 
             /// <summary>
-            /// Build the criterion824_7 query
+            /// Build the criterion query
             /// </summary>
             protected IConditional GetMaxFrequency(LocalConstraintItemAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-                IConditional criterion824_7 = null;
-                ISimpleTableReference rootReference824_7 = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
+                IConditional criterion = null;
+                ISimpleTableReference rootReference = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
                 if ((criteria.MaxFrequency.Operator == PredicateOperator.IS_NULL ||
                 criteria.MaxFrequency.Operator == PredicateOperator.IS_NOT_NULL))
                 {
-                criterion824_7 = StarfishQueryFactory.CreatePredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_7.QueryEntity.GetAttribute("CstFrequency"), rootReference824_7), criteria.MaxFrequency.Operator);
-               return criterion824_7;
+                criterion = StarfishQueryFactory.CreatePredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstFrequency"), rootReference), criteria.MaxFrequency.Operator);
+               return criterion;
                 }
                 if (criteria.MaxFrequency.Operator != PredicateOperator.BETWEEN &&
                 criteria.MaxFrequency.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                criterion824_7 = StarfishQueryFactory.CreateBinaryPredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_7.QueryEntity.GetAttribute("CstFrequency"), rootReference824_7),
+                criterion = StarfishQueryFactory.CreateBinaryPredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstFrequency"), rootReference),
                 criteria.MaxFrequency.Operator,
                 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, DiagnosticRes.EmptyString));
                 if (criteria.MaxFrequency.SetConstraintValues != null)
@@ -85,30 +85,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                    StarfishQueryFactory.CreateDataValue(criteria.MaxFrequency.SingletonConstraintValue)));
               }
-                   return criterion824_7;
+                   return criterion;
                 }
-                return criterion824_7;
+                return criterion;
             }
 
             /// <summary>
-            /// Build the criterion824_8 query
+            /// Build the criterion query
             /// </summary>
             protected IConditional GetMaxGasliftRate(LocalConstraintItemAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-                IConditional criterion824_8 = null;
-                ISimpleTableReference rootReference824_8 = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
+                IConditional criterion = null;
+                ISimpleTableReference rootReference = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
                 if ((criteria.MaxGasliftRate.Operator == PredicateOperator.IS_NULL ||
                 criteria.MaxGasliftRate.Operator == PredicateOperator.IS_NOT_NULL))
                 {
-                criterion824_8 = StarfishQueryFactory.CreatePredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_8.QueryEntity.GetAttribute("CstGasLiftRate"), rootReference824_8), criteria.MaxGasliftRate.Operator);
-               return criterion824_8;
+                criterion = StarfishQueryFactory.CreatePredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstGasLiftRate"), rootReference), criteria.MaxGasliftRate.Operator);
+               return criterion;
                 }
                 if (criteria.MaxGasliftRate.Operator != PredicateOperator.BETWEEN &&
                 criteria.MaxGasliftRate.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                criterion824_8 = StarfishQueryFactory.CreateBinaryPredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_8.QueryEntity.GetAttribute("CstGasLiftRate"), rootReference824_8),
+                criterion = StarfishQueryFactory.CreateBinaryPredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstGasLiftRate"), rootReference),
                 criteria.MaxGasliftRate.Operator,
                 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, DiagnosticRes.EmptyString));
                 if (criteria.MaxGasliftRate.SetConstraintValues != null)
@@ -121,30 +121,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                    StarfishQueryFactory.CreateDataValue(criteria.MaxGasliftRate.SingletonConstraintValue)));
               }
-                   return criterion824_8;
+                   return criterion;
                 }
-                return criterion824_8;
+                return criterion;
             }
 
             /// <summary>
-            /// Build the criterion824_9 query
+            /// Build the criterion query
             /// </summary>
             protected IConditional GetMaxGor(LocalConstraintItemAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-                IConditional criterion824_9 = null;
-                ISimpleTableReference rootReference824_9 = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
+                IConditional criterion = null;
+                ISimpleTableReference rootReference = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
                 if ((criteria.MaxGor.Operator == PredicateOperator.IS_NULL ||
                 criteria.MaxGor.Operator == PredicateOperator.IS_NOT_NULL))
                 {
-                criterion824_9 = StarfishQueryFactory.CreatePredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_9.QueryEntity.GetAttribute("CstGor"), rootReference824_9), criteria.MaxGor.Operator);
-               return criterion824_9;
+                criterion = StarfishQueryFactory.CreatePredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstGor"), rootReference), criteria.MaxGor.Operator);
+               return criterion;
                 }
                 if (criteria.MaxGor.Operator != PredicateOperator.BETWEEN &&
                 criteria.MaxGor.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                criterion824_9 = StarfishQueryFactory.CreateBinaryPredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_9.QueryEntity.GetAttribute("CstGor"), rootReference824_9),
+                criterion = StarfishQueryFactory.CreateBinaryPredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstGor"), rootReference),
                 criteria.MaxGor.Operator,
                 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, DiagnosticRes.EmptyString));
                 if (criteria.MaxGor.SetConstraintValues != null)
@@ -157,30 +157,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                    StarfishQueryFactory.CreateDataValue(criteria.MaxGor.SingletonConstraintValue)));
               }
-                   return criterion824_9;
+                   return criterion;
                 }
-                return criterion824_9;
+                return criterion;
             }
 
             /// <summary>
-            /// Build the criterion824_10 query
+            /// Build the criterion query
             /// </summary>
             protected IConditional GetMaxH2s(LocalConstraintItemAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-                IConditional criterion824_10 = null;
-                ISimpleTableReference rootReference824_10 = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
+                IConditional criterion = null;
+                ISimpleTableReference rootReference = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
                 if ((criteria.MaxH2s.Operator == PredicateOperator.IS_NULL ||
                 criteria.MaxH2s.Operator == PredicateOperator.IS_NOT_NULL))
                 {
-                criterion824_10 = StarfishQueryFactory.CreatePredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_10.QueryEntity.GetAttribute("CstH2S"), rootReference824_10), criteria.MaxH2s.Operator);
-               return criterion824_10;
+                criterion = StarfishQueryFactory.CreatePredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstH2S"), rootReference), criteria.MaxH2s.Operator);
+               return criterion;
                 }
                 if (criteria.MaxH2s.Operator != PredicateOperator.BETWEEN &&
                 criteria.MaxH2s.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                criterion824_10 = StarfishQueryFactory.CreateBinaryPredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_10.QueryEntity.GetAttribute("CstH2S"), rootReference824_10),
+                criterion = StarfishQueryFactory.CreateBinaryPredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstH2S"), rootReference),
                 criteria.MaxH2s.Operator,
                 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, DiagnosticRes.EmptyString));
                 if (criteria.MaxH2s.SetConstraintValues != null)
@@ -193,30 +193,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                    StarfishQueryFactory.CreateDataValue(criteria.MaxH2s.SingletonConstraintValue)));
               }
-                   return criterion824_10;
+                   return criterion;
                 }
-                return criterion824_10;
+                return criterion;
             }
 
             /// <summary>
-            /// Build the criterion824_11 query
+            /// Build the criterion query
             /// </summary>
             protected IConditional GetMaxInjectionGasRate(LocalConstraintItemAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-                IConditional criterion824_11 = null;
-                ISimpleTableReference rootReference824_11 = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
+                IConditional criterion = null;
+                ISimpleTableReference rootReference = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
                 if ((criteria.MaxInjectionGasRate.Operator == PredicateOperator.IS_NULL ||
                 criteria.MaxInjectionGasRate.Operator == PredicateOperator.IS_NOT_NULL))
                 {
-                criterion824_11 = StarfishQueryFactory.CreatePredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_11.QueryEntity.GetAttribute("CstLegacyPoweredInjRate"), rootReference824_11), criteria.MaxInjectionGasRate.Operator);
-               return criterion824_11;
+                criterion = StarfishQueryFactory.CreatePredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstLegacyPoweredInjRate"), rootReference), criteria.MaxInjectionGasRate.Operator);
+               return criterion;
                 }
                 if (criteria.MaxInjectionGasRate.Operator != PredicateOperator.BETWEEN &&
                 criteria.MaxInjectionGasRate.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                criterion824_11 = StarfishQueryFactory.CreateBinaryPredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_11.QueryEntity.GetAttribute("CstLegacyPoweredInjRate"), rootReference824_11),
+                criterion = StarfishQueryFactory.CreateBinaryPredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstLegacyPoweredInjRate"), rootReference),
                 criteria.MaxInjectionGasRate.Operator,
                 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, DiagnosticRes.EmptyString));
                 if (criteria.MaxInjectionGasRate.SetConstraintValues != null)
@@ -229,30 +229,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                    StarfishQueryFactory.CreateDataValue(criteria.MaxInjectionGasRate.SingletonConstraintValue)));
               }
-                   return criterion824_11;
+                   return criterion;
                 }
-                return criterion824_11;
+                return criterion;
             }
 
             /// <summary>
-            /// Build the criterion824_12 query
+            /// Build the criterion query
             /// </summary>
             protected IConditional GetMaxLiquidRate(LocalConstraintItemAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-                IConditional criterion824_12 = null;
-                ISimpleTableReference rootReference824_12 = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
+                IConditional criterion = null;
+                ISimpleTableReference rootReference = this.GetSimpleTableReference(DiagnosticRes.EmptyString,this.Model.GetEntity("LocalConstraintItem"));
                 if ((criteria.MaxLiquidRate.Operator == PredicateOperator.IS_NULL ||
                 criteria.MaxLiquidRate.Operator == PredicateOperator.IS_NOT_NULL))
                 {
-                criterion824_12 = StarfishQueryFactory.CreatePredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_12.QueryEntity.GetAttribute("CstLiquidRate"), rootReference824_12), criteria.MaxLiquidRate.Operator);
-               return criterion824_12;
+                criterion = StarfishQueryFactory.CreatePredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstLiquidRate"), rootReference), criteria.MaxLiquidRate.Operator);
+               return criterion;
                 }
                 if (criteria.MaxLiquidRate.Operator != PredicateOperator.BETWEEN &&
                 criteria.MaxLiquidRate.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                criterion824_12 = StarfishQueryFactory.CreateBinaryPredicate(
-                StarfishQueryFactory.CreateAttributeOperand(rootReference824_12.QueryEntity.GetAttribute("CstLiquidRate"), rootReference824_12),
+                criterion = StarfishQueryFactory.CreateBinaryPredicate(
+                StarfishQueryFactory.CreateAttributeOperand(rootReference.QueryEntity.GetAttribute("CstLiquidRate"), rootReference),
                 criteria.MaxLiquidRate.Operator,
                 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, DiagnosticRes.EmptyString));
                 if (criteria.MaxLiquidRate.SetConstraintValues != null)
@@ -265,9 +265,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                    StarfishQueryFactory.CreateDataValue(criteria.MaxLiquidRate.SingletonConstraintValue)));
               }
-                   return criterion824_12;
+                   return criterion;
                 }
-                return criterion824_12;
+                return criterion;
             }
         }
     }
