@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 return ownedEntityIdsByRelationshipQuery;
 
             IEntityDefinition entity = model.GetEntity("3.201000");
-            ISimpleTableReference from = (ISimpleTableReference)queryFactory.CreateSimpleTableReference(entity, "T_201000");
+            ISimpleTableReference from = queryFactory.CreateSimpleTableReference(entity, "T_201000");
 
             IAttributeExpression expression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute(LC.AttributeNames.NU_ID), from));
             ownedEntityIdsByRelationshipQuery = queryFactory.CreateSelectQuery(expression, from, queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "Implicit", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "OwnerId", 0))), null);
@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 return ownedEntityIdsByRelationshipQueryTagFrom;
 
             IEntityDefinition entity = model.GetEntity("3.3590");
-            ISimpleTableReference from = (ISimpleTableReference)queryFactory.CreateSimpleTableReference(entity, "_5702");
+            ISimpleTableReference from = queryFactory.CreateSimpleTableReference(entity, "_5702");
 
             IAttributeExpression expression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute(LC.AttributeNames.NU_ID), from));
             ownedEntityIdsByRelationshipQueryTagFrom = queryFactory.CreateSelectQuery(expression, from, queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "Implicit", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "OwnerId", 0))), null);
@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 return ownedEntityIdsByRelationshipQueryTagFromTo;
 
             IEntityDefinition entity = model.GetEntity("3.3593");
-            ISimpleTableReference from = (ISimpleTableReference)queryFactory.CreateSimpleTableReference(entity, "_11984");
+            ISimpleTableReference from = queryFactory.CreateSimpleTableReference(entity, "_11984");
 
             IAttributeExpression expression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000002"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000007"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000041"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000018"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000017"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("ATTRIBUTE_ID_PLACEHOLDER"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute(LC.AttributeNames.NU_ID), from));
             ownedEntityIdsByRelationshipQueryTagFromTo = queryFactory.CreateSelectQuery(expression, from, queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "Implicit", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "OwnerId", 0))), null);
@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 return ownedEntityIdsByRelationshipQueryTagTo;
 
             IEntityDefinition entity = model.GetEntity("3.3592");
-            ISimpleTableReference from = (ISimpleTableReference)queryFactory.CreateSimpleTableReference(entity, "_5743");
+            ISimpleTableReference from = queryFactory.CreateSimpleTableReference(entity, "_5743");
 
             IAttributeExpression expression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000002"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000007"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000041"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000018"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000017"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("ATTRIBUTE_ID_PLACEHOLDER"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute(LC.AttributeNames.NU_ID), from));
             ownedEntityIdsByRelationshipQueryTagTo = queryFactory.CreateSelectQuery(expression, from, queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "Implicit", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "OwnerId", 0))), null);
@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 return ownedEntityIdsByRelationshipQueryTagNested;
 
             IEntityDefinition entity = model.GetEntity("3.3596");
-            ISimpleTableReference from = (ISimpleTableReference)queryFactory.CreateSimpleTableReference(entity, "_6533");
+            ISimpleTableReference from = queryFactory.CreateSimpleTableReference(entity, "_6533");
 
             IAttributeExpression expression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000002"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000007"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000041"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000018"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000017"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute("ATTRIBUTE_ID_PLACEHOLDER"), from), queryFactory.CreateAttributeOperand(entity.GetAttribute(LC.AttributeNames.NU_ID), from));
             ownedEntityIdsByRelationshipQueryTagNested = queryFactory.CreateSelectQuery(expression, from, queryFactory.CreateBinaryConditional(queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000103"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "Implicit", 0)), LogicalOperator.AND, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute("3.000201"), from), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "OwnerId", 0))), null);
