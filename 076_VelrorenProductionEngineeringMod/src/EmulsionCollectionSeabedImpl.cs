@@ -131,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             if (DBNull.Value != id)
             {
-                var    sq = CreateQuery_EmulsionPoint_23_2(OdtDataSource.StarfishMetaModel);
+                var    sq = CreateEmulsionPointQuery(OdtDataSource.StarfishMetaModel);
                 var isOld = !root.IsNew;
                       coll = QueryEntities<IImplEmulsionPoint>((ISimpleTableReference)sq.TableReference, sq, isOld, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(id, QueryDataTypes.INTEGER, "0")));
                       coll.CacheState = CollectionCacheState.Normal;
@@ -146,25 +146,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region Private Methods
 
-        private static IModel _lastModel_23_2;
-        private static ISelectQuery _sq_23_2;
+        private static IModel emulsionPointQueryModel;
+        private static ISelectQuery emulsionPointQuery;
 
-        private static ISelectQuery CreateQuery_EmulsionPoint_23_2(IModel model)
+        private static ISelectQuery CreateEmulsionPointQuery(IModel model)
         {
-            if ((null != _sq_23_2) && (model == _lastModel_23_2))
-                return _sq_23_2;
+            if ((null != emulsionPointQuery) && (model == emulsionPointQueryModel))
+                return emulsionPointQuery;
 
             IEntityDefinition entity = model.GetEntity("EmulsionPoint");
             ISimpleTableReference table = AbstractDOGObject.StarfishQueryFactory.CreateSimpleTableReference(entity, "EmulsionPoint");
             IAttributeExpression attributes = AbstractDOGObject.StarfishQueryFactory.CreateAttributeExpression(false, false,
                                                 AbstractDOGObject.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("_XM3760"), table),
                                                 AbstractDOGObject.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ID"), table));
-            _sq_23_2 = AbstractDOGObject.StarfishQueryFactory.CreateSelectQuery(attributes,
+            emulsionPointQuery = AbstractDOGObject.StarfishQueryFactory.CreateSelectQuery(attributes,
                                                 table,
                                                 AbstractDOGObject.StarfishQueryFactory.CreateBinaryPredicate(AbstractDOGObject.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("_XM3760"), table), PredicateOperator.EQUAL_TO, AbstractDOGObject.StarfishQueryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "0", 0)),
                                                 null);
-            _lastModel_23_2 = model;
-            return _sq_23_2;
+            emulsionPointQueryModel = model;
+            return emulsionPointQuery;
         }
 
         #endregion // Private Methods
