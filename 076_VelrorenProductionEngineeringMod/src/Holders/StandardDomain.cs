@@ -1924,7 +1924,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Critical_ID = "Critical_ID";
     }
 
-    // Used in impl_user_equipment.cs.
+    // Used in UserEquipment.cs.
     internal static partial class Lang
     {
         internal const string ClientModel_ImplUserEquipment_1 = "ClientModel_ImplUserEquipment_1";
@@ -3910,7 +3910,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in impl_user_equipment.cs.
+    // Used in UserEquipment.cs.
     internal static partial class _AttributeTexts
     {
         internal const string AssociatedBlackOilFluid = "AssociatedBlackOilFluid";
