@@ -661,23 +661,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = this.Model;
                 if (criteria.TabularDataItem.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional predicate =
+                    return 
                       StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(
                           entity.GetAttribute(ArrayDimensionSeabedImpl.ms_TabularDataItemColumn),
                           tableF),
                         PredicateOperator.IS_NULL);
-                    return predicate;
                 }
                 else if (criteria.TabularDataItem.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional predicate =
+                    return 
                       StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(
                           entity.GetAttribute(ArrayDimensionSeabedImpl.ms_TabularDataItemColumn),
                           tableF),
                         PredicateOperator.IS_NOT_NULL);
-                    return predicate;
                 }
                 else if (criteria.TabularDataItem.Operator == PredicateOperator.EQUAL_TO)
                 {

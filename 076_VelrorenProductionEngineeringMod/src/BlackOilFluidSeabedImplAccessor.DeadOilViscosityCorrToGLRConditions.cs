@@ -48,14 +48,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = Model;
                 if (criteria.EmulsionData.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityInfo.GetAttribute("EmulsionId"), table), PredicateOperator.IS_NULL);
-                    return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityInfo.GetAttribute("EmulsionId"), table), PredicateOperator.IS_NULL);
                 }
 
                 if (criteria.EmulsionData.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityInfo.GetAttribute("EmulsionId"), table), PredicateOperator.IS_NOT_NULL);
-                    return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityInfo.GetAttribute("EmulsionId"), table), PredicateOperator.IS_NOT_NULL);
                 }
 
                 if (criteria.EmulsionData.Operator == PredicateOperator.EQUAL_TO)

@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                     ISimpleTableReference tableReference = GetSimpleTableReference("Tbl_Entity_Black_Oil_FD", blackOilFluidSeabedEntity);
         
                     if (criteria.CalibrationData.Operator == PredicateOperator.IS_NULL) {
-                        IConditional predicate = StarfishQueryFactory.CreatePredicate
+                        return StarfishQueryFactory.CreatePredicate
                             (
                                 StarfishQueryFactory.CreateAttributeOperand
                                 (
@@ -142,10 +142,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                                 ),
                                 PredicateOperator.IS_NULL
                             );
-                        return predicate;
                     }
                     else if (criteria.CalibrationData.Operator == PredicateOperator.IS_NOT_NULL) {
-                        IConditional predicate = StarfishQueryFactory.CreatePredicate
+                        return StarfishQueryFactory.CreatePredicate
                             (
                                 StarfishQueryFactory.CreateAttributeOperand
                                 (
@@ -154,7 +153,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                                 ),
                                 PredicateOperator.IS_NOT_NULL
                             );
-                        return predicate;
                     }
                     else if (criteria.CalibrationData.Operator == PredicateOperator.EQUAL_TO) {
                         IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate

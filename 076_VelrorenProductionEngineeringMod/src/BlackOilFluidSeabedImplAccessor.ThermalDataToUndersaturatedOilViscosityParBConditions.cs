@@ -16,13 +16,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISimpleTableReference tableReference = GetSimpleTableReference("BlackOilFluid", entity);
 				if (criteria.ThermalData.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional expression = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ThermalDataID"), tableReference), PredicateOperator.IS_NULL);
-					return expression;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ThermalDataID"), tableReference), PredicateOperator.IS_NULL);
 				}
 				else if (criteria.ThermalData.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional expression = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ThermalDataID"), tableReference), PredicateOperator.IS_NOT_NULL);
-					return expression;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ThermalDataID"), tableReference), PredicateOperator.IS_NOT_NULL);
 				}
 				else if (criteria.ThermalData.Operator == PredicateOperator.EQUAL_TO)
 				{

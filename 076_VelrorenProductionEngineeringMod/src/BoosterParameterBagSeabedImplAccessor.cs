@@ -77,8 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		
 		private IList<IAbstractEntityImplAccessor<IImplBoosterParameterBag>> GetAccessors(string typeName)
 		{
-			IList<IAbstractEntityImplAccessor<IImplBoosterParameterBag>> list = AccessorsByTypeName[ typeName];
-			return list;
+			return AccessorsByTypeName[ typeName];
 		}
 		
 		
@@ -254,13 +253,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    				IModel model = Model;
 				if (criteria.Booster.Operator == PredicateOperator.IS_NULL)
 				{
-					 IConditional pred1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boosterClassDef.GetAttribute("SINGLETON_CONSTRAINT"),boosterClassRef), PredicateOperator.IS_NULL);
-					 return pred1;
+					 return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boosterClassDef.GetAttribute("SINGLETON_CONSTRAINT"),boosterClassRef), PredicateOperator.IS_NULL);
 				}
 				if (criteria.Booster.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					 IConditional pred1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boosterClassDef.GetAttribute("SINGLETON_CONSTRAINT"),boosterClassRef), PredicateOperator.IS_NOT_NULL);
-					 return pred1;
+					 return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boosterClassDef.GetAttribute("SINGLETON_CONSTRAINT"),boosterClassRef), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.Booster.Operator == PredicateOperator.EQUAL_TO)
 				{

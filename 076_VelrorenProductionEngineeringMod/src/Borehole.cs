@@ -1323,8 +1323,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       if (tubing.Sections.Any())
         return ReturnSectionsSortedInDescent(tubing.GetSections(), topDepth, botDepth, sortAsc);
 
-      IEnumerable<TubingSection> ret = Array.Empty<TubingSection>();
-      return ret;
+      return Array.Empty<TubingSection>();
     }
 
     /// <summary>
@@ -1621,8 +1620,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
         if (flowPaths == null)
           EnsureFlowPaths();
-        IEnumerable<Extension.FlowPathNodes.FlowPath> ret = (flowPaths != null) ? flowPaths : new Extension.FlowPathNodes.FlowPath[0];
-        return ret;
+        return (flowPaths != null) ? flowPaths : new Extension.FlowPathNodes.FlowPath[0];
       }
     }
 

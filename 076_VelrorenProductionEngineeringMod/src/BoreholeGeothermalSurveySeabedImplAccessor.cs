@@ -256,14 +256,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 				if (criteria.Borehole.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(r_Entity.GetAttribute("Comments"), r_Table), PredicateOperator.IS_NULL);
-					return condition;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(r_Entity.GetAttribute("Comments"), r_Table), PredicateOperator.IS_NULL);
 				}
 				
 				if (criteria.Borehole.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(r_Entity.GetAttribute("Comments"), r_Table), PredicateOperator.IS_NOT_NULL);
-					return condition;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(r_Entity.GetAttribute("Comments"), r_Table), PredicateOperator.IS_NOT_NULL);
 				}
 				
 				if (criteria.Borehole.Operator == PredicateOperator.EQUAL_TO)

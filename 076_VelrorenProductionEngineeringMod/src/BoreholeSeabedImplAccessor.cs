@@ -451,11 +451,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISimpleTableReference boreholeTable = this.GetSimpleTableReference(@"BorsHl", boreholeEntity);
 				IModel metaModel = this.Model;
 				if (Equals(criteria.Parent.Operator, PredicateOperator.IS_NULL)) {
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"iKhrHd"), boreholeTable), PredicateOperator.IS_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"iKhrHd"), boreholeTable), PredicateOperator.IS_NULL);
 				} else if (Equals(criteria.Parent.Operator, PredicateOperator.IS_NOT_NULL)) {
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"iKhrHd"), boreholeTable), PredicateOperator.IS_NOT_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"iKhrHd"), boreholeTable), PredicateOperator.IS_NOT_NULL);
 				} else if (Equals(criteria.Parent.Operator, PredicateOperator.EQUAL_TO)) {
 					IConditional result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"iKhrHd"), boreholeTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, @"ptParam", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<BoreholeSeabedImpl>(criteria.Parent.SingletonConstraintValue).GetRootPart().GetInt(@"id"))));
@@ -602,11 +600,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISimpleTableReference boreholeTable = this.GetSimpleTableReference(@"BorsHl", boreholeEntity);
 				IModel metaModel = this.Model;
 				if (Equals(criteria.Trajectory.Operator, PredicateOperator.IS_NULL)) {
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"trajectoryId"), boreholeTable), PredicateOperator.IS_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"trajectoryId"), boreholeTable), PredicateOperator.IS_NULL);
 				} else if (Equals(criteria.Trajectory.Operator, PredicateOperator.IS_NOT_NULL)) {
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"trajectoryId"), boreholeTable), PredicateOperator.IS_NOT_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"trajectoryId"), boreholeTable), PredicateOperator.IS_NOT_NULL);
 				} else if (Equals(criteria.Trajectory.Operator, PredicateOperator.EQUAL_TO)) {
 					IConditional result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"trajectoryId"), boreholeTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, @"ptParam", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<WellTrajectorySeabedImpl>(criteria.Trajectory.SingletonConstraintValue).GetRootPart().GetInt(@"id"))));
@@ -704,11 +700,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISimpleTableReference boreholeTable = this.GetSimpleTableReference(@"BorsHl", boreholeEntity);
 				IModel metaModel = this.Model;
 				if (Equals(criteria.WellHead.Operator, PredicateOperator.IS_NULL)) {
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"bgeaifice_b_BoreholkeBga0urvid"), boreholeTable), PredicateOperator.IS_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"bgeaifice_b_BoreholkeBga0urvid"), boreholeTable), PredicateOperator.IS_NULL);
 				} else if (Equals(criteria.WellHead.Operator, PredicateOperator.IS_NOT_NULL)) {
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"bgeaifice_b_BoreholkeBga0urvid"), boreholeTable), PredicateOperator.IS_NOT_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"bgeaifice_b_BoreholkeBga0urvid"), boreholeTable), PredicateOperator.IS_NOT_NULL);
 				} else if (Equals(criteria.WellHead.Operator, PredicateOperator.EQUAL_TO)) {
 					IConditional result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boreholeEntity.GetAttribute(@"bgeaifice_b_BoreholkeBga0urvid"), boreholeTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, @"ptParam", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<WellHeadSeabedImpl>(criteria.WellHead.SingletonConstraintValue).GetRootPart().GetInt(@"id"))));

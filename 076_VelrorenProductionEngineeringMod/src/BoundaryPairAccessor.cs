@@ -249,8 +249,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal static BoundaryPairAccessor CreateAccessor(IDomainObjectHost host)
 		{
-			var accessor = new BoundaryPairAccessor(host);
-			return accessor;
+			return new BoundaryPairAccessor(host);
 		}
 
 		#endregion

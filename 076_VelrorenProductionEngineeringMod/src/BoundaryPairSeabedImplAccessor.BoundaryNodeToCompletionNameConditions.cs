@@ -30,7 +30,7 @@ namespace  Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.BoundaryNode.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional condition =
+                    return 
                         AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
                             AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
@@ -43,12 +43,11 @@ namespace  Velroren.Production.Engineering.Model.StandardDomain
                                     entityDefinition.GetAttribute(@"END_NODE"), 
                                     tableReference), 
                                 PredicateOperator.IS_NULL));
-                    return condition;
                 }
 
                 if (criteria.BoundaryNode.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional condition =
+                    return 
                         AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
                             AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
@@ -61,7 +60,6 @@ namespace  Velroren.Production.Engineering.Model.StandardDomain
                                     entityDefinition.GetAttribute(@"END_NODE"), 
                                     tableReference), 
                                 PredicateOperator.IS_NOT_NULL));
-                    return condition;
                 }
 
                 if (criteria.BoundaryNode.Operator == PredicateOperator.EQUAL_TO)

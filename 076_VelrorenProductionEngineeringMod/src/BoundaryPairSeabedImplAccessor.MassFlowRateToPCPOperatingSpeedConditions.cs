@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = this.Model;
                 if (criteria.Operation.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional result = StarfishQueryFactory.CreateBinaryConditional(
+                    return StarfishQueryFactory.CreateBinaryConditional(
                       StarfishQueryFactory.CreatePredicate(
                           StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(("FirstOperation")), simpleTableReference),
                           PredicateOperator.IS_NULL),
@@ -95,12 +95,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                       StarfishQueryFactory.CreatePredicate(
                           StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(("SecondOperation")), simpleTableReference),
                           PredicateOperator.IS_NULL));
-                    return result;
 
                 }
                 else if (criteria.Operation.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional result = StarfishQueryFactory.CreateBinaryConditional(
+                    return StarfishQueryFactory.CreateBinaryConditional(
                       StarfishQueryFactory.CreatePredicate(
                           StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(("FirstOperation")), simpleTableReference),
                           PredicateOperator.IS_NOT_NULL),
@@ -108,7 +107,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                       StarfishQueryFactory.CreatePredicate(
                           StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(("SecondOperation")), simpleTableReference),
                           PredicateOperator.IS_NOT_NULL));
-                    return result;
 
                 }
                 else if (criteria.Operation.Operator == PredicateOperator.EQUAL_TO)

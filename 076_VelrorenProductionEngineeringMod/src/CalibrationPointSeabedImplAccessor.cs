@@ -248,13 +248,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IModel metaModel = Model;
             if (criteria.Collection.Operator == PredicateOperator.IS_NULL)
             {
-              IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(@"calibration_collection_id"), tableRef), PredicateOperator.IS_NULL);
-              return condition;
+              return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(@"calibration_collection_id"), tableRef), PredicateOperator.IS_NULL);
             }
             if (criteria.Collection.Operator == PredicateOperator.IS_NOT_NULL)
             {
-              IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(@"calibration_collection_id"), tableRef), PredicateOperator.IS_NOT_NULL);
-              return condition;
+              return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(@"calibration_collection_id"), tableRef), PredicateOperator.IS_NOT_NULL);
             }
             if (criteria.Collection.Operator == PredicateOperator.EQUAL_TO)
             {

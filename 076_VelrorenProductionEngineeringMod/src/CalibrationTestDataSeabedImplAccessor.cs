@@ -416,13 +416,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             if (criteria.SinglePointCalibration.Operator == PredicateOperator.IS_NULL)
             {
-                IConditional isNullPredicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(calibrationAttributesEntity.GetAttribute("Attribute_Ref_SinglePointCalibrat"), tableReference), PredicateOperator.IS_NULL);
-                return isNullPredicate;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(calibrationAttributesEntity.GetAttribute("Attribute_Ref_SinglePointCalibrat"), tableReference), PredicateOperator.IS_NULL);
             }
             else if (criteria.SinglePointCalibration.Operator == PredicateOperator.IS_NOT_NULL)
             {
-                IConditional isNullPredicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(calibrationAttributesEntity.GetAttribute("Attribute_Ref_SinglePointCalibrat"), tableReference), PredicateOperator.IS_NOT_NULL);
-                return isNullPredicate;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(calibrationAttributesEntity.GetAttribute("Attribute_Ref_SinglePointCalibrat"), tableReference), PredicateOperator.IS_NOT_NULL);
             }
             else if (criteria.SinglePointCalibration.Operator == PredicateOperator.EQUAL_TO)
             {

@@ -303,21 +303,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 #region FluidLink
                 if (criteria.FluidLink.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional cond = StarfishQueryFactory.CreateBinaryConditional(
+                    return StarfishQueryFactory.CreateBinaryConditional(
                         StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(
                             entityCompletionConingPoint.GetAttribute("FluidLink.TypeName"), tableCompletionConingPoint), PredicateOperator.IS_NULL)
                             , LogicalOperator.OR, StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(
                             entityCompletionConingPoint.GetAttribute("FluidLink.ID"), tableCompletionConingPoint), PredicateOperator.IS_NULL));
-                    return cond;
                 }
                 else if (criteria.FluidLink.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional cond = StarfishQueryFactory.CreateBinaryConditional(
+                    return StarfishQueryFactory.CreateBinaryConditional(
                         StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(
                             entityCompletionConingPoint.GetAttribute("FluidLink.TypeName"), tableCompletionConingPoint), PredicateOperator.IS_NOT_NULL)
                             , LogicalOperator.AND, StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(
                             entityCompletionConingPoint.GetAttribute("FluidLink.ID"), tableCompletionConingPoint), PredicateOperator.IS_NOT_NULL));
-                    return cond;
                 }
                 else if (criteria.FluidLink.Operator == PredicateOperator.EQUAL_TO)
                 {

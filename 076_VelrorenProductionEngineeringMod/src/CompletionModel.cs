@@ -343,8 +343,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             else
             {
-                var result = new Tuple<double, double>(Math.Log10(qg), dP);
-                return result;
+                return new Tuple<double, double>(Math.Log10(qg), dP);
             }
         }
 

@@ -96,8 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
       private IList<IAbstractEntityImplAccessor<IImplCompletionModel>> FindConcreteSubtypeAccessors(string rootTypeName)
       {
-         IList<IAbstractEntityImplAccessor<IImplCompletionModel>> concreteSubtypeAccessors = this.ConcreteSubtypeAccessors[rootTypeName];
-         return concreteSubtypeAccessors;
+         return this.ConcreteSubtypeAccessors[rootTypeName];
       }
 
       // explicit cast to make IImplModelItem underlying explicit interface implementations private.
@@ -305,13 +304,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             if (criteria.FluidLink.Operator == PredicateOperator.IS_NULL)
             {
-               IConditional predicate0 = StarfishQueryFactory.CreateBinaryConditional(StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("WaterLink_id"), table), PredicateOperator.IS_NULL), LogicalOperator.OR, StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("GasLink_id"), table), PredicateOperator.IS_NULL));
-               return predicate0;
+               return StarfishQueryFactory.CreateBinaryConditional(StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("WaterLink_id"), table), PredicateOperator.IS_NULL), LogicalOperator.OR, StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("GasLink_id"), table), PredicateOperator.IS_NULL));
             }
             if (criteria.FluidLink.Operator == PredicateOperator.IS_NOT_NULL)
             {
-               IConditional predicate0 = StarfishQueryFactory.CreateBinaryConditional(StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("WaterLink_id"), table), PredicateOperator.IS_NOT_NULL), LogicalOperator.AND, StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("GasLink_id"), table), PredicateOperator.IS_NOT_NULL));
-               return predicate0;
+               return StarfishQueryFactory.CreateBinaryConditional(StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("WaterLink_id"), table), PredicateOperator.IS_NOT_NULL), LogicalOperator.AND, StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("GasLink_id"), table), PredicateOperator.IS_NOT_NULL));
             }
             if (criteria.FluidLink.Operator == PredicateOperator.EQUAL_TO)
             {

@@ -561,8 +561,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             var temperatureTerm2 = 2.0 * normalizedTemperature * normalizedTemperature - 1.0;
             var temperatureTerm3 = 4.0 * Math.Pow(normalizedTemperature, 3.0) - 3.0 * normalizedTemperature;
 
-            var density = (temperatureCoefficient0 * _temperatureTerm0Weight + temperatureCoefficient1 * temperatureTerm1 + temperatureCoefficient2 * temperatureTerm2 + temperatureCoefficient3 * temperatureTerm3) * 1000.0;
-            return density;
+            return (temperatureCoefficient0 * _temperatureTerm0Weight + temperatureCoefficient1 * temperatureTerm1 + temperatureCoefficient2 * temperatureTerm2 + temperatureCoefficient3 * temperatureTerm3) * 1000.0;
         }
 
         private double CalculateSalinityFromDensity() {
@@ -633,8 +632,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
         private FluidComponentFraction FindComponentFraction(string componentName) {
             var name = componentName;
-            FluidComponentFraction tmpResult = ComponentFractions.SingleOrDefault(x => x.Component.Name == name);
-            return tmpResult;
+            return ComponentFractions.SingleOrDefault(x => x.Component.Name == name);
         }
 
         private double CalculateSaltComponentMoles(double waterFraction, double saltFraction) {

@@ -43,8 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return StrictOption.None<IOdtDictionary>();
             }
 
-            var strictFluidOption = StrictOption.Some<Fluid>(createdFluid);
-            return strictFluidOption;
+            return StrictOption.Some<Fluid>(createdFluid);
         }
     }
     

@@ -403,8 +403,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override IImplCompositionalFluid MakeNewImpl(object[] initValuePairs)
         {
-            IImplCompositionalFluid impl = new CompositionalFluidSeabedImpl(base.Cache, this, this.DataSource, initValuePairs);
-            return impl;
+            return new CompositionalFluidSeabedImpl(base.Cache, this, this.DataSource, initValuePairs);
         }
 
         IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.MakeNewImpl(IDictionaryObjectEx rootPart)

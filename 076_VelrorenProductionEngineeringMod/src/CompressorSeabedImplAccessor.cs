@@ -57,8 +57,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue("Compressor"))
             };
-            IList<IDictionaryObjectEx> impls = OdtDataSource.Cache.FindObject(DataModelType, OdtDataSource, query, paramValues.ToArray(), Cardinality.ZERO_OR_MORE);
-            return impls;
+            return OdtDataSource.Cache.FindObject(DataModelType, OdtDataSource, query, paramValues.ToArray(), Cardinality.ZERO_OR_MORE);
         }
 
 

@@ -239,13 +239,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel iModel0 = Model;
 				if (criteria.EndEquipment.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional iConditional0 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")));
-					return iConditional0;
+					return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")));
 				}
 				else if (criteria.EndEquipment.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional iConditional1 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")));
-					return iConditional1;
+					return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")));
 				}
 				else if (criteria.EndEquipment.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -336,17 +334,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       
 				if (criteria.Network.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional iConditional0 =	StarfishQueryFactory.CreatePredicate(
+					return StarfishQueryFactory.CreatePredicate(
 						StarfishQueryFactory.CreateAttributeOperand(entity0.GetAttribute(AttributeNames.ATTRIBUTE_NETWORK), strTableReference0),
 						PredicateOperator.IS_NULL);
-					return iConditional0;
 				}
 				else if (criteria.Network.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional iConditional0 =	StarfishQueryFactory.CreatePredicate(
+					return StarfishQueryFactory.CreatePredicate(
 						StarfishQueryFactory.CreateAttributeOperand(entity0.GetAttribute(AttributeNames.ATTRIBUTE_NETWORK), strTableReference0),
 						PredicateOperator.IS_NOT_NULL);
-					return iConditional0;
 				}
 				else if (criteria.Network.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -423,13 +419,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel iModel0 = Model;
 				if (criteria.StartEquipment.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional iConditional0 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")));
-					return iConditional0;
+					return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")));
 				}
 				else if (criteria.StartEquipment.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional iConditional1 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")));
-					return iConditional1;
+					return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")));
 				}
 				else if (criteria.StartEquipment.Operator == PredicateOperator.EQUAL_TO)
 				{

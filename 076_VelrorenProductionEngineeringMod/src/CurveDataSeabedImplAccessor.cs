@@ -301,13 +301,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var tableForeignKeyref = this.GetSimpleTableReference("main", flattenedentityforesp_catalog_no);
                 if (criteria.ESPCatalogData.Operator == PredicateOperator.IS_NULL)
                 {
-                    var isnulcond_esp_catalog_no = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand(flattenedentityforesp_catalog_no.GetAttribute("ESP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NULL );
-                    return isnulcond_esp_catalog_no;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand(flattenedentityforesp_catalog_no.GetAttribute("ESP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NULL );
                 }
                 else if (criteria.ESPCatalogData.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    var isnotnulcond_esp_catalog_no = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flattenedentityforesp_catalog_no.GetAttribute("ESP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NOT_NULL);
-                    return isnotnulcond_esp_catalog_no;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flattenedentityforesp_catalog_no.GetAttribute("ESP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.ESPCatalogData.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -422,13 +420,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var tableForeignKeyref = this.GetSimpleTableReference("main", flattenedentityforgp_catalog_no);
                 if (criteria.GenericPumpCatalogData.Operator == PredicateOperator.IS_NULL)
                 {
-                    var isnulcond_gp_catalog_no = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand(flattenedentityforgp_catalog_no.GetAttribute("GP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NULL );
-                    return isnulcond_gp_catalog_no;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand(flattenedentityforgp_catalog_no.GetAttribute("GP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NULL );
                 }
                 else if (criteria.GenericPumpCatalogData.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    var isnotnulcond_gp_catalog_no = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flattenedentityforgp_catalog_no.GetAttribute("GP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NOT_NULL);
-                    return isnotnulcond_gp_catalog_no;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flattenedentityforgp_catalog_no.GetAttribute("GP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.GenericPumpCatalogData.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -543,13 +539,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var tableForeignKeyref = this.GetSimpleTableReference("main", flattenedentityforpcp_catalog_no);
                 if (criteria.PCPCatalogData.Operator == PredicateOperator.IS_NULL)
                 {
-                    var isnulcond_pcp_catalog_no = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand(flattenedentityforpcp_catalog_no.GetAttribute("PCP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NULL );
-                    return isnulcond_pcp_catalog_no;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand(flattenedentityforpcp_catalog_no.GetAttribute("PCP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NULL );
                 }
                 else if (criteria.PCPCatalogData.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    var isnotnulcond_pcp_catalog_no = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flattenedentityforpcp_catalog_no.GetAttribute("PCP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NOT_NULL);
-                    return isnotnulcond_pcp_catalog_no;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flattenedentityforpcp_catalog_no.GetAttribute("PCP_CATALOG_NO"), tableForeignKeyref), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.PCPCatalogData.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -484,17 +484,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel queryModel = Model;
                 if (criteria.Result.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(
+                    return StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(thisMetaEntity.GetAttribute(ODM_GENERIC.Part_Id_Column), thisTableReference),
                         PredicateOperator.IS_NULL);
-                    return predicate;
                 }
                 else if (criteria.Result.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(
+                    return StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(thisMetaEntity.GetAttribute(ODM_GENERIC.Part_Id_Column), thisTableReference),
                         PredicateOperator.IS_NOT_NULL);
-                    return predicate;
                 }
                 else if (criteria.Result.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -69,8 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
       private IList<IAbstractEntityImplAccessor<IImplDeviationSurvey>> GetSubtypeAccessors(string typeName)
       {
-         IList<IAbstractEntityImplAccessor<IImplDeviationSurvey>> accs = SubtypeAccessors[typeName];
-         return accs;
+         return SubtypeAccessors[typeName];
       }
 
       IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId durableId)

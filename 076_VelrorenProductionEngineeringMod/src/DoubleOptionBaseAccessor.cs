@@ -40,8 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public new static DoubleOptionBaseAccessor GetFacadeAccessor(IDomainObjectHost host)
         {
-            var accessor = (DoubleOptionBaseAccessor)(Accessor<DoubleOptionBase, IImplDoubleOptionBase>.GetFacadeAccessor(host));
-            return accessor;
+            return (DoubleOptionBaseAccessor)(Accessor<DoubleOptionBase, IImplDoubleOptionBase>.GetFacadeAccessor(host));
         }
         
         /// <summary>

@@ -87,8 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public new static DoubleValueAccessor GetFacadeAccessor(IDomainObjectHost host)
         {
-            var accessor = (DoubleValueAccessor)(Accessor<DoubleValue, IImplDoubleValue>.GetFacadeAccessor(host));
-            return accessor;
+            return (DoubleValueAccessor)(Accessor<DoubleValue, IImplDoubleValue>.GetFacadeAccessor(host));
         }
         
         /// <summary>

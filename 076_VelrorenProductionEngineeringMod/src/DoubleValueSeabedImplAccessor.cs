@@ -256,13 +256,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if (criteria.Variable.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional null1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(aliasEntity.GetAttribute("Sensitivity"), aliasTableRef), PredicateOperator.IS_NULL);
-					return null1;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(aliasEntity.GetAttribute("Sensitivity"), aliasTableRef), PredicateOperator.IS_NULL);
 				}
 				else if (criteria.Variable.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional notNull1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(aliasEntity.GetAttribute("Sensitivity"), aliasTableRef), PredicateOperator.IS_NOT_NULL);
-					return notNull1;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(aliasEntity.GetAttribute("Sensitivity"), aliasTableRef), PredicateOperator.IS_NOT_NULL);
 				}
 				else if (criteria.Variable.Operator == PredicateOperator.EQUAL_TO)
 				{

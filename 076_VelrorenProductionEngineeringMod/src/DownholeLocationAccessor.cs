@@ -87,8 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public new static DownholeLocationAccessor GetFacadeAccessor(IDomainObjectHost host)
         {
-            var accessor = (DownholeLocationAccessor)(Accessor<DownholeLocation, IImplDownholeLocation>.GetFacadeAccessor(host));
-            return accessor;
+            return (DownholeLocationAccessor)(Accessor<DownholeLocation, IImplDownholeLocation>.GetFacadeAccessor(host));
         }
         
         /// <summary>

@@ -206,8 +206,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IEntityDefinition entity = metaModel.GetEntity("DownholeLocation");
             ISimpleTableReference downholelocation = getSimpleTableReference("DownholeLocation", entity);
 
-            string[] keys = new string[0];
-            return keys;
+            return new string[0];
         }
 
         bool IAbstractEntityImplAccessor<IImplEquipmentLocation>.HasImpl(DurableId id)

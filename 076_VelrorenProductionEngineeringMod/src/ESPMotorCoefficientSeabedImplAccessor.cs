@@ -278,14 +278,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = Model;
                 if (PredicateOperator.IS_NULL == criteria.ESPMotorCatalogData.Operator)
                 {
-                    IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(table.GetAttribute("ESPCatalogDataID"), baseTable), PredicateOperator.IS_NULL);
-                    return condition;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(table.GetAttribute("ESPCatalogDataID"), baseTable), PredicateOperator.IS_NULL);
                 }
 
                 if (PredicateOperator.IS_NOT_NULL == criteria.ESPMotorCatalogData.Operator)
                 {
-                    IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(table.GetAttribute("ESPCatalogDataID"), baseTable), PredicateOperator.IS_NOT_NULL);
-                    return condition;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(table.GetAttribute("ESPCatalogDataID"), baseTable), PredicateOperator.IS_NOT_NULL);
                 }
 
                 if (PredicateOperator.EQUAL_TO == criteria.ESPMotorCatalogData.Operator)

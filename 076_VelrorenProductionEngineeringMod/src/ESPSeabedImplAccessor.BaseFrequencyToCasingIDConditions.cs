@@ -57,14 +57,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				if ( criteria.CableCatalogData.Operator == PredicateOperator.IS_NULL )
 				{
 					// O/P : STARFISH == null/not null
-					IConditional output = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( (IAttributeDefinition)entity.GetAttribute( "CableCatalogDataBO" ), simpleTableReference ), PredicateOperator.IS_NULL );
-					return output;
+					return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( (IAttributeDefinition)entity.GetAttribute( "CableCatalogDataBO" ), simpleTableReference ), PredicateOperator.IS_NULL );
 				}
 				if ( criteria.CableCatalogData.Operator == PredicateOperator.IS_NOT_NULL )
 				{
 					// O/P : STARFISH == null/not null
-					IConditional output = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( (IAttributeDefinition)entity.GetAttribute( "CableCatalogDataBO" ), simpleTableReference ), PredicateOperator.IS_NOT_NULL );
-					return output;
+					return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( (IAttributeDefinition)entity.GetAttribute( "CableCatalogDataBO" ), simpleTableReference ), PredicateOperator.IS_NOT_NULL );
 				}
 				if ( criteria.CableCatalogData.Operator == PredicateOperator.EQUAL_TO )
 				{

@@ -33,13 +33,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var model = Model;
                 if (Equals(criteria.CatalogData.Operator, PredicateOperator.IS_NULL))
                 {
-                    var predicateIsNull = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(baseEntity.GetAttribute(ESPSeabed.ATTR_CATALOGDATA), baseTableReference), PredicateOperator.IS_NULL);
-                    return predicateIsNull;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(baseEntity.GetAttribute(ESPSeabed.ATTR_CATALOGDATA), baseTableReference), PredicateOperator.IS_NULL);
                 }
                 else if (Equals(criteria.CatalogData.Operator, PredicateOperator.IS_NOT_NULL))
                 {
-                    var predicateIsNotNull = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(baseEntity.GetAttribute(ESPSeabed.ATTR_CATALOGDATA), baseTableReference), PredicateOperator.IS_NOT_NULL);
-                    return predicateIsNotNull;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(baseEntity.GetAttribute(ESPSeabed.ATTR_CATALOGDATA), baseTableReference), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (Equals(criteria.CatalogData.Operator, PredicateOperator.EQUAL_TO))
                 {

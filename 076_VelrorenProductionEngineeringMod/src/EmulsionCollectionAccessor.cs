@@ -87,8 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public new static EmulsionCollectionAccessor GetFacadeAccessor(IDomainObjectHost host)
         {
-            var accessor = (EmulsionCollectionAccessor)(Accessor<EmulsionCollection, IImplEmulsionCollection>.GetFacadeAccessor(host));
-            return accessor;
+            return (EmulsionCollectionAccessor)(Accessor<EmulsionCollection, IImplEmulsionCollection>.GetFacadeAccessor(host));
         }
         
         /// <summary>

@@ -100,8 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return default(T);
             }
 
-            var attribute = (T)member.GetCustomAttributes(typeof(T), false).FirstOrDefault();
-            return attribute;
+            return (T)member.GetCustomAttributes(typeof(T), false).FirstOrDefault();
         }
 
         /// <summary>

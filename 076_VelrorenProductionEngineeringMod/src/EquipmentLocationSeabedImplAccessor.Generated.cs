@@ -78,8 +78,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		private IList<IAbstractEntityImplAccessor<IImplEquipmentLocation>> GetImplAccessorsForDictionaryType(System.String dictionaryType)
 		{
-			IList<IAbstractEntityImplAccessor<IImplEquipmentLocation>> implAccessors = concreteSubtypeImplAccessorByRootPartType[dictionaryType];
-			return implAccessors;
+			return concreteSubtypeImplAccessorByRootPartType[dictionaryType];
 		}
 
 		#region IAbstractEntityImplAccessor<IModelItem> Members

@@ -99,8 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 		private IList<IAbstractEntityImplAccessor<IImplEquipment>> OwnImplAccessors(string entityTypeName)
 		{
-			IList<IAbstractEntityImplAccessor<IImplEquipment>> result = SubtypeToAccessorMap[entityTypeName];
-			return result;
+			return SubtypeToAccessorMap[entityTypeName];
 		}
 		IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId DurableId)
 		{
@@ -378,13 +377,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.Location.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("idLocation"), __r1__), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("idLocation"), __r1__), PredicateOperator.IS_NULL);
 				}
 				else if (criteria.Location.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("idLocation"), __r1__), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("idLocation"), __r1__), PredicateOperator.IS_NOT_NULL);
 				}
 				else if (criteria.Location.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -435,13 +432,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.Network.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("idNetwork"), __r1__), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("idNetwork"), __r1__), PredicateOperator.IS_NULL);
 				}
 				else if (criteria.Network.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("idNetwork"), __r1__), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("idNetwork"), __r1__), PredicateOperator.IS_NOT_NULL);
 				}
 				else if (criteria.Network.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -492,13 +487,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.WellString.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("wellID"), __r1__), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("wellID"), __r1__), PredicateOperator.IS_NULL);
 				}
 				else if (criteria.WellString.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("wellID"), __r1__), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(__Equipment.GetAttribute("wellID"), __r1__), PredicateOperator.IS_NOT_NULL);
 				}
 				else if (criteria.WellString.Operator == PredicateOperator.EQUAL_TO)
 				{

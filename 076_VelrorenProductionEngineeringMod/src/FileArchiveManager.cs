@@ -354,8 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 var uploadFlag = DelfiService.Upload();
                 if (!uploadFlag)
                 {
-                    string returningMessage = string.Join(Environment.NewLine, DelfiService.ErrorMessages);
-                    return returningMessage;
+                    return string.Join(Environment.NewLine, DelfiService.ErrorMessages);
                 }
 
                 var workspaceModel = DataHelper.GetCurrentWorkspaceModel();

@@ -66,8 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         private IList<IAbstractEntityImplAccessor<IImplFileBasedFluid>> DispatchTable(string factoryName)
         {
-            var accessors = AccessorDispatchTable[factoryName];
-            return accessors;
+            return AccessorDispatchTable[factoryName];
         }
 
         #region ImplAccessor<IImplFileBasedFluid> Overrides

@@ -187,12 +187,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 IEntityDefinition qEntity = this.Model.GetEntity(FlowCorrelationSeabedImpl.EntityType);
                 ISimpleTableReference qTable = GetSimpleTableReference(FlowCorrelationSeabedImpl.TableName, qEntity);
                 if (criteria.HorizontalFlowCorrelation.Operator == PredicateOperator.IS_NULL) {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstPressureGradientName), qTable), PredicateOperator.IS_NULL);
-					return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstPressureGradientName), qTable), PredicateOperator.IS_NULL);
 				}
                 if (criteria.HorizontalFlowCorrelation.Operator == PredicateOperator.IS_NOT_NULL) {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstPressureGradientName), qTable), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstPressureGradientName), qTable), PredicateOperator.IS_NOT_NULL);
 				}
                 if (criteria.HorizontalFlowCorrelation.Operator == PredicateOperator.EQUAL_TO) {
                     IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstPressureGradientName), qTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, FlowCorrelationSeabedImpl.ConstPressureGradientName, 0));
@@ -236,12 +234,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 IEntityDefinition qEntity = this.Model.GetEntity(FlowCorrelationSeabedImpl.EntityType);
                 ISimpleTableReference qTable = GetSimpleTableReference(FlowCorrelationSeabedImpl.TableName, qEntity);
                 if (criteria.Network.Operator == PredicateOperator.IS_NULL) {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.NetworkName), qTable), PredicateOperator.IS_NULL);
-					return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.NetworkName), qTable), PredicateOperator.IS_NULL);
 				}
                 if (criteria.Network.Operator == PredicateOperator.IS_NOT_NULL) {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.NetworkName), qTable), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.NetworkName), qTable), PredicateOperator.IS_NOT_NULL);
 				}
                 if (criteria.Network.Operator == PredicateOperator.EQUAL_TO) {
                     IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.NetworkName), qTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, FlowCorrelationSeabedImpl.NetworkName, 0));
@@ -285,12 +281,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 IEntityDefinition qEntity = this.Model.GetEntity(FlowCorrelationSeabedImpl.EntityType);
                 ISimpleTableReference qTable = GetSimpleTableReference(FlowCorrelationSeabedImpl.TableName, qEntity);
                 if (criteria.SinglePhaseFlowCorrelation.Operator == PredicateOperator.IS_NULL) {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.DPDZPredictorTableName), qTable), PredicateOperator.IS_NULL);
-					return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.DPDZPredictorTableName), qTable), PredicateOperator.IS_NULL);
 				}
                 if (criteria.SinglePhaseFlowCorrelation.Operator == PredicateOperator.IS_NOT_NULL) {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.DPDZPredictorTableName), qTable), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.DPDZPredictorTableName), qTable), PredicateOperator.IS_NOT_NULL);
 				}
                 if (criteria.SinglePhaseFlowCorrelation.Operator == PredicateOperator.EQUAL_TO) {
                     IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.DPDZPredictorTableName), qTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, FlowCorrelationSeabedImpl.DPDZPredictorTableName, 0));
@@ -352,12 +346,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 IEntityDefinition qEntity = this.Model.GetEntity(FlowCorrelationSeabedImpl.EntityType);
                 ISimpleTableReference qTable = GetSimpleTableReference(FlowCorrelationSeabedImpl.TableName, qEntity);
                 if (criteria.VerticalFlowCorrelation.Operator == PredicateOperator.IS_NULL) {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstVertPressureGradName), qTable), PredicateOperator.IS_NULL);
-					return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstVertPressureGradName), qTable), PredicateOperator.IS_NULL);
 				}
                 if (criteria.VerticalFlowCorrelation.Operator == PredicateOperator.IS_NOT_NULL) {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstVertPressureGradName), qTable), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstVertPressureGradName), qTable), PredicateOperator.IS_NOT_NULL);
 				}
                 if (criteria.VerticalFlowCorrelation.Operator == PredicateOperator.EQUAL_TO) {
                     IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(qEntity.GetAttribute(FlowCorrelationSeabedImpl.ConstVertPressureGradName), qTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, FlowCorrelationSeabedImpl.ConstVertPressureGradName, 0));

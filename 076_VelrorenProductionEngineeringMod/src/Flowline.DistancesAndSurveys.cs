@@ -1218,12 +1218,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					return NullObject;
 				}
 
-				var item = fromConnections.Count != 1 ? 
+				return fromConnections.Count != 1 ? 
 					(this.IsFlipped ? NullObject : toConnections.Single().StartEquipment):
 					(toConnections.Count != 1 ? 
 						(this.IsFlipped ? fromConnections.Single().EndEquipment : NullObject):
 						(this.IsFlipped ?fromConnections.Single().EndEquipment:  toConnections.Single().StartEquipment));
-				return item;
 			}
 		}
 
@@ -1238,12 +1237,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					return NullObject;
 				}
 
-				var item = fromConnections.Count != 1 ?
+				return fromConnections.Count != 1 ?
 					(this.IsFlipped ? toConnections.Single().StartEquipment : NullObject) :
 					(toConnections.Count != 1 ?
 						(this.IsFlipped ? NullObject : fromConnections.Single().EndEquipment) :
 						(this.IsFlipped ? toConnections.Single().StartEquipment : fromConnections.Single().EndEquipment));
-				return item;
 			}
 		}
 
@@ -1396,8 +1394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		public List<DeviationSurvey> GetSortedDeviationSurvey(bool isValidSurveysOnly = false)
 		{
 
-			var sortedDeviationSurvey = this.ShowAsRiser ? this.GetSortedDeviationSurveyForRiser(isValidSurveysOnly) : this.GetSortedDeviationSurveyForFlowline(isValidSurveysOnly);
-			return sortedDeviationSurvey;
+			return this.ShowAsRiser ? this.GetSortedDeviationSurveyForRiser(isValidSurveysOnly) : this.GetSortedDeviationSurveyForFlowline(isValidSurveysOnly);
 
 		}
 

@@ -223,13 +223,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel metaModel = this.Model;
                 if (criteria.Flowline.Operator == PredicateOperator.IS_NULL)
                 {
-                  IConditional isNull = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flowlineGeothermalSurveyEntity.GetAttribute("Flowline"), flowlineGeothermalSurveyRootPartTableReference), PredicateOperator.IS_NULL);
-                  return isNull;
+                  return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flowlineGeothermalSurveyEntity.GetAttribute("Flowline"), flowlineGeothermalSurveyRootPartTableReference), PredicateOperator.IS_NULL);
                 }
                 else if (criteria.Flowline.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                  IConditional isNotNull = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flowlineGeothermalSurveyEntity.GetAttribute("Flowline"), flowlineGeothermalSurveyRootPartTableReference), PredicateOperator.IS_NOT_NULL);
-                  return isNotNull;
+                  return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flowlineGeothermalSurveyEntity.GetAttribute("Flowline"), flowlineGeothermalSurveyRootPartTableReference), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.Flowline.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -36,15 +36,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				// IS_NULL criteria expression.
 				if (criteria.OverrideDeWaardCorrosionModel.Operator == PredicateOperator.IS_NULL)
 					{
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flowlineEntity.GetAttribute("OverrideDeWaardCorrosionModel"), sTR), PredicateOperator.IS_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flowlineEntity.GetAttribute("OverrideDeWaardCorrosionModel"), sTR), PredicateOperator.IS_NULL);
 					}
 				
 				// IS_NOT_NULL criteria expression.
 				if (criteria.OverrideDeWaardCorrosionModel.Operator == PredicateOperator.IS_NOT_NULL)
 					{
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flowlineEntity.GetAttribute("OverrideDeWaardCorrosionModel"), sTR), PredicateOperator.IS_NOT_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(flowlineEntity.GetAttribute("OverrideDeWaardCorrosionModel"), sTR), PredicateOperator.IS_NOT_NULL);
 					}
 				
 				// EQUAL_TO criteria expression.

@@ -28,13 +28,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if (criteria.Section.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute("WellId"), simpleTableReference1), PredicateOperator.IS_NULL);
-					return condition;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute("WellId"), simpleTableReference1), PredicateOperator.IS_NULL);
 				}
 				if (criteria.Section.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute("WellId"), simpleTableReference1), PredicateOperator.IS_NOT_NULL);
-					return condition;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute("WellId"), simpleTableReference1), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.Section.Operator == PredicateOperator.EQUAL_TO)
 				{

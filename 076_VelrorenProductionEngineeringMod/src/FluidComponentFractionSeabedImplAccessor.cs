@@ -199,13 +199,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var metaModel = Model; 
                 if ( criteria.Component.Operator == PredicateOperator.IS_NULL )
                 {
-                    var predIsNull = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( StandardAttributeNames.RefComponent ), root ), PredicateOperator.IS_NULL ); 
-                    return predIsNull;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( StandardAttributeNames.RefComponent ), root ), PredicateOperator.IS_NULL );
                 }
                 if ( criteria.Component.Operator == PredicateOperator.IS_NOT_NULL ) 
                 {
-                    var predIsUnset = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( StandardAttributeNames.RefComponent ), root ), PredicateOperator.IS_NOT_NULL ); 
-                    return predIsUnset;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( StandardAttributeNames.RefComponent ), root ), PredicateOperator.IS_NOT_NULL );
                 }
                 if ( criteria.Component.Operator == PredicateOperator.EQUAL_TO ) 
                 {
@@ -268,13 +266,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var metaModel = Model; 
                 if ( criteria.Fluid.Operator == PredicateOperator.IS_NULL )
                 {
-                    var predIsNull = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( StandardAttributeNames.Refowner ), root ), PredicateOperator.IS_NULL ); 
-                    return predIsNull;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( StandardAttributeNames.Refowner ), root ), PredicateOperator.IS_NULL );
                 }
                 if ( criteria.Fluid.Operator == PredicateOperator.IS_NOT_NULL ) 
                 {
-                    var predIsUnset = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( StandardAttributeNames.Refowner ), root ), PredicateOperator.IS_NOT_NULL ); 
-                    return predIsUnset;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( StandardAttributeNames.Refowner ), root ), PredicateOperator.IS_NOT_NULL );
                 }
                 if ( criteria.Fluid.Operator == PredicateOperator.EQUAL_TO ) 
                 {

@@ -62,13 +62,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISimpleTableReference rootReference = GetSimpleTableReference("T", rootEntity);
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate10 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("Seabed_LinkRowId"), rootReference), PredicateOperator.IS_NULL);
-					return predicate10;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("Seabed_LinkRowId"), rootReference), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate11 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("Seabed_LinkRowId"), rootReference), PredicateOperator.IS_NOT_NULL);
-					return predicate11;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("Seabed_LinkRowId"), rootReference), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.EQUAL_TO)
 				{

@@ -23,13 +23,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NULL)
 			{
-				IConditional resultNode = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(NAMESPACE + "AssociatedCompositionalFluidId"), tableReference), PredicateOperator.IS_NULL);
-				return resultNode;
+				return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(NAMESPACE + "AssociatedCompositionalFluidId"), tableReference), PredicateOperator.IS_NULL);
 			}
 			else if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NOT_NULL)
 			{
-				IConditional resultNode = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(NAMESPACE + "AssociatedCompositionalFluidId"), tableReference), PredicateOperator.IS_NOT_NULL);
-				return resultNode;
+				return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(NAMESPACE + "AssociatedCompositionalFluidId"), tableReference), PredicateOperator.IS_NOT_NULL);
 			}
 			else if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.EQUAL_TO)
 			{
@@ -90,13 +88,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NULL)
 			{
-				IConditional resultNode = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(NAMESPACE + "AssociatedMFLFluidId"), tableReference), PredicateOperator.IS_NULL);
-				return resultNode;
+				return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(NAMESPACE + "AssociatedMFLFluidId"), tableReference), PredicateOperator.IS_NULL);
 			}
 			else if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NOT_NULL)
 			{
-				IConditional resultNode = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(NAMESPACE + "AssociatedMFLFluidId"), tableReference), PredicateOperator.IS_NOT_NULL);
-				return resultNode;
+				return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(NAMESPACE + "AssociatedMFLFluidId"), tableReference), PredicateOperator.IS_NOT_NULL);
 			}
 			else if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.EQUAL_TO)
 			{

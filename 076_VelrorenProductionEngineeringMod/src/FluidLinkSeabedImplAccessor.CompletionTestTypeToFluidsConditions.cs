@@ -68,19 +68,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = this.Model;
 				if (criteria.CompModel.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional query = StarfishQueryFactory.CreateBinaryPredicate(
+					return StarfishQueryFactory.CreateBinaryPredicate(
 						StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "System.Int32")),
 						PredicateOperator.EQUAL_TO,
 						StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "System.Int32")));
-					return query;
 				}
 				else if (criteria.CompModel.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional query = StarfishQueryFactory.CreateBinaryPredicate(
+					return StarfishQueryFactory.CreateBinaryPredicate(
 						StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "System.Int32")),
 						PredicateOperator.EQUAL_TO,
 						StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "System.Int32")));
-					return query;
 				}
 				else if (criteria.CompModel.Operator == PredicateOperator.EQUAL_TO)
 				{

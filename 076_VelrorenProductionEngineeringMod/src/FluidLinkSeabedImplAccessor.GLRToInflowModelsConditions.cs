@@ -90,14 +90,12 @@ public partial class FluidLinkSeabedImplAccessor : ImplAccessor<IImplFluidLink>,
 
             if (criteria.Gravel.Operator == PredicateOperator.IS_NULL)
             {
-                var whereClause = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(ownerEnt.GetAttribute("IDGravel"), ownerTable), PredicateOperator.IS_NULL);
-                return whereClause;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(ownerEnt.GetAttribute("IDGravel"), ownerTable), PredicateOperator.IS_NULL);
             }
 
             if (criteria.Gravel.Operator == PredicateOperator.IS_NOT_NULL)
             {
-                var whereClause = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(ownerEnt.GetAttribute("IDGravel"), ownerTable), PredicateOperator.IS_NOT_NULL);
-                return whereClause;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(ownerEnt.GetAttribute("IDGravel"), ownerTable), PredicateOperator.IS_NOT_NULL);
             }
 
             if (criteria.Gravel.Operator == PredicateOperator.EQUAL_TO)

@@ -52,8 +52,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
         
         private IList<IAbstractEntityImplAccessor<IImplFluidLink>> GetSubtypeImplAccessors(string typeName)
         {
-            var accessorsList = this.implAccessors[typeName];
-            return accessorsList;
+            return this.implAccessors[typeName];
         }
 
         #region IAbstractEntityImplAccessor<IImplModelItem> Members

@@ -486,19 +486,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if (criteria.FluidLink.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional f_0 = StarfishQueryFactory.CreateBinaryConditional(
+					return StarfishQueryFactory.CreateBinaryConditional(
 						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("RTLID"), table), PredicateOperator.IS_NULL),
 						LogicalOperator.OR,
 						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("TSMPThermHydrLinkID"), table), PredicateOperator.IS_NULL));
-					return f_0;
 				}
 				else if (criteria.FluidLink.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional f_0 = StarfishQueryFactory.CreateBinaryConditional(
+					return StarfishQueryFactory.CreateBinaryConditional(
 						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("RTLID"), table), PredicateOperator.IS_NOT_NULL),
 						LogicalOperator.AND,
 						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("TSMPThermHydrLinkID"), table), PredicateOperator.IS_NOT_NULL));
-					return f_0;
 				}
 
 				else if (criteria.FluidLink.Operator == PredicateOperator.EQUAL_TO)
@@ -903,13 +901,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if (criteria.TemplateFluid.Operator == PredicateOperator.IS_NULL) // UNSUPPORTED
 				{
-					IConditional cnd = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"0")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"0")));
-					return cnd;
+					return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"0")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"0")));
 				}
 				else if (criteria.TemplateFluid.Operator == PredicateOperator.IS_NOT_NULL) // UNSUPPORTED
 				{
-					IConditional cnd = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"0")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"0")));
-					return cnd;
+					return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"0")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"0")));
 				}
 				else if (criteria.TemplateFluid.Operator == PredicateOperator.EQUAL_TO)
 				{

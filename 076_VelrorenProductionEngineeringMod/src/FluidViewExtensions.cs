@@ -744,8 +744,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return new List<string>();
             }
 
-            var names = cmpDataViews.Select(x => x.Name);
-            return names;
+            return cmpDataViews.Select(x => x.Name);
         }
 
         static void RenameMasterComponets(Model model, IDictionary<string, string> mapping)

@@ -362,13 +362,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 
                 if (criteria.NetworkView.Operator == PredicateOperator.IS_NULL)
                 {
-                    var conditions = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableStructuredView.GetAttribute("network"), structuredView), PredicateOperator.IS_NULL);
-                    return conditions;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableStructuredView.GetAttribute("network"), structuredView), PredicateOperator.IS_NULL);
                 }
                 if (criteria.NetworkView.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    var conditions = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableStructuredView.GetAttribute("network"), structuredView), PredicateOperator.IS_NOT_NULL);
-                    return conditions;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableStructuredView.GetAttribute("network"), structuredView), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.NetworkView.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -426,13 +424,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 
                 if (criteria.ParentFolder.Operator == PredicateOperator.IS_NULL)
                 {
-                    var conditions = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableStructuredView.GetAttribute("parent"), structuredView), PredicateOperator.IS_NULL);
-                    return conditions;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableStructuredView.GetAttribute("parent"), structuredView), PredicateOperator.IS_NULL);
                 }
                 if (criteria.ParentFolder.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    var conditions = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableStructuredView.GetAttribute("parent"), structuredView), PredicateOperator.IS_NOT_NULL);
-                    return conditions;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableStructuredView.GetAttribute("parent"), structuredView), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.ParentFolder.Operator == PredicateOperator.EQUAL_TO)
                 {

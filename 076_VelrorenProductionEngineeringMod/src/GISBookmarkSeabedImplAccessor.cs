@@ -540,18 +540,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.Model.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(
+                    return StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(GISBookmarkEntity.GetAttribute("M2I_9805f481_58f8_4123_93ad_e277458a3e6a"), refGISBookmarkEntity),
                         PredicateOperator.IS_NULL
                     );
-                    return conditional;
                 }
                 else if (criteria.Model.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(GISBookmarkEntity.GetAttribute("M2I_9805f481_58f8_4123_93ad_e277458a3e6a"), refGISBookmarkEntity),
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(GISBookmarkEntity.GetAttribute("M2I_9805f481_58f8_4123_93ad_e277458a3e6a"), refGISBookmarkEntity),
                         PredicateOperator.IS_NOT_NULL
                     );
-                    return conditional;
                 }
                 else if (criteria.Model.Operator == PredicateOperator.EQUAL_TO)
                 {

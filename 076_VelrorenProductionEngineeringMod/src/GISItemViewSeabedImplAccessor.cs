@@ -199,13 +199,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel metaModel = Model;
 				if (criteria.AnnotationLocation.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional where = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(dh17u8.mf5ztghr("τρΞΜΝϭϭ 109", 31190)), rootEntity), PredicateOperator.IS_NULL);
-					return where;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(dh17u8.mf5ztghr("τρΞΜΝϭϭ 109", 31190)), rootEntity), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AnnotationLocation.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional where = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(dh17u8.mf5ztghr("τρΞΜΝϭϭ 109", 31190)), rootEntity), PredicateOperator.IS_NOT_NULL);
-					return where;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(dh17u8.mf5ztghr("τρΞΜΝϭϭ 109", 31190)), rootEntity), PredicateOperator.IS_NOT_NULL);
 				}
 
 				if (criteria.AnnotationLocation.Operator == PredicateOperator.EQUAL_TO)

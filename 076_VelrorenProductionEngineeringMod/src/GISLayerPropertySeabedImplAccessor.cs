@@ -235,8 +235,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <returns>New impl based on newly constructed managed object.</returns>
 		protected override IImplGISLayerProperty MakeNewImpl(object[] initValuePairs)
 		{
-			IImplGISLayerProperty impl = new GISLayerPropertySeabedImpl(base.Cache, this, this.DataSource, initValuePairs);
-			return impl;
+			return new GISLayerPropertySeabedImpl(base.Cache, this, this.DataSource, initValuePairs);
 		}
 
 		IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.MakeNewImpl(IDictionaryObjectEx rootPart)
@@ -338,13 +337,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IModel modelIn = Model;
 			if( criteria.GISArcGISLayerProperty.Operator  == PredicateOperator.IS_NULL  )
 			{
-				IConditional condition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISArcGISLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NULL );
-				return condition;
+				return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISArcGISLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NULL );
 			}
 			else if( criteria.GISArcGISLayerProperty.Operator  == PredicateOperator.IS_NOT_NULL  )
 			{
-				IConditional condition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISArcGISLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NOT_NULL );
-				return condition;
+				return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISArcGISLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NOT_NULL );
 			}
 			else if( criteria.GISArcGISLayerProperty.Operator  == PredicateOperator.EQUAL_TO  )
 			{
@@ -395,13 +392,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IModel modelIn = Model;
 			if( criteria.GISShapeFileLayerProperty.Operator  == PredicateOperator.IS_NULL  )
 			{
-				IConditional condition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISShapeFileLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NULL );
-				return condition;
+				return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISShapeFileLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NULL );
 			}
 			else if( criteria.GISShapeFileLayerProperty.Operator  == PredicateOperator.IS_NOT_NULL  )
 			{
-				IConditional condition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISShapeFileLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NOT_NULL );
-				return condition;
+				return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISShapeFileLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NOT_NULL );
 			}
 			else if( criteria.GISShapeFileLayerProperty.Operator  == PredicateOperator.EQUAL_TO  )
 			{
@@ -452,13 +447,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IModel modelIn = Model;
 			if( criteria.GISWMSLayerProperty.Operator  == PredicateOperator.IS_NULL  )
 			{
-				IConditional condition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISWMSLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NULL );
-				return condition;
+				return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISWMSLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NULL );
 			}
 			else if( criteria.GISWMSLayerProperty.Operator  == PredicateOperator.IS_NOT_NULL  )
 			{
-				IConditional condition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISWMSLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NOT_NULL );
-				return condition;
+				return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute("GISWMSLayerProperty"), gISLayerPropertyTableRef ), PredicateOperator.IS_NOT_NULL );
 			}
 			else if( criteria.GISWMSLayerProperty.Operator  == PredicateOperator.EQUAL_TO  )
 			{
@@ -539,13 +532,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IModel modelIn = Model;
 			if( criteria.Model.Operator  == PredicateOperator.IS_NULL  )
 			{
-				IConditional condition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute(StarfishConstants.ModelItemModelPropertyName), gISLayerPropertyTableRef ), PredicateOperator.IS_NULL );
-				return condition;
+				return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute(StarfishConstants.ModelItemModelPropertyName), gISLayerPropertyTableRef ), PredicateOperator.IS_NULL );
 			}
 			else if( criteria.Model.Operator  == PredicateOperator.IS_NOT_NULL  )
 			{
-				IConditional condition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute(StarfishConstants.ModelItemModelPropertyName), gISLayerPropertyTableRef ), PredicateOperator.IS_NOT_NULL );
-				return condition;
+				return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( gISLayerPropertyEntity.GetAttribute(StarfishConstants.ModelItemModelPropertyName), gISLayerPropertyTableRef ), PredicateOperator.IS_NOT_NULL );
 			}
 			else if( criteria.Model.Operator  == PredicateOperator.EQUAL_TO  )
 			{

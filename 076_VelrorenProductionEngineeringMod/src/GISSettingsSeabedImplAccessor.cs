@@ -209,11 +209,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel metaModel = this.Model;
 
 				if (PredicateOperator.IS_NULL==criteria.GISElevationSettings.Operator) {
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_TableOfElevationSettings_columnName), tableReference),PredicateOperator.IS_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_TableOfElevationSettings_columnName), tableReference),PredicateOperator.IS_NULL);
 				} else if (PredicateOperator.IS_NOT_NULL==criteria.GISElevationSettings.Operator) {
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_TableOfElevationSettings_columnName), tableReference), PredicateOperator.IS_NOT_NULL);
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_TableOfElevationSettings_columnName), tableReference), PredicateOperator.IS_NOT_NULL);
 				} else if (PredicateOperator.EQUAL_TO==criteria.GISElevationSettings.Operator)  {
 					IConditional result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_TableOfElevationSettings_columnName), tableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ms_DataSourceName, 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int)ToImpl<GISElevationSettingsSeabedImpl>(criteria.GISElevationSettings.SingletonConstraintValue).GetRootPart().GetInt(ms_DataMainAttrName))));

@@ -60,8 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         protected override IImplGLDesignOperation MakeNewImpl(object[] initValuePairs) {
-            IImplGLDesignOperation impl = new GLDesignOperationSeabedImpl(Cache, this, DataSource, initValuePairs);
-            return impl;
+            return new GLDesignOperationSeabedImpl(Cache, this, DataSource, initValuePairs);
         }
 
         IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.MakeNewImpl(IDictionaryObjectEx row) {

@@ -86,8 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 string sensitivityPropName = Velroren.Production.Engineering.Model.Infrastructure.Expressions.GetPropertyName(() => this.GasliftSensitivity.MinValveInjectionDP);
-                SensitivityVariable sensitivtyVariable = this.SensitivityList.FirstOrDefault(s => s.PropertyName == sensitivityPropName);
-                return sensitivtyVariable;
+                return this.SensitivityList.FirstOrDefault(s => s.PropertyName == sensitivityPropName);
             }
         }
 
@@ -99,8 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 string sensitivityPropName = Velroren.Production.Engineering.Model.Infrastructure.Expressions.GetPropertyName(() => this.GasliftSensitivity.SurfaceGasPressure);
-                SensitivityVariable sensitivtyVariable = this.SensitivityList.FirstOrDefault(s => s.PropertyName == sensitivityPropName);
-                return sensitivtyVariable;
+                return this.SensitivityList.FirstOrDefault(s => s.PropertyName == sensitivityPropName);
             }
         }
 
@@ -112,8 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 string sensitivityPropName = Velroren.Production.Engineering.Model.Infrastructure.Expressions.GetPropertyName(() => this.GasliftSensitivity.TargetInjectionRate);
-                SensitivityVariable sensitivtyVariable = this.SensitivityList.FirstOrDefault(s => s.PropertyName == sensitivityPropName);
-                return sensitivtyVariable;
+                return this.SensitivityList.FirstOrDefault(s => s.PropertyName == sensitivityPropName);
             }
         }
 

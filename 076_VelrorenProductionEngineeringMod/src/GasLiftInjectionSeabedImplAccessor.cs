@@ -1288,19 +1288,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISimpleTableReference petroleumEntityAlias = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, petroleumEntity);
 				if (criteria.VpcGasLiftValve.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional optionChain = StarfishQueryFactory.CreatePredicate(
+					return StarfishQueryFactory.CreatePredicate(
 						StarfishQueryFactory.
 							CreateAttributeOperand(petroleumEntity.GetAttribute("VpcGasLiftValve_Key"), petroleumEntityAlias),
 							PredicateOperator.IS_NULL);
-					return optionChain;
 				}
 				else if (criteria.VpcGasLiftValve.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional optionChain = StarfishQueryFactory.CreatePredicate(
+					return StarfishQueryFactory.CreatePredicate(
 						StarfishQueryFactory.
 							CreateAttributeOperand(petroleumEntity.GetAttribute("VpcGasLiftValve_Key"), petroleumEntityAlias),
 							PredicateOperator.IS_NOT_NULL);
-					return optionChain;
 				}
 				else if (criteria.VpcGasLiftValve.Operator == PredicateOperator.EQUAL_TO)
 				{

@@ -74,8 +74,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		
 		private IList<IAbstractEntityImplAccessor<IImplGeographicSurvey>> GetAccessorsForType(string typeName)
 		{
-			IList<IAbstractEntityImplAccessor<IImplGeographicSurvey>> accessors = this.ConcreteImplAccessorsForType[typeName];
-			return accessors;
+			return this.ConcreteImplAccessorsForType[typeName];
 		}
 
         IImplModelItem IAbstractEntityImplAccessor< IImplModelItem>.GetImpl(DurableId DurableId)

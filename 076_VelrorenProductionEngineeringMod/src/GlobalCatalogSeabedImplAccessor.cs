@@ -81,13 +81,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 IModel model = this.Model;
 
                 if (criteria.DefaultVersion.Operator == PredicateOperator.IS_NULL) {
-                    IConditional expr = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pmc.GetAttribute(@"VersionDateTime"), table), PredicateOperator.IS_NULL);
-                    return expr;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pmc.GetAttribute(@"VersionDateTime"), table), PredicateOperator.IS_NULL);
                 }
 
                 if (criteria.DefaultVersion.Operator == PredicateOperator.IS_NOT_NULL) {
-                    IConditional expr = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pmc.GetAttribute(@"VersionDateTime"), table), PredicateOperator.IS_NOT_NULL);
-                    return expr;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pmc.GetAttribute(@"VersionDateTime"), table), PredicateOperator.IS_NOT_NULL);
                 }
 
                 if (criteria.DefaultVersion.Operator == PredicateOperator.EQUAL_TO) {

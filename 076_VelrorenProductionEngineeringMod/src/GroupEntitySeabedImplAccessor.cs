@@ -596,17 +596,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = this.Model;
 				if ( criteria.Operation.Operator == PredicateOperator.IS_NULL )
 				{
-					IConditional condition = StarfishQueryFactory.CreatePredicate(
+					return StarfishQueryFactory.CreatePredicate(
 						StarfishQueryFactory.CreateAttributeOperand(
 							entity.GetAttribute( "Operation" ), table), PredicateOperator.IS_NULL );
-					return condition;
 				}
 				else if ( criteria.Operation.Operator == PredicateOperator.IS_NOT_NULL )
 				{
-					IConditional condition = StarfishQueryFactory.CreatePredicate(
+					return StarfishQueryFactory.CreatePredicate(
 						StarfishQueryFactory.CreateAttributeOperand(
 							entity.GetAttribute( "Operation" ), table), PredicateOperator.IS_NOT_NULL );
-					return condition;
 				}
 				else if ( criteria.Operation.Operator == PredicateOperator.EQUAL_TO )
 				{

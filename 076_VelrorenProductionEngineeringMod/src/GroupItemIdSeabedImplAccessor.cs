@@ -162,15 +162,13 @@ return new QueryProcessor(metaModel);
                 
                 if (criteria.GroupEntity.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional pred = StarfishQueryFactory.CreatePredicate(
+                    return StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("GROUP_ENTITY_L"), tableReference),PredicateOperator.IS_NULL);
-                    return pred;
                 }
                 else if (criteria.GroupEntity.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional pred = StarfishQueryFactory.CreatePredicate(
+                    return StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("GROUP_ENTITY_L"), tableReference),PredicateOperator.IS_NOT_NULL);
-                    return pred;
                 }
                 else if (criteria.GroupEntity.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -205,8 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override IImplHeatExchanger MakeNewImpl(object[] initValuePairs)
         {
-            var impl = new HeatExchangerSeabedImpl(Cache, this, DataSource, initValuePairs);
-            return impl;
+            return new HeatExchangerSeabedImpl(Cache, this, DataSource, initValuePairs);
         }
 
         IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.MakeNewImpl(IDictionaryObjectEx rootPart) { return MakeNewImpl(rootPart);  }

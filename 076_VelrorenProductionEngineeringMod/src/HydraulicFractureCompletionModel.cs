@@ -135,8 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.FractureHalfLength;
-                return ret;
+                return HydraulicFractureImpl.FractureHalfLength;
             }
             set
             {
@@ -163,8 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.FracturePermeability;
-                return ret;
+                return HydraulicFractureImpl.FracturePermeability;
             }
             set
             {
@@ -191,8 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.FractureWidth;
-                return ret;
+                return HydraulicFractureImpl.FractureWidth;
             }
             set
             {
@@ -211,8 +208,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.IsGasModel;
-                return ret;
+                return HydraulicFractureImpl.IsGasModel;
             }
             set
             {
@@ -246,8 +242,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.Porosity;
-                return ret;
+                return HydraulicFractureImpl.Porosity;
             }
             set
             {
@@ -274,8 +269,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.ReservoirPermeability;
-                return ret;
+                return HydraulicFractureImpl.ReservoirPermeability;
             }
             set
             {
@@ -302,8 +296,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.ReservoirRadius;
-                return ret;
+                return HydraulicFractureImpl.ReservoirRadius;
             }
             set
             {
@@ -330,8 +323,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.ReservoirThickness;
-                return ret;
+                return HydraulicFractureImpl.ReservoirThickness;
             }
             set
             {
@@ -358,8 +350,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.Time;
-                return ret;
+                return HydraulicFractureImpl.Time;
             }
             set
             {
@@ -386,8 +377,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.TotalCompressibility;
-                return ret;
+                return HydraulicFractureImpl.TotalCompressibility;
             }
             set
             {
@@ -406,8 +396,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.UseTransientModel;
-                return ret;
+                return HydraulicFractureImpl.UseTransientModel;
             }
             set
             {
@@ -426,8 +415,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.UseVogelBelowBubblepoint;
-                return ret;
+                return HydraulicFractureImpl.UseVogelBelowBubblepoint;
             }
             set
             {
@@ -446,8 +434,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var ret = HydraulicFractureImpl.UseVogelWaterCutCorrection;
-                return ret;
+                return HydraulicFractureImpl.UseVogelWaterCutCorrection;
             }
             set
             {

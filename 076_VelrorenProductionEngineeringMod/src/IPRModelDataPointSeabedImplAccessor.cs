@@ -216,21 +216,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var model = Model;
                 if (criteria.CompletionModel.Operator == PredicateOperator.IS_NULL)
                 {
-                    var nullTest = StarfishQueryFactory.CreatePredicate(
+                    return StarfishQueryFactory.CreatePredicate(
                                         StarfishQueryFactory.CreateAttributeOperand(
                                             entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
                                             simpleTableReference),
                                         PredicateOperator.IS_NULL);
-                    return nullTest;
                 }
                 if (criteria.CompletionModel.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    var notNullTest = StarfishQueryFactory.CreatePredicate(
+                    return StarfishQueryFactory.CreatePredicate(
                                         StarfishQueryFactory.CreateAttributeOperand(
                                             entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
                                             simpleTableReference),
                                         PredicateOperator.IS_NOT_NULL);
-                    return notNullTest;
                 }
                 if (criteria.CompletionModel.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -451,13 +451,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 				//
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional test1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedBlackOilFluid), rootTableRef), PredicateOperator.IS_NULL); 
-					return test1;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedBlackOilFluid), rootTableRef), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional test1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedBlackOilFluid), rootTableRef), PredicateOperator.IS_NOT_NULL); 
-					return test1;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedBlackOilFluid), rootTableRef), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -522,13 +520,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 				//
 				if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional test1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedCompositionalFluid), rootTableRef), PredicateOperator.IS_NULL); 
-					return test1;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedCompositionalFluid), rootTableRef), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional test1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedCompositionalFluid), rootTableRef), PredicateOperator.IS_NOT_NULL); 
-					return test1;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedCompositionalFluid), rootTableRef), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -593,13 +589,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 				//
 				if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional test1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedMfl), rootTableRef), PredicateOperator.IS_NULL); 
-					return test1;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedMfl), rootTableRef), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional test1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedMfl), rootTableRef), PredicateOperator.IS_NOT_NULL); 
-					return test1;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(IntMappedPersistentPropertyName.Injector_AssociatedMfl), rootTableRef), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.EQUAL_TO)
 				{

@@ -342,21 +342,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel metaModel = Model;
                 if (criteria.Result.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional retVal = StarfishQueryFactory.CreatePredicate( // test for IS NULL
+                    return StarfishQueryFactory.CreatePredicate( // test for IS NULL
                         StarfishQueryFactory.CreateAttributeOperand(
                             involvedEntityDef.GetAttribute(@"INV_ENTITY"),
                             involvedEntityStructuredTableRef),
                         PredicateOperator.IS_NULL);
-                    return retVal;
                 }
                 if (criteria.Result.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional retVal = StarfishQueryFactory.CreatePredicate( // test for IS NOT NULL
+                    return StarfishQueryFactory.CreatePredicate( // test for IS NOT NULL
                         StarfishQueryFactory.CreateAttributeOperand(
                             involvedEntityDef.GetAttribute(@"INV_ENTITY"),
                             involvedEntityStructuredTableRef),
                         PredicateOperator.IS_NOT_NULL);
-                    return retVal;
                 }
                 if (criteria.Result.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -440,21 +438,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel metaModel = Model;
                 if (criteria.TaskExecution.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional retVal = StarfishQueryFactory.CreatePredicate( // test for IS NULL
+                    return StarfishQueryFactory.CreatePredicate( // test for IS NULL
                         StarfishQueryFactory.CreateAttributeOperand(
                             involvedEntityDef.GetAttribute(@"TSK_EXEC_ID"),
                             involvedEntityStructuredTableRef),
                         PredicateOperator.IS_NULL);
-                    return retVal;
                 }
                 if (criteria.TaskExecution.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional retVal = StarfishQueryFactory.CreatePredicate( // test for IS NOT NULL
+                    return StarfishQueryFactory.CreatePredicate( // test for IS NOT NULL
                         StarfishQueryFactory.CreateAttributeOperand(
                             involvedEntityDef.GetAttribute(@"TSK_EXEC_ID"),
                             involvedEntityStructuredTableRef),
                         PredicateOperator.IS_NOT_NULL);
-                    return retVal;
                 }
                 if (criteria.TaskExecution.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -902,8 +898,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override IImplInvolvedEntity MakeNewImpl(object[] initValuePairs)
         {
-            var retVal = new InvolvedEntitySeabedImpl(Cache, this, DataSource, initValuePairs);
-            return retVal;
+            return new InvolvedEntitySeabedImpl(Cache, this, DataSource, initValuePairs);
         }
 
         protected override IImplInvolvedEntity MakeNewImpl(IDictionaryObjectEx rootPart)

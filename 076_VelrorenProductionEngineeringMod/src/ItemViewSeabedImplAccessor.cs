@@ -175,8 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override IImplItemView MakeNewImpl(params object[] initValuePairs)
         {
-            var impl = new ItemViewSeabedImpl(Cache, this, DataSource, initValuePairs);
-            return impl;
+            return new ItemViewSeabedImpl(Cache, this, DataSource, initValuePairs);
         }
         
         protected override IImplItemView MakeNewImpl(IDictionaryObjectEx rootPart)

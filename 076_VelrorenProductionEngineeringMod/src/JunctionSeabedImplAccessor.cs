@@ -221,13 +221,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IModel model = Model;
             if(criteria.SimpleSource.Operator == PredicateOperator.IS_NULL)
             {
-               IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(StringTable.SourceId), tableRef), PredicateOperator.IS_NULL);
-               return result;
+               return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(StringTable.SourceId), tableRef), PredicateOperator.IS_NULL);
             }
             if(criteria.SimpleSource.Operator == PredicateOperator.IS_NOT_NULL)
             {
-               IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(StringTable.SourceId), tableRef), PredicateOperator.IS_NOT_NULL);
-               return result;
+               return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(StringTable.SourceId), tableRef), PredicateOperator.IS_NOT_NULL);
             }
             if(criteria.SimpleSource.Operator == PredicateOperator.EQUAL_TO)
             {

@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			    if ( criteria.BoundaryNode.Operator == PredicateOperator.IS_NULL )
 				{
-					IConditional result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
+					return AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
 					AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
 						AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( "BOUND_NODE" ) , tableReference ) ,
 						PredicateOperator.IS_NULL
@@ -100,13 +100,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( "CONSTRAINT_ITEM_ID" ) , tableReference ) ,
 						PredicateOperator.IS_NULL
 						) ) ;
-					return result;
 
 				}
 
 				else if ( criteria.BoundaryNode.Operator == PredicateOperator.IS_NOT_NULL )
 				{
-					IConditional result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
+					return AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
 						AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
 							AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( "BOUND_NODE" ) , tableReference ) ,
 							PredicateOperator.IS_NOT_NULL
@@ -116,7 +115,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( "CONSTRAINT_ITEM_ID" ) , tableReference ) ,
 						PredicateOperator.IS_NOT_NULL
 						) ) ;
-					return result;
 
 
 				}

@@ -69,13 +69,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				_ = Model;
 				if (criteria.Operation.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(""), simpleTableReference), PredicateOperator.IS_NULL);
-					return conditional;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(""), simpleTableReference), PredicateOperator.IS_NULL);
 				}
 				if (criteria.Operation.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(""), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-					return conditional2;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(""), simpleTableReference), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.Operation.Operator == PredicateOperator.EQUAL_TO)
 				{
