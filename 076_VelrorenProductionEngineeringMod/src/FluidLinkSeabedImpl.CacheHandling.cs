@@ -111,9 +111,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 		}
 		#endregion
-		internal void UncacheCompletion(bool force=false) { a2ltbbmwrak.Uncache(); }
+		internal void UncacheCompletion(bool force=false) { compModelCache.Uncache(); }
 		internal void UncacheCompletionConingPoints(bool force=false) { coningPointsCache.Uncache(); }
-		internal void UncacheFluids(bool force=false) { mfnf3szh.Uncache(); }
+		internal void UncacheFluids(bool force=false) { fluidsCache.Uncache(); }
 		private void OnCompletionDeleted(object sender, EventArgs e)
 		{
 			var deleted = ((IDictionaryObjectEx)sender);
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				UncacheCompletions(true);
 			}
 		}
-		internal void UncacheGravelPack(bool force=false) { jrs4wttv.Uncache(); }
+		internal void UncacheGravelPack(bool force=false) { gravelCache.Uncache(); }
 		internal void UncacheCompletions(bool force=false) { completionModelsCache.Uncache(); }
 		private void OnCompletionTestPointDeleted(object sender, EventArgs e)
 		{

@@ -214,10 +214,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             #endregion
 
             #region fluid
-            if (mfnf3szh.TrueForAll(LoadFluids,
+            if (fluidsCache.TrueForAll(LoadFluids,
                                   impl => ((FluidSeabedImpl)impl).CanDelete(objectsToDelete)))
             {
-                mfnf3szh.ForEach(LoadFluids, obj =>
+                fluidsCache.ForEach(LoadFluids, obj =>
                                       {
                                           txn.Lock(Accessor.Host.Admin.ToFacade(obj));
                                           objectsToDelete.Add((AbstractDOGObject)obj);

@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public virtual void UpdateFluidsCache(IEnumerable<IImplFluid> collection)
         {
-            UpdateCollectionCache(mfnf3szh, collection, OnFluidsDeletedDispatchedHandler);
+            UpdateCollectionCache(fluidsCache, collection, OnFluidsDeletedDispatchedHandler);
         }
 
         public virtual void UpdateInflowModelsCache(IEnumerable<IImplCompletionModel> collection)

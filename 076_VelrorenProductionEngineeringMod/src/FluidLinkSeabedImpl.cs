@@ -165,13 +165,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				this.PutString(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 26399), ConvertToString(value), false, 64);
 			}
 		}
-		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompletionModel> a2ltbbmwrak = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompletionModel>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompletionModel> compModelCache = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompletionModel>();
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
 		public IImplCompletionModel CompModel
 		{
 			get
 			{
-				return a2ltbbmwrak.Get(new System.Func<IImplCompletionModel>(LoadComplete));
+				return compModelCache.Get(new System.Func<IImplCompletionModel>(LoadComplete));
 			}
 			set
 			{
@@ -179,7 +179,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					var previousValue = this.CompModel;
 					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(OnCompleteDeletedDispatchedHandler));
-					a2ltbbmwrak.Uncache();
+					compModelCache.Uncache();
 					if ((value != null && value.IsGood))
 					{
 						this.SetAssocParent(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(CompletionModelSeabedImpl)value).GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 65318));
@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)value).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 60588));
 					}
 
-					a2ltbbmwrak.Update(value);
+					compModelCache.Update(value);
 				}
 			}
 		}
@@ -225,13 +225,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				return coningPointsCache.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionConingPoint>>(LoadConingPoints));
 			}
 		}
-		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid> mfnf3szh = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid> fluidsCache = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid>();
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
 		public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectCollection<IImplFluid> Fluids
 		{
 			get
 			{
-				return mfnf3szh.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplFluid>>(LoadFluids));
+				return fluidsCache.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplFluid>>(LoadFluids));
 			}
 		}
 		[Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurementAttribute("Gas_To_Liquid_Ratio")]
@@ -259,13 +259,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 		}
 
-		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplGravelPack> jrs4wttv = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplGravelPack>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplGravelPack> gravelCache = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplGravelPack>();
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
 		public IImplGravelPack Gravel
 		{
 			get
 			{
-				return jrs4wttv.Get(new System.Func<IImplGravelPack>(LoadReferences));
+				return gravelCache.Get(new System.Func<IImplGravelPack>(LoadReferences));
 			}
 			set
 			{
@@ -273,7 +273,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					var previousValue = this.Gravel;
 					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(ReferencesDeletedDispatchedHandler));
-					jrs4wttv.Uncache();
+					gravelCache.Uncache();
 					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(GravelPackSeabedImpl)value).GetRootPart() != null)))
 					{
 						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 22283), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(GravelPackSeabedImpl)value).GetRootPart().GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)));
@@ -283,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 22283), null);
 					}
 
-					jrs4wttv.Update(value);
+					gravelCache.Update(value);
 				}
 			}
 		}
