@@ -1,4 +1,4 @@
-// Written for the build (wave 3A): the constant holders that the system-performance writer files
+// Written for the build: the constant holders that the system-performance writer files
 // name and that exist nowhere. Each constant is a name (of an engine keyword, a node label, a
 // separator or a message) whose real value is not in the files; it stands here as its own member
 // name, as the other holders do.

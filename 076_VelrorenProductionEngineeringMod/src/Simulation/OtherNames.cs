@@ -1,4 +1,4 @@
-// Other names that the simulation files give their own types (wave 4). Each name is joined to the
+// Other names that the simulation files give their own types. Each name is joined to the
 // one type that plays its role, read from how the files use it. One line per name.
 // The engine instance: OperationEngine is built with (EngineSettings, bool primeEngine,
 // IEnginePathProviderService) and has the events, messages, Results, Operation, RunOperation,

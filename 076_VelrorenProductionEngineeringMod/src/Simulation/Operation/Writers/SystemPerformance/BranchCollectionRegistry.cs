@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance
 {
     /// <summary>
-    /// Written for the build (wave 3A, from its caller AdvancedWellBranchCollection): keeps the
+    /// Written for the build (from its caller AdvancedWellBranchCollection): keeps the
     /// branch collection last written for each operation, so that one write replaces the one before.
     /// </summary>
     internal static class BranchCollectionRegistry

@@ -1,4 +1,4 @@
-// Other names that the system-performance writer files give their own types (wave 3A). Each name is
+// Other names that the system-performance writer files give their own types. Each name is
 // joined to the one type that plays its role, read from how the files use it: the constructor a
 // call gives, the members it reads, the base a class calls. One line per name.
 // Branch collection (ISysPerformanceBranchCollection; AdvancedWellBranchCollection implements it).
@@ -184,7 +184,7 @@ global using krcvn4r2mrreal6_uu_kqdp_kdhb686e9671yocsaw = Velroren.Production.En
 global using FusionBranch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.StandardSinglePipeBranch;
 global using EngineKeyWord = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters.EngineKeyword;
 global using SplitTerminatedBranchInfo = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.PerforationBranch;
-// Other names that the operation writers give their own types (SO). One line per name.
+// Other names that the operation writers give their own types. One line per name.
 // The keyword converter factory of the operation input writer (GetKeywordConverter(item)).
 global using KeywordConverterFactory = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.KeywordConverters.MultiphaseBoosterKeywordConverterFactory;
 // The single branch input writer (new(operation, outputVariables, uidGenerator, ignoreInactive), GenerateSingleBranchInputLines).

@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNod
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     /// <summary>
-    /// Written for the build (wave 3A, from its callers SystemPerformanceOperation,
+    /// Written for the build (from its callers SystemPerformanceOperation,
     /// AdvancedWellBoundaryConditionsManager and PerforationBranch): the flow directions a
     /// perforation can take, those of the well strings whose flow paths reach it.
     /// </summary>

@@ -14,7 +14,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BranchCreators
 {
-    // The junction nodes of this mapper (wave 3A): the flow path node class of the branches.
+    // The junction nodes of this mapper: the flow path node class of the branches.
     using Junction = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.SteppedInflowFlowPathNode;
     internal class JunctionMapper
     {

@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 {
     using FcvBranch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.TubingFlowingUnitBranch;
     using Branch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.Branch;
-    // The flow path nodes this creator joins (wave 3A); the class BranchNode of SystemPerformance is the connected-branch lookup.
+    // The flow path nodes this creator joins; the class BranchNode of SystemPerformance is the connected-branch lookup.
     using BranchNode = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.SteppedInflowFlowPathNode;
     internal class TubingBottomNodeCreator
     {

@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNod
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
     /// <summary>
-    /// Written for the build (wave 3A, from its callers): a branch between two nodes of a flow path,
+    /// Written for the build (from its callers): a branch between two nodes of a flow path,
     /// made with its flow direction. The branch kinds set their own SystemBranchType; the plain
     /// branch writes no boundary line of its own.
     /// </summary>
