@@ -213,26 +213,26 @@ namespace Velroren.Production.Ofm.Data
         /// </summary>
         private SourceType GetSourceType(ComboBox datasourceCombo)
         {
-            SourceType notdefined = SourceType.NOTDEFINED;
+            SourceType sourceType = SourceType.NOTDEFINED;
             if (datasourceCombo.SelectedValue != null)
             {
                 if (datasourceCombo.SelectedValue is SourceTypeDescription)
                 {
-                    notdefined = ((SourceTypeDescription)datasourceCombo.SelectedValue).SourceType;
-                    return notdefined;
+                    sourceType = ((SourceTypeDescription)datasourceCombo.SelectedValue).SourceType;
+                    return sourceType;
                 }
                 if (datasourceCombo.SelectedValue is SourceType)
                 {
-                    notdefined = (SourceType)datasourceCombo.SelectedValue;
+                    sourceType = (SourceType)datasourceCombo.SelectedValue;
                 }
                 else
                 {
-                    notdefined = SourceType.NOTDEFINED;
+                    sourceType = SourceType.NOTDEFINED;
                 }
-                return notdefined;
+                return sourceType;
             }
-            notdefined = SourceType.NOTDEFINED;
-            return notdefined;
+            sourceType = SourceType.NOTDEFINED;
+            return sourceType;
         }
 
         /// <summary>
@@ -252,8 +252,8 @@ namespace Velroren.Production.Ofm.Data
             {
                 // An empty connection string opens a new Data Link prompt; otherwise the current
                 // string is loaded for editing.
-                bool flag = string.IsNullOrEmpty(this.ConnectionString);
-                bool flag2 = false;
+                bool isNew = string.IsNullOrEmpty(this.ConnectionString);
+                bool connectionChosen = false;
                 Connection connection = null;
                 try
                 {
@@ -261,12 +261,12 @@ namespace Velroren.Production.Ofm.Data
                     DataLinks links = new DataLinksClass {
                         hWnd = (int)base.Handle
                     };
-                    if (flag)
+                    if (isNew)
                     {
                         object o = links.PromptNew();
                         if ((o != null) && (o is Connection))
                         {
-                            flag2 = true;
+                            connectionChosen = true;
                             connection = o as Connection;
                             this.ConnectionString = connection.ConnectionString;
                         }
@@ -280,14 +280,14 @@ namespace Velroren.Production.Ofm.Data
                         if (links.PromptEdit(ref ppDbPromptDialog))
                         {
                             this.ConnectionString = connection.ConnectionString;
-                            flag2 = true;
+                            connectionChosen = true;
                         }
                     }
-                    if (flag2)
+                    if (connectionChosen)
                     {
-                        string str2 = connection.ConnectionString.ToUpper();
-                        str2 = str2.Replace(" ", "");
-                        DatabaseType databaseType = this.GetOleDbConnectionType(str2);
+                        string upperConnectionString = connection.ConnectionString.ToUpper();
+                        upperConnectionString = upperConnectionString.Replace(" ", "");
+                        DatabaseType databaseType = this.GetOleDbConnectionType(upperConnectionString);
                         // A recognised type switches the dialog to the matching source type and
                         // returns without pressing OK. The OLE DB string stays in
                         // ConnectionString. Setting DataSource changes the combo selection, which
@@ -318,15 +318,14 @@ namespace Velroren.Production.Ofm.Data
                         }
                         // Asks for a password when a user id is present with no password.
                         // "USERID=/" is exempt, matching the "/" rule in EnableButtons.
-                        if (((!str2.Contains("USERID=/") && str2.Contains("USERID=")) && !str2.Contains("PASSWORD=")) && !str2.Contains("PWD="))
+                        if (((!upperConnectionString.Contains("USERID=/") && upperConnectionString.Contains("USERID=")) && !upperConnectionString.Contains("PASSWORD=")) && !upperConnectionString.Contains("PWD="))
                         {
                             PasswordDialog dialog = new PasswordDialog(this.connectionNameText.Text);
                             if (dialog.ShowDialog() == DialogResult.OK)
                             {
                                 // Appends to the original-case string, not to the upper-cased copy
                                 // used for the checks.
-                                string str3 = this.ConnectionString + ";Password=" + dialog.Password;
-                                this.ConnectionString = str3;
+                                this.ConnectionString = this.ConnectionString + ";Password=" + dialog.Password;
                             }
                         }
                         // PerformClick does nothing on a disabled button, so both buttons are
@@ -353,43 +352,43 @@ namespace Velroren.Production.Ofm.Data
         /// </summary>
         private DatabaseType GetOleDbConnectionType(string connectStr)
         {
-            DatabaseType unknown = DatabaseType.Unknown;
-            string[] other = new string[] { ".mdb", ".accdb", ".xls", ".xlsx" };
-            string[] strArray2 = new string[] { "SQLOLEDB", "SQLNCLI", "MSDAORA", "ORAOLEDB" };
+            DatabaseType databaseType = DatabaseType.Unknown;
+            string[] keywords = new string[] { ".mdb", ".accdb", ".xls", ".xlsx" };
+            string[] providerNames = new string[] { "SQLOLEDB", "SQLNCLI", "MSDAORA", "ORAOLEDB" };
             for (int i = 0; i < 2; i++)
             {
-                foreach (string str in other)
+                foreach (string keyword in keywords)
                 {
                     // The second pass requires the "Provider=" prefix, so a provider name found in
                     // another attribute does not count. The caller strips spaces, so "Provider =
                     // SQLOLEDB" still matches.
-                    string str2 = (i == 0) ? str : ("Provider=" + str);
-                    if (connectStr.IndexOf(str2, StringComparison.OrdinalIgnoreCase) > -1)
+                    string searchText = (i == 0) ? keyword : ("Provider=" + keyword);
+                    if (connectStr.IndexOf(searchText, StringComparison.OrdinalIgnoreCase) > -1)
                     {
                         // The slot in the current array picks the type. Pass 0 maps slots 0-1 to
                         // Access and 2-3 to Excel; pass 1 maps them to SQL Server and Oracle. Both
                         // arrays must keep this four-entry order.
-                        switch (new List<string>(other).IndexOf(str))
+                        switch (new List<string>(keywords).IndexOf(keyword))
                         {
                             case 0:
                             case 1:
-                                unknown = (i == 0) ? DatabaseType.Access : DatabaseType.SQLServer;
+                                databaseType = (i == 0) ? DatabaseType.Access : DatabaseType.SQLServer;
                                 break;
 
                             case 2:
                             case 3:
-                                unknown = (i == 0) ? DatabaseType.Excel : DatabaseType.Oracle;
+                                databaseType = (i == 0) ? DatabaseType.Excel : DatabaseType.Oracle;
                                 break;
                         }
                     }
                 }
-                if (unknown != DatabaseType.Unknown)
+                if (databaseType != DatabaseType.Unknown)
                 {
                     break;
                 }
-                other = strArray2;
+                keywords = providerNames;
             }
-            return unknown;
+            return databaseType;
         }
 
         protected override void Dispose(bool disposing)
@@ -559,28 +558,28 @@ namespace Velroren.Production.Ofm.Data
         {
             this.datasourceCombo.Items.Clear();
             ArrayList list = new ArrayList();
-            foreach (string str in values)
+            foreach (string name in values)
             {
-                SourceType notdefined = SourceType.NOTDEFINED;
+                SourceType sourceType = SourceType.NOTDEFINED;
                 try
                 {
-                    notdefined = (SourceType)Enum.Parse(typeof(SourceType), str);
-                    if (notdefined != SourceType.NOTDEFINED)
+                    sourceType = (SourceType)Enum.Parse(typeof(SourceType), name);
+                    if (sourceType != SourceType.NOTDEFINED)
                     {
-                        bool flag = true;
-                        if (this.CreatingNewProject && ((notdefined == SourceType.EXCEL) || (notdefined == SourceType.HANAODBC32)))
+                        bool isListed = true;
+                        if (this.CreatingNewProject && ((sourceType == SourceType.EXCEL) || (sourceType == SourceType.HANAODBC32)))
                         {
-                            flag = false;
+                            isListed = false;
                         }
-                        if (flag)
+                        if (isListed)
                         {
-                            list.Add(new SourceTypeDescription(notdefined, this.m_sourcetypedescriptions[str]));
+                            list.Add(new SourceTypeDescription(sourceType, this.m_sourcetypedescriptions[name]));
                         }
                     }
                 }
                 catch
                 {
-                    notdefined = SourceType.NOTDEFINED;
+                    sourceType = SourceType.NOTDEFINED;
                 }
             }
             list.Sort();
@@ -680,39 +679,39 @@ namespace Velroren.Production.Ofm.Data
         /// </summary>
         public void EnableButtons()
         {
-            bool flag = !string.IsNullOrEmpty(this.ConnectionName);
-            this.serverCombo.Enabled = flag;
-            this.m_browse.Enabled = flag;
-            this.datasourceCombo.Enabled = flag;
-            this.okButton.Enabled = flag;
-            this.testConnButton.Enabled = flag;
-            this.getDatabases.Enabled = flag;
-            this.windowsAuthRadio.Enabled = flag;
-            this.sqlAuthRadio.Enabled = flag;
-            bool flag2 = this.IsSqlServer();
-            this.databaseLabel.Visible = flag2;
-            this.databasesCombo.Visible = flag2;
-            this.getDatabases.Visible = flag2;
-            bool flag3 = this.IsOracle();
-            this.OracleDriver.Visible = flag3;
-            this.MicrosoftDriver.Visible = flag3;
+            bool hasConnectionName = !string.IsNullOrEmpty(this.ConnectionName);
+            this.serverCombo.Enabled = hasConnectionName;
+            this.m_browse.Enabled = hasConnectionName;
+            this.datasourceCombo.Enabled = hasConnectionName;
+            this.okButton.Enabled = hasConnectionName;
+            this.testConnButton.Enabled = hasConnectionName;
+            this.getDatabases.Enabled = hasConnectionName;
+            this.windowsAuthRadio.Enabled = hasConnectionName;
+            this.sqlAuthRadio.Enabled = hasConnectionName;
+            bool isSqlServer = this.IsSqlServer();
+            this.databaseLabel.Visible = isSqlServer;
+            this.databasesCombo.Visible = isSqlServer;
+            this.getDatabases.Visible = isSqlServer;
+            bool isOracle = this.IsOracle();
+            this.OracleDriver.Visible = isOracle;
+            this.MicrosoftDriver.Visible = isOracle;
             // UpdateUI calls this method last, so these values replace the Enabled states set
             // earlier by UpdateBrowseButton and UpdateGetDatabasesButton.
-            this.databaseLabel.Enabled = flag;
-            this.databasesCombo.Enabled = flag;
-            this.getDatabases.Enabled = flag;
-            this.OracleDriver.Enabled = flag;
-            this.MicrosoftDriver.Enabled = flag;
-            if (flag)
+            this.databaseLabel.Enabled = hasConnectionName;
+            this.databasesCombo.Enabled = hasConnectionName;
+            this.getDatabases.Enabled = hasConnectionName;
+            this.OracleDriver.Enabled = hasConnectionName;
+            this.MicrosoftDriver.Enabled = hasConnectionName;
+            if (hasConnectionName)
             {
                 this.m_browse.Visible = true;
-                bool flag4 = !string.IsNullOrEmpty(this.serverCombo.Text);
+                bool hasServer = !string.IsNullOrEmpty(this.serverCombo.Text);
                 if (this.GetSourceType(this.datasourceCombo) == SourceType.OLEDB)
                 {
                     this.serverCombo.Enabled = false;
                     this.windowsAuthRadio.Enabled = false;
                     this.sqlAuthRadio.Enabled = false;
-                    flag4 = true;
+                    hasServer = true;
                 }
                 else if (this.GetSourceType(this.datasourceCombo) == SourceType.HANAODBC32)
                 {
@@ -724,21 +723,21 @@ namespace Velroren.Production.Ofm.Data
                     this.sqlAuthRadio.Enabled = false;
                     this.sqlAuthRadio.Checked = true;
                 }
-                bool flag5 = false;
+                bool hasCredentials = false;
                 if (this.userNameText.Enabled)
                 {
-                    flag5 = (!string.IsNullOrEmpty(this.userNameText.Text) && !string.IsNullOrEmpty(this.passwordText.Text)) || (this.userNameText.Text == "/");
+                    hasCredentials = (!string.IsNullOrEmpty(this.userNameText.Text) && !string.IsNullOrEmpty(this.passwordText.Text)) || (this.userNameText.Text == "/");
                 }
                 else
                 {
-                    flag5 = !string.IsNullOrEmpty(this.passwordText.Text);
+                    hasCredentials = !string.IsNullOrEmpty(this.passwordText.Text);
                 }
                 // Windows or Oracle advanced security needs no typed credentials.
                 if (!this.sqlAuthRadio.Checked)
                 {
-                    flag5 = true;
+                    hasCredentials = true;
                 }
-                this.testConnButton.Enabled = this.okButton.Enabled = flag5 && flag4;
+                this.testConnButton.Enabled = this.okButton.Enabled = hasCredentials && hasServer;
             }
         }
 
@@ -873,8 +872,8 @@ namespace Velroren.Production.Ofm.Data
                 if (key != null)
                 {
                     List<string> list = new List<string>();
-                    string str = key.GetValue("SERVER_NAME").ToString();
-                    list.Add(str);
+                    string serverName = key.GetValue("SERVER_NAME").ToString();
+                    list.Add(serverName);
                     this.Servers = list.ToArray();
                 }
             }
