@@ -107,10 +107,10 @@ public partial class PlugInTypeCommandInfo : IDisposable
     #endregion Methods
     #region IDisposable Methods
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
     {
         // Only an explicit Dispose call does cleanup; the finalizer path (false) does nothing.
-        if (A_0)
+        if (disposing)
         {
             this.DisposeManaged();
         }

@@ -69,14 +69,14 @@ namespace Velroren.Production.Ofm.PlugInView
         {
             // Removing a value that is absent does nothing. The index is taken before removal so
             // the native control drops the same position.
-            int num = this._items.IndexOf(value);
-            if (num >= 0)
+            int index = this._items.IndexOf(value);
+            if (index >= 0)
             {
-                this._items.RemoveAt(num);
+                this._items.RemoveAt(index);
                 if (this.CanUpdateUi())
                 {
                     // Removes by the same index as the managed list so the two stay aligned.
-                    Module1.bmx((CBCGPRibbonComboBox*)((byte*)this._parent.NativeComboBox + 16), num);
+                    Module1.bmx((CBCGPRibbonComboBox*)((byte*)this._parent.NativeComboBox + 16), index);
                 }
             }
         }
@@ -161,9 +161,9 @@ namespace Velroren.Production.Ofm.PlugInView
         #endregion Private Methods
         #region IDisposable Methods
 
-        protected virtual void Dispose(Boolean A_0)
+        protected virtual void Dispose(Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 // After disposal _items is null, so any later member that uses the list throws
                 // NullReferenceException.
