@@ -423,26 +423,26 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 
 		public void ActivateFirstDockPort()
 		{
-			int num = 0;
-			IDockControl dockControl = null;
-			foreach (IDockControl dockControl2 in this.LocalDockControls)
+			int position = 0;
+			IDockControl firstDockControl = null;
+			foreach (IDockControl dockControl in this.LocalDockControls)
 			{
-				if (dockControl2 != null)
+				if (dockControl != null)
 				{
-					if (num == 0)
+					if (position == 0)
 					{
-						(dockControl2.DockParent as ContentPane)?.Activate();
-						dockControl2.IsActive = true;
-						dockControl = dockControl2;
+						(dockControl.DockParent as ContentPane)?.Activate();
+						dockControl.IsActive = true;
+						firstDockControl = dockControl;
 					}
 					else
 					{
-						dockControl2.IsActive = false;
+						dockControl.IsActive = false;
 					}
-					num++;
+					position++;
 				}
 			}
-			this.SelectDockPortByUserControl(dockControl);
+			this.SelectDockPortByUserControl(firstDockControl);
 		}
 
 		private void ActivateDockPortByUserControl(IDockControl userControl)
@@ -571,10 +571,10 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			}
 			else if (frameworkElement is SplitPane)
 			{
-				SplitPane value = frameworkElement as SplitPane;
+				SplitPane splitPane = frameworkElement as SplitPane;
 				try
 				{
-					this.ViewDockManager.Panes.Add(value);
+					this.ViewDockManager.Panes.Add(splitPane);
                 }
                 catch(Exception ex)
                 {
@@ -584,13 +584,13 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			}
 			else if (frameworkElement is TabGroupPane)
 			{
-				SplitPane splitPane2 = new SplitPane
+				SplitPane splitPane = new SplitPane
 				{
 					SplitterOrientation = Orientation.Horizontal
 				};
-				splitPane2.Panes.Add(frameworkElement);
-				this.ViewDockManager.Panes.Add(splitPane2);
-				XamDockManager.SetInitialLocation(splitPane2, InitialPaneLocation.DockedLeft);
+				splitPane.Panes.Add(frameworkElement);
+				this.ViewDockManager.Panes.Add(splitPane);
+				XamDockManager.SetInitialLocation(splitPane, InitialPaneLocation.DockedLeft);
 			}
 			// Nested IDockParent views hold their own MultiViewPortControl and load their scenes
 			// only after this level has been built.
@@ -642,9 +642,9 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			if (dockTabZone != null)
 			{
 				TabGroupPane tabGroupPane = new TabGroupPane();
-				foreach (IDockPane dockPane2 in dockTabZone.ViewPorts)
+				foreach (IDockPane dockPane in dockTabZone.ViewPorts)
 				{
-					FrameworkElement frameworkElement = this.BuildPaneContainer(dockPane2);
+					FrameworkElement frameworkElement = this.BuildPaneContainer(dockPane);
 					tabGroupPane.Items.Add(frameworkElement);
 				}
 				return tabGroupPane;
@@ -664,24 +664,24 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 
 		private ContentPane BuildContentPane(DockPort dockPort)
 		{
-			bool flag = this.Scene != null && this.Scene.AllowPinning;
-			string text = dockPort.Header;
+			bool allowPinning = this.Scene != null && this.Scene.AllowPinning;
+			string header = dockPort.Header;
 			// A blank header gets a generated name such as "ContentPane3"; the counter is never
 			// reset, so names stay unique for the life of the control.
-			string text2 = string.IsNullOrWhiteSpace(text) ? this.GetUniqueName() : text;
+			string paneName = string.IsNullOrWhiteSpace(header) ? this.GetUniqueName() : header;
 			if (string.IsNullOrWhiteSpace(dockPort.Name))
 			{
 				// Characters other than letters, digits and underscores become "_" (e.g. "Rate
 				// 1/2" gives "Rate_1_2"), and a leading digit gets a "_" before it, since Name must
 				// be a valid element name. A Name already set is kept as it is.
-				dockPort.Name = Regex.Replace(Regex.Replace(text2, "[^a-zA-Z0-9_]", "_"), "^([0-9])", "_$1");
+				dockPort.Name = Regex.Replace(Regex.Replace(paneName, "[^a-zA-Z0-9_]", "_"), "^([0-9])", "_$1");
 			}
 			ContentPane result = new ContentPane
 			{
 				Content = dockPort.Control,
                 Header = dockPort.Header,
 				AllowClose = dockPort.AllowClose,
-				AllowPinning = flag,
+				AllowPinning = allowPinning,
 				AllowDocking = false,
 				AllowDockingLeft = new bool?(true),
 				AllowDockingBottom = new bool?(true),
@@ -689,7 +689,7 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 				AllowDockingTop = new bool?(true),
 				AllowDockingInTabGroup = this.AllowTabDocking,
 				AllowInDocumentHost = false,
-				PinButtonVisibility = (flag ? Visibility.Visible : Visibility.Collapsed),
+				PinButtonVisibility = (allowPinning ? Visibility.Visible : Visibility.Collapsed),
 				CloseButtonVisibility = (dockPort.AllowClose ? Visibility.Visible : Visibility.Collapsed),
 				Visibility = Visibility.Visible,
 				WindowPositionMenuVisibility = Visibility.Collapsed,
@@ -816,10 +816,10 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 				contentPane.Activate();
 				(contentPane as UIElement).Focus();
 			}
-			ContentPane contentPane2 = sender as ContentPane;
-			if (contentPane2 != null && contentPane2.CloseAction == PaneCloseAction.RemovePane)
+			ContentPane closedPane = sender as ContentPane;
+			if (closedPane != null && closedPane.CloseAction == PaneCloseAction.RemovePane)
 			{
-				this.RaiseEvent(new DockPortDeletedEventArgs(MultiViewPortControl.DockPortDeletedEvent, contentPane2.Content as FrameworkElement));
+				this.RaiseEvent(new DockPortDeletedEventArgs(MultiViewPortControl.DockPortDeletedEvent, closedPane.Content as FrameworkElement));
 			}
 			// Leaving full screen on any close keeps closed or collapsed panes from leaving the
 			// layout with no visible view.
@@ -845,21 +845,21 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			// DockmanagerToDockScene depend on.
 			if (this.ViewDockManager.Panes.Count > 1)
 			{
-				SplitPane splitPaneByLocation = this.GetSplitPaneByLocation(InitialPaneLocation.DockedLeft);
-				SplitPane splitPaneByLocation2 = this.GetSplitPaneByLocation(InitialPaneLocation.DockedBottom);
-				if (splitPaneByLocation2 != null)
+				SplitPane leftPane = this.GetSplitPaneByLocation(InitialPaneLocation.DockedLeft);
+				SplitPane bottomPane = this.GetSplitPaneByLocation(InitialPaneLocation.DockedBottom);
+				if (bottomPane != null)
 				{
-					this.ViewDockManager.MoveBottomPaneToLeftPane(splitPaneByLocation2, splitPaneByLocation);
+					this.ViewDockManager.MoveBottomPaneToLeftPane(bottomPane, leftPane);
 				}
-				SplitPane splitPaneByLocation3 = this.GetSplitPaneByLocation(InitialPaneLocation.DockedTop);
-				if (splitPaneByLocation3 != null)
+				SplitPane topPane = this.GetSplitPaneByLocation(InitialPaneLocation.DockedTop);
+				if (topPane != null)
 				{
-					this.ViewDockManager.MoveTopPaneToLeftPane(splitPaneByLocation3, splitPaneByLocation);
+					this.ViewDockManager.MoveTopPaneToLeftPane(topPane, leftPane);
 				}
-				SplitPane splitPaneByLocation4 = this.GetSplitPaneByLocation(InitialPaneLocation.DockedRight);
-				if (splitPaneByLocation4 != null)
+				SplitPane rightPane = this.GetSplitPaneByLocation(InitialPaneLocation.DockedRight);
+				if (rightPane != null)
 				{
-					this.ViewDockManager.MoveRightPaneToLeftPane(splitPaneByLocation4, splitPaneByLocation);
+					this.ViewDockManager.MoveRightPaneToLeftPane(rightPane, leftPane);
 				}
 			}
 			this.DockManagerLayoutToScene();
@@ -1575,7 +1575,7 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 		}
 		public void RemoveDockControl(IDockControl dockControl)
 		{
-			bool flag = false;
+			bool removed = false;
 			foreach(ContentPane contentPane in this.ViewDockManager.GetPanes(PaneNavigationOrder.VisibleOrder))
 			{
 				if(contentPane.Content == dockControl)
@@ -1583,12 +1583,12 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 					contentPane.AllowClose = true;
 					contentPane.CloseAction = PaneCloseAction.RemovePane;
 					contentPane.ExecuteCommand(ContentPaneCommands.Close);
-					flag = true;
+					removed = true;
 					this.MessengerService.UnRegister(contentPane.Content as IDockControl);
 					break;
 				}
 			}
-			if(flag)
+			if(removed)
 			{
 				this.DockmanagerToDockScene();
 			}
@@ -1609,9 +1609,9 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 				SplitterOrientation = Orientation.Horizontal
 			};
 			TabGroupPane tabGroupPane = new TabGroupPane();
-			foreach (ContentPane contentPane2 in list)
+			foreach (ContentPane contentPane in list)
 			{
-				tabGroupPane.Items.Add(contentPane2);
+				tabGroupPane.Items.Add(contentPane);
 			}
 			splitPane.Panes.Add(tabGroupPane);
 			this.ViewDockManager.Panes.Clear();
@@ -1633,9 +1633,9 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			{
 				SplitterOrientation = orientation
 			};
-			foreach (ContentPane contentPane2 in list)
+			foreach (ContentPane contentPane in list)
 			{
-				splitPane.Panes.Add(contentPane2);
+				splitPane.Panes.Add(contentPane);
 			}
 			this.ViewDockManager.Panes.Clear();
 			this.ViewDockManager.Panes.Add(splitPane);
@@ -1696,36 +1696,36 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 					while (enumerator.MoveNext())
 					{
 						FrameworkElement frameworkElement = enumerator.Current;
-						SplitPane splitPane2 = frameworkElement as SplitPane;
-						if (splitPane2 != null)
+						SplitPane childSplitPane = frameworkElement as SplitPane;
+						if (childSplitPane != null)
 						{
-							DockSplitZone dockSplitZone = this.SplitPaneToDockSplitZone(splitPane2, this.GetOrientationOfZone(currentZone));
+							DockSplitZone dockSplitZone = this.SplitPaneToDockSplitZone(childSplitPane, this.GetOrientationOfZone(currentZone));
 							currentZone.ViewPorts.Add(dockSplitZone);
-							this.ProcessPaneCollection(splitPane2, dockSplitZone);
+							this.ProcessPaneCollection(childSplitPane, dockSplitZone);
 							continue;
 						}
-						TabGroupPane tabGroupPane = frameworkElement as TabGroupPane;
-						if (tabGroupPane != null)
+						TabGroupPane childTabGroupPane = frameworkElement as TabGroupPane;
+						if (childTabGroupPane != null)
 						{
-							DockTabZone dockTabZone = this.TabGroupPaneToDockTabZone(tabGroupPane, this.GetOrientationOfZone(currentZone));
+							DockTabZone dockTabZone = this.TabGroupPaneToDockTabZone(childTabGroupPane, this.GetOrientationOfZone(currentZone));
 							currentZone.ViewPorts.Add(dockTabZone);
-							this.ProcessPaneCollection(tabGroupPane, dockTabZone);
+							this.ProcessPaneCollection(childTabGroupPane, dockTabZone);
 							continue;
 						}
-						ContentPane contentPane2 = frameworkElement as ContentPane;
-						if (contentPane2 != null)
+						ContentPane childContentPane = frameworkElement as ContentPane;
+						if (childContentPane != null)
 						{
-							this.ProcessPaneCollection(contentPane2, currentZone);
+							this.ProcessPaneCollection(childContentPane, currentZone);
 							continue;
 						}
 					}
 					return;
 				}
 			}
-			TabGroupPane tabGroupPane2 = currentPane as TabGroupPane;
-			if (tabGroupPane2 != null)
+			TabGroupPane tabGroupPane = currentPane as TabGroupPane;
+			if (tabGroupPane != null)
 			{
-				foreach (object obj in tabGroupPane2.Items)
+				foreach (object obj in tabGroupPane.Items)
 				{
 					if (obj is ContentPane)
 					{
