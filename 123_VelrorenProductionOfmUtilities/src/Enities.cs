@@ -37,20 +37,20 @@ namespace Velroren.Production.Ofm.Utilities
             bool flag = false;
             // The StepType attribute is lowercased so the later category/pattern checks are
             // case-insensitive.
-            XmlAttribute attribute = topNode.Attributes["StepType"];
-            if (attribute != null)
+            XmlAttribute stepTypeAttribute = topNode.Attributes["StepType"];
+            if (stepTypeAttribute != null)
             {
-                this._stepTypeName = attribute.InnerText.ToLower();
+                this._stepTypeName = stepTypeAttribute.InnerText.ToLower();
                 ExecuteBatchReport.ErrorStrings.Add(string.Format("StepType: {0}", this._stepTypeName));
             }
             else
             {
                 ExecuteBatchReport.ErrorStrings.Add(string.Format("StepType Missing", new object[0]));
             }
-            XmlAttribute attribute2 = topNode.Attributes["StepName"];
-            if (attribute2 != null)
+            XmlAttribute stepNameAttribute = topNode.Attributes["StepName"];
+            if (stepNameAttribute != null)
             {
-                this.StepName = attribute2.InnerText;
+                this.StepName = stepNameAttribute.InnerText;
                 ExecuteBatchReport.ErrorStrings.Add(string.Format("StepName: {0}", this.StepName));
             }
             else
@@ -59,30 +59,29 @@ namespace Velroren.Production.Ofm.Utilities
             }
             // A Name attribute takes priority; child nodes are read as names only when it is
             // absent, and every child node counts, whatever its element name.
-            XmlAttribute attribute3 = topNode.Attributes["Name"];
-            if (attribute3 != null)
+            XmlAttribute nameAttribute = topNode.Attributes["Name"];
+            if (nameAttribute != null)
             {
-                this.Names.Add(attribute3.InnerText);
-                ExecuteBatchReport.ErrorStrings.Add(string.Format("Name: {0}", attribute3.InnerText));
+                this.Names.Add(nameAttribute.InnerText);
+                ExecuteBatchReport.ErrorStrings.Add(string.Format("Name: {0}", nameAttribute.InnerText));
             }
             else
             {
-                foreach (XmlNode node2 in topNode.ChildNodes)
+                foreach (XmlNode childNode in topNode.ChildNodes)
                 {
-                    this.Names.Add(node2.InnerText);
-                    ExecuteBatchReport.ErrorStrings.Add(string.Format("Name: {0}", node2.InnerText));
+                    this.Names.Add(childNode.InnerText);
+                    ExecuteBatchReport.ErrorStrings.Add(string.Format("Name: {0}", childNode.InnerText));
                 }
             }
             if (this.Names.Count == 0)
             {
-                string item = string.Format("No Name is specified for Entity", new object[0]);
-                ExecuteBatchReport.ErrorStrings.Add(item);
+                ExecuteBatchReport.ErrorStrings.Add(string.Format("No Name is specified for Entity", new object[0]));
             }
             // All is true only for the text "true" in any case; any other value, or no attribute,
             // gives false.
             this.All = false;
-            XmlAttribute attribute4 = topNode.Attributes["All"];
-            if ((attribute4 != null) && (attribute4.InnerText.ToLower() == "true"))
+            XmlAttribute allAttribute = topNode.Attributes["All"];
+            if ((allAttribute != null) && (allAttribute.InnerText.ToLower() == "true"))
             {
                 this.All = true;
             }

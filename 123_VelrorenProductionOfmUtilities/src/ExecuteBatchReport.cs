@@ -59,8 +59,7 @@ namespace Velroren.Production.Ofm.Utilities
             }
             else
             {
-                string str = string.Format("Batch File missing : {0}", this.BatchFile);
-                _errorStrings.Add(str);
+                _errorStrings.Add(string.Format("Batch File missing : {0}", this.BatchFile));
             }
         }
 

@@ -66,13 +66,13 @@ namespace Velroren.Production.Ofm.Utilities
         public bool Read(XmlNode topNode, string batchFileName)
         {
             bool flag = false;
-            XmlAttribute attribute = topNode.Attributes["FileName"];
-            if (attribute != null)
+            XmlAttribute fileNameAttribute = topNode.Attributes["FileName"];
+            if (fileNameAttribute != null)
             {
                 // A relative FileName is resolved against the batch file's folder, so "a\\t.rpt"
                 // beside "C:\\b\\run.xml" becomes "C:\\b\\a\\t.rpt"; an absolute FileName is kept
                 // as given.
-                string path = Path.Combine(Path.GetDirectoryName(batchFileName), attribute.InnerText);
+                string path = Path.Combine(Path.GetDirectoryName(batchFileName), fileNameAttribute.InnerText);
                 this.FileName = Path.GetFullPath(path);
                 ExecuteBatchReport.ErrorStrings.Add(string.Format("File Name: {0}", this.FileName));
             }
@@ -80,61 +80,61 @@ namespace Velroren.Production.Ofm.Utilities
             {
                 ExecuteBatchReport.ErrorStrings.Add("File name is not specified for Test");
             }
-            XmlAttribute attribute2 = topNode.Attributes["LogReport"];
-            if (attribute2 != null)
+            XmlAttribute logReportAttribute = topNode.Attributes["LogReport"];
+            if (logReportAttribute != null)
             {
                 // Any value except "true" (in any case) sets LogReport to false.
-                this.LogReport = attribute2.InnerText.ToLower() == "true";
+                this.LogReport = logReportAttribute.InnerText.ToLower() == "true";
                 ExecuteBatchReport.ErrorStrings.Add(string.Format("Log Report: {0}", this.LogReport));
             }
             else
             {
                 ExecuteBatchReport.ErrorStrings.Add("LogReport is not specified. Regular Report is assumed");
             }
-            XmlAttribute attribute3 = topNode.Attributes["Frequency"];
+            XmlAttribute frequencyAttribute = topNode.Attributes["Frequency"];
             // An unrecognised frequency keeps the constructor default of all rows; the log line
             // shows the value actually used.
-            if (attribute3 != null)
+            if (frequencyAttribute != null)
             {
-                if (attribute3.InnerText.ToLower() == "annually")
+                if (frequencyAttribute.InnerText.ToLower() == "annually")
                 {
                     this.Frequency = ReportFrequency.eResultFrequencyAnnual;
                 }
-                else if (attribute3.InnerText.ToLower() == "semiannually")
+                else if (frequencyAttribute.InnerText.ToLower() == "semiannually")
                 {
                     this.Frequency = ReportFrequency.eResultFrequencySemiAnnual;
                 }
-                else if (attribute3.InnerText.ToLower() == "quarterly")
+                else if (frequencyAttribute.InnerText.ToLower() == "quarterly")
                 {
                     this.Frequency = ReportFrequency.eResultFrequencyQuarterly;
                 }
-                else if (attribute3.InnerText.ToLower() == "monthly")
+                else if (frequencyAttribute.InnerText.ToLower() == "monthly")
                 {
                     this.Frequency = ReportFrequency.eResultFrequencyMonthly;
                 }
-                else if (attribute3.InnerText.ToLower() == "daily")
+                else if (frequencyAttribute.InnerText.ToLower() == "daily")
                 {
                     this.Frequency = ReportFrequency.eResultFrequencyDaily;
                 }
-                else if (attribute3.InnerText.ToLower() == "hourly")
+                else if (frequencyAttribute.InnerText.ToLower() == "hourly")
                 {
                     this.Frequency = ReportFrequency.eResultFrequencyHourly;
                 }
-                else if (attribute3.InnerText.ToLower() == "minute")
+                else if (frequencyAttribute.InnerText.ToLower() == "minute")
                 {
                     this.Frequency = ReportFrequency.eResultFrequencyMinute;
                 }
-                else if (attribute3.InnerText.ToLower() == "second")
+                else if (frequencyAttribute.InnerText.ToLower() == "second")
                 {
                     this.Frequency = ReportFrequency.eResultFrequencySecond;
                 }
-                else if (attribute3.InnerText.ToLower() == "none")
+                else if (frequencyAttribute.InnerText.ToLower() == "none")
                 {
                     // "none" means all rows; "default" means automatic frequency, so the two names
                     // are not interchangeable.
                     this.Frequency = ReportFrequency.eResultFrequencyAllRows;
                 }
-                else if (attribute3.InnerText.ToLower() == "default")
+                else if (frequencyAttribute.InnerText.ToLower() == "default")
                 {
                     this.Frequency = ReportFrequency.eResultFrequencyAuto;
                 }
@@ -144,24 +144,24 @@ namespace Velroren.Production.Ofm.Utilities
             {
                 ExecuteBatchReport.ErrorStrings.Add("Frequency Not specified AllRows is assumed");
             }
-            XmlAttribute attribute4 = topNode.Attributes["ReportDateType"];
+            XmlAttribute reportDateTypeAttribute = topNode.Attributes["ReportDateType"];
             // An unrecognised value keeps LastDate, and the date attributes below are then
             // ignored.
-            if (attribute4 != null)
+            if (reportDateTypeAttribute != null)
             {
-                if (attribute4.InnerText.ToLower() == "lastdate")
+                if (reportDateTypeAttribute.InnerText.ToLower() == "lastdate")
                 {
                     this.ReportDateType = Velroren.Production.Ofm.Utilities.ReportDateType.LastDate;
                 }
-                else if (attribute4.InnerText.ToLower() == "atdate")
+                else if (reportDateTypeAttribute.InnerText.ToLower() == "atdate")
                 {
                     this.ReportDateType = Velroren.Production.Ofm.Utilities.ReportDateType.AtDate;
                 }
-                else if (attribute4.InnerText.ToLower() == "daterange")
+                else if (reportDateTypeAttribute.InnerText.ToLower() == "daterange")
                 {
                     this.ReportDateType = Velroren.Production.Ofm.Utilities.ReportDateType.DateRange;
                 }
-                else if (attribute4.InnerText.ToLower() == "alldates")
+                else if (reportDateTypeAttribute.InnerText.ToLower() == "alldates")
                 {
                     this.ReportDateType = Velroren.Production.Ofm.Utilities.ReportDateType.AllDates;
                 }
@@ -177,12 +177,12 @@ namespace Velroren.Production.Ofm.Utilities
             {
                 case Velroren.Production.Ofm.Utilities.ReportDateType.AtDate:
                 {
-                    XmlAttribute attribute5 = topNode.Attributes["AtDate"];
-                    if (attribute5 != null)
+                    XmlAttribute atDateAttribute = topNode.Attributes["AtDate"];
+                    if (atDateAttribute != null)
                     {
                         // DateTime.Parse uses the current culture and throws on bad text; the
                         // exception aborts reading the whole batch file.
-                        this.AtDate = DateTime.Parse(attribute5.InnerText);
+                        this.AtDate = DateTime.Parse(atDateAttribute.InnerText);
                         ExecuteBatchReport.ErrorStrings.Add(string.Format("AtDate Value {0}", this.AtDate));
                     }
                     else
@@ -193,14 +193,14 @@ namespace Velroren.Production.Ofm.Utilities
                 }
                 case Velroren.Production.Ofm.Utilities.ReportDateType.DateRange:
                 {
-                    XmlAttribute attribute6 = topNode.Attributes["StartDate"];
-                    XmlAttribute attribute7 = topNode.Attributes["EndDate"];
+                    XmlAttribute startDateAttribute = topNode.Attributes["StartDate"];
+                    XmlAttribute endDateAttribute = topNode.Attributes["EndDate"];
                     // Both dates must be present; there is no check that StartDate comes before
                     // EndDate.
-                    if ((attribute6 != null) && (attribute7 != null))
+                    if ((startDateAttribute != null) && (endDateAttribute != null))
                     {
-                        this.StartDate = DateTime.Parse(attribute6.InnerText);
-                        this.EndDate = DateTime.Parse(attribute7.InnerText);
+                        this.StartDate = DateTime.Parse(startDateAttribute.InnerText);
+                        this.EndDate = DateTime.Parse(endDateAttribute.InnerText);
                         ExecuteBatchReport.ErrorStrings.Add(string.Format("StartDate {0} EndDate {1}", this.StartDate, this.EndDate));
                     }
                     else
@@ -212,15 +212,15 @@ namespace Velroren.Production.Ofm.Utilities
             }
             // Repeated "entities" or "functions" children append to the same collections and do
             // not replace them.
-            foreach (XmlNode node2 in topNode.ChildNodes)
+            foreach (XmlNode childNode in topNode.ChildNodes)
             {
-                if (node2.Name.ToLower() == "entities")
+                if (childNode.Name.ToLower() == "entities")
                 {
-                    this.EntityCollection.Read(node2);
+                    this.EntityCollection.Read(childNode);
                 }
-                else if (node2.Name.ToLower() == "functions")
+                else if (childNode.Name.ToLower() == "functions")
                 {
-                    this.Functions.Read(node2);
+                    this.Functions.Read(childNode);
                 }
             }
             return flag;
