@@ -528,15 +528,15 @@ namespace Velroren.Production.Ofm.Data
             {
                 // Named instances become "server\instance". Duplicates are dropped because one
                 // server can answer more than once.
-                string str = row["ServerName"].ToString();
+                string serverName = row["ServerName"].ToString();
                 string instance = row["InstanceName"].ToString();
                 if (!String.IsNullOrEmpty(instance))
                 {
-                    str = str + "\\" + instance;
+                    serverName = serverName + "\\" + instance;
                 }
-                if (!list.Contains(str))
+                if (!list.Contains(serverName))
                 {
-                    list.Add(str);
+                    list.Add(serverName);
                 }
             }
             m_view.Servers = list.ToArray();
