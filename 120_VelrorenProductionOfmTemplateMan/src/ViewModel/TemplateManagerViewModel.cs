@@ -1447,12 +1447,12 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
             }
             // Names are sorted with "None" inserted at index 0. Without a workspace service the
             // list is empty, with no "None" entry.
-            var str = TemplateManagerAnalysis.WorkspaceService.GetVariables().Select(v => v.Name).OrderBy(x => x)
+            var names = TemplateManagerAnalysis.WorkspaceService.GetVariables().Select(v => v.Name).OrderBy(x => x)
                 .ToList();
 
-            str.Insert(0, "None");
+            names.Insert(0, "None");
 
-            return str;
+            return names;
         }
 
         /// <summary>
@@ -1465,11 +1465,11 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
             {
                 return new List<string>();
             }
-            var str = TemplateManagerAnalysis.WorkspaceService.GetNumericVariables().Select(v => v.Name).OrderBy(x => x)
+            var names = TemplateManagerAnalysis.WorkspaceService.GetNumericVariables().Select(v => v.Name).OrderBy(x => x)
                 .ToList();
-            str.Insert(0, "None");
+            names.Insert(0, "None");
 
-            return str;
+            return names;
         }
         /// <summary>
         /// Returns all date variables.
@@ -1482,9 +1482,9 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                 return new List<string>();
             }
             // Date variables are taken from the numeric variables, filtered to those of date type.
-            var str = TemplateManagerAnalysis.WorkspaceService.GetNumericVariables().Where(v => VariableHelper.IsVariableTypeDate(v)).Select(v => v.Name).OrderBy(x => x).ToList();
-            str.Insert(0, "None");
-            return str;
+            var names = TemplateManagerAnalysis.WorkspaceService.GetNumericVariables().Where(v => VariableHelper.IsVariableTypeDate(v)).Select(v => v.Name).OrderBy(x => x).ToList();
+            names.Insert(0, "None");
+            return names;
         }
 
         /// <summary>
