@@ -325,7 +325,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
         /// </summary>
         private Color GetColorByColor(AreaContainerViewModel area, double colorBy)
         {
-            // Return empty if no data - Issue 21035
+            // Return empty if no data
             if (double.IsNaN(colorBy))
             {
                 return MappingExtensions.EmptyCustomColor;
@@ -632,7 +632,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
                     AddCurveContainer(item);
                 }
 
-                IsVisible = true; // Issue 23112
+                IsVisible = true;
                 OnPropertyChanged("AreaContainers");
             });
 
@@ -765,7 +765,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
         /// </summary>
         public override void SetDisplayDate(DateTime date)
         {
-            // Issue 25273 - this regenerates the data on minimum record changes
+            // This regenerates the data on minimum record changes
             foreach (AreaContainerViewModel container in AreaContainers)
             {
                 // Only rebuild if the variable is valid

@@ -349,18 +349,18 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries
             var itemsCount = points.Count;
             for (Int32 i = 0; i < itemsCount; i++)
             {
-                var list1 = points[i];
-                var list2 = new PointCollection();
+                var flattenedShape = points[i];
+                var pointCollection = new PointCollection();
 
-                var count = list1.Shape.Count;
-                var items = list1.Shape;
+                var count = flattenedShape.Shape.Count;
+                var items = flattenedShape.Shape;
                 for (Int32 j = 0; j < count; j++)
                 {
                     Point item = items[j];
-                    list2.Add(item);
+                    pointCollection.Add(item);
                 }
 
-                list.Add(list2);
+                list.Add(pointCollection);
             }
             return list;
         }
