@@ -152,11 +152,11 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Generators
                 }
 
                 brushCollection = new BrushCollection();
-                // index1 holds the step count. Each step gets one brush, so a scale with 5 steps
+                // Each step gets one brush, so a scale with 5 steps
                 // yields 5 brushes for the bubble FillScale.
-                for (int index1 = yaxisVM.Curve.DimensionsViewModel.ColorScale.Steps, i = 0; i < index1; ++i)
+                for (int stepCount = yaxisVM.Curve.DimensionsViewModel.ColorScale.Steps, i = 0; i < stepCount; ++i)
                 {
-                    var seriesLineColor = yaxisVM.Curve.DimensionsViewModel.ColorScale.GetColor(index1, 0.0, i);
+                    var seriesLineColor = yaxisVM.Curve.DimensionsViewModel.ColorScale.GetColor(stepCount, 0.0, i);
                     brushCollection.Add(new SolidColorBrush(seriesLineColor));
                 }
             }
