@@ -1000,30 +1000,30 @@ internal class DarcyCompletion : Completion
     set
     {
       _wellCompletionType = value;
-      string value2;
+      string engineCompletionType;
       switch (value)
       {
         // Unlisted completion types are sent as UNUSED.
         default:
-          value2 = "UNUSED";
+          engineCompletionType = "UNUSED";
           break;
         case PointCompletionType.OpenHole:
-          value2 = "OPENHO";
+          engineCompletionType = "OPENHO";
           break;
         case PointCompletionType.OpenHoleGravelPack:
-          value2 = "OPENGRAVEL";
+          engineCompletionType = "OPENGRAVEL";
           break;
         case PointCompletionType.GravelPackedAndPerforated:
-          value2 = "GRAVEL";
+          engineCompletionType = "GRAVEL";
           break;
         case PointCompletionType.Perforated:
-          value2 = "PERFOR";
+          engineCompletionType = "PERFOR";
           break;
         case PointCompletionType.FracPack:
-          value2 = "FRACPACK";
+          engineCompletionType = "FRACPACK";
           break;
       }
-      PsUtilities.StringToCharArray(value2, EngineData.WCETYP);
+      PsUtilities.StringToCharArray(engineCompletionType, EngineData.WCETYP);
     }
   }
 
