@@ -13,18 +13,18 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
     {
         public static XElement Convert(List<GraphData> graphList)
         {
-            var newelement = new XElement("DashboardLayout", "");
-            var newelement2 = new XElement("DockScene", "");
-            newelement2.Add(new XAttribute("Title", ""));
-            newelement2.Add(new XAttribute("AllowFloatingWindow", true.ToString()));
-            newelement2.Add(new XAttribute("AllowPinning", false.ToString()));
+            var dashboardLayout = new XElement("DashboardLayout", "");
+            var dockScene = new XElement("DockScene", "");
+            dockScene.Add(new XAttribute("Title", ""));
+            dockScene.Add(new XAttribute("AllowFloatingWindow", true.ToString()));
+            dockScene.Add(new XAttribute("AllowPinning", false.ToString()));
             var dockSplitZone = new XElement("DockSplitZone", "");
             dockSplitZone.Add(new XAttribute("RelativeSize", "100"));
             dockSplitZone.Add(new XAttribute("Orientation", "0"));
-            var dockSplitZone2 = new XElement("DockSplitZone", "");
-            dockSplitZone2.Add(new XAttribute("RelativeSize", "100"));
-            dockSplitZone2.Add(new XAttribute("Orientation", "1"));
-            dockSplitZone.Add(dockSplitZone2);
+            var innerDockSplitZone = new XElement("DockSplitZone", "");
+            innerDockSplitZone.Add(new XAttribute("RelativeSize", "100"));
+            innerDockSplitZone.Add(new XAttribute("Orientation", "1"));
+            dockSplitZone.Add(innerDockSplitZone);
             foreach (var graph in graphList)
             {
                 // Any name without "Line" is treated as a bubble plot view.
@@ -49,10 +49,10 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
                 dockSplitZone.Add(dockPort);
             }
 
-            newelement2.Add(dockSplitZone);
+            dockScene.Add(dockSplitZone);
 
-            newelement.Add(newelement2);
-            return newelement;
+            dashboardLayout.Add(dockScene);
+            return dashboardLayout;
         }
     }
 }

@@ -69,9 +69,9 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
                 }
             }
 
-            foreach (EntityData data1 in entitiesMap.Values)
+            foreach (EntityData entityData in entitiesMap.Values)
             {
-                result.Add(data1.CurveContainer);
+                result.Add(entityData.CurveContainer);
             }
             return result;
         }
