@@ -284,16 +284,14 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries
 			var pointsList = itemPoints as List<List<Point>>;
 			if (pointsList != null)
 			{
-				var p = pointsList;
-				return MapAndFlatten(view, clipper, p, xParams, yParams);
+				return MapAndFlatten(view, clipper, pointsList, xParams, yParams);
 			}
 
 			var coll = itemPoints as IEnumerable<IEnumerable<Point>>;
 			if (coll != null)
 			{
-				var coll2 = coll;
 				var shapes = new List<FlattenedShape>();
-				foreach (var points in coll2)
+				foreach (var points in coll)
 				{
 					var fs = MapAndFlatten(view, clipper, PointCollectionUtil.ToPointList(points), xParams, yParams);
 					if (fs != null)
@@ -307,8 +305,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries
 			var enumerable = itemPoints as IEnumerable<Point>;
 			if (enumerable != null)
 			{
-				var points = enumerable;
-				var singleShape = MapAndFlatten(view, clipper, PointCollectionUtil.ToPointList(points), xParams, yParams);
+				var singleShape = MapAndFlatten(view, clipper, PointCollectionUtil.ToPointList(enumerable), xParams, yParams);
 				var result = new List<FlattenedShape>();
 				if (singleShape != null)
 				{
