@@ -599,17 +599,17 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 
             var zoombars = WPFUtility.FindVisualChildren<Infragistics.Controls.XamZoombar>(parentGrid).ToList();
 
-            var xamZoombar1 = zoombars.FirstOrDefault(x => x.Name == "VerticalZoombar");
-            if (xamZoombar1 != null)
-                xamZoombar1.Range = new Infragistics.Controls.Range
+            var verticalZoombar = zoombars.FirstOrDefault(x => x.Name == "VerticalZoombar");
+            if (verticalZoombar != null)
+                verticalZoombar.Range = new Infragistics.Controls.Range
                 {
                     Minimum = e.NewRect.Top,
                     Maximum = e.NewRect.Bottom
                 };
 
-            var xamZoombar2 = zoombars.FirstOrDefault(x => x.Name == "HorizontalZoombar");
-            if (xamZoombar2 != null)
-                xamZoombar2.Range = new Infragistics.Controls.Range
+            var horizontalZoombar = zoombars.FirstOrDefault(x => x.Name == "HorizontalZoombar");
+            if (horizontalZoombar != null)
+                horizontalZoombar.Range = new Infragistics.Controls.Range
                 {
                     Minimum = e.NewRect.Left,
                     Maximum = e.NewRect.Right
@@ -618,11 +618,11 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 
         private void XamZoomBar_OnVerticalZoomChanged(object sender, Infragistics.Controls.ZoomChangedEventArgs e)
         {
-            var s1 = sender as Infragistics.Controls.XamZoombar;
-            if (s1 == null) return;
+            var zoombar = sender as Infragistics.Controls.XamZoombar;
+            if (zoombar == null) return;
             // The vertical zoombar sits directly in the outer grid, so the chart is found under
             // that grid.
-            var parentGrid = WPFUtility.FindVisualAncestor<Grid>(s1);
+            var parentGrid = WPFUtility.FindVisualAncestor<Grid>(zoombar);
             if (parentGrid == null) return;
 
             var chart = WPFUtility.FindVisualChild<XamDataChart>(parentGrid);
@@ -639,11 +639,11 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 
         private void XamZoombar_OnHorizontalZoomChanged(object sender, Infragistics.Controls.ZoomChangedEventArgs e)
         {
-            var s1 = sender as Infragistics.Controls.XamZoombar;
-            if (s1 == null) return;
+            var zoombar = sender as Infragistics.Controls.XamZoombar;
+            if (zoombar == null) return;
             // The horizontal zoombar is wrapped in an inner Grid, so the search climbs one more
             // level to reach the grid that holds the chart.
-            var parentGrid = WPFUtility.FindVisualAncestor<Grid>(s1);
+            var parentGrid = WPFUtility.FindVisualAncestor<Grid>(zoombar);
             if (parentGrid == null) return;
 
             var uiElement = VisualTreeHelper.GetParent(parentGrid);

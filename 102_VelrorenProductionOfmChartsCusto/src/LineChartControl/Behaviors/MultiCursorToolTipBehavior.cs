@@ -923,10 +923,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
                             continue;
                         }
 
-                        var cc2 = cc as CurveContainer;
-                        if (cc2 != null)
+                        var curveContainer = cc as CurveContainer;
+                        if (curveContainer != null)
                         {
-                            result.Add(curve, cc2.DimensionsViewModel);
+                            result.Add(curve, curveContainer.DimensionsViewModel);
                         }
                     }
                 }
