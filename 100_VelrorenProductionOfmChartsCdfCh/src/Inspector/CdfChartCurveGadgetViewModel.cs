@@ -46,8 +46,8 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Inspector
         {
             return
                 pickInfo?.PickedObject is CurveViewModel &&
-                ((Dictionary<string, object>)pickInfo.ExtraDataItems).ContainsKey("CdfChartViewModel") &&
-                ((Dictionary<string, object>)pickInfo.ExtraDataItems)["CdfChartViewModel"] is CdfChartViewModel;
+                pickInfo.ExtraDataItems.ContainsKey("CdfChartViewModel") &&
+                pickInfo.ExtraDataItems["CdfChartViewModel"] is CdfChartViewModel;
         }
 
         protected override bool IsApplicableCoreExt(PickInfo pickInfo)
@@ -66,8 +66,8 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Inspector
             PickInfo pickInfo)
         {
             var curveViewModel = (CurveViewModel)pickInfo.PickedObject;
-            var cdfGraphViewModel = (CdfChartViewModel)((Dictionary<string, object>)pickInfo.ExtraDataItems)["CdfChartViewModel"];
-            var yAxisViewModel = (YAxisViewModel)((Dictionary<string, object>)pickInfo.ExtraDataItems)["YAxisViewModel"];
+            var cdfGraphViewModel = (CdfChartViewModel)pickInfo.ExtraDataItems["CdfChartViewModel"];
+            var yAxisViewModel = (YAxisViewModel)pickInfo.ExtraDataItems["YAxisViewModel"];
             // Line charts get the full style and dimension settings; every other chart type gets
             // only bar settings.
             IsLineChart = yAxisViewModel.ChartType == OfmChartType.Line.ToString();

@@ -251,7 +251,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
 				{
 					var dataPointObject = propertyBag.Property.ElementAt(i);
 
-					var dataPointKey = (string) propertyBag.Property.KeyAt(i);
+					var dataPointKey = propertyBag.Property.KeyAt(i);
 
 					if (!(dataPointObject is double))
 					{

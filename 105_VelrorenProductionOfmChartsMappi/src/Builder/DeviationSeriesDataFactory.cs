@@ -55,7 +55,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Builder
             var variableSizeBy = dims.SizeByVariable.IsValid() ? SetupSizeByVariable(viewModel, dataFactory, dims, isDateChangeOnly) : null;
 
             // create geopolylines
-            var geoMap = (bool)viewModel.MappingViewModel.UseGeoMap;
+            var geoMap = viewModel.MappingViewModel.UseGeoMap;
             foreach (var wellbore in workspace.CurrentFilter.Wellbores())
             {
                 // only add deviation lines if both well and wellbore dev data is available

@@ -96,7 +96,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             // Requires ExtraDataItems to be a Dictionary<string, object> holding a "Series" key; a
             // missing key throws KeyNotFoundException, while a value of another type leaves Series
             // null.
-            Series = ((Dictionary<string, object>)pickInfo.ExtraDataItems)["Series"] as OfmGeographicGridSeries;
+            Series = pickInfo.ExtraDataItems["Series"] as OfmGeographicGridSeries;
             allItems.Add(CreateVariableRangeGroup(viewModel));
             // The grid style group is only offered for non-Classic grids; a GridType change
             // triggers a full Update so this choice is re-evaluated.
@@ -155,7 +155,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
 
             // Both bounds are percentages clamped to 0..100 by the editor; the stored value is
             // truncated to int for display, e.g. 37.9 shows as 37.
-            GridMinProperty = new ValueItemWithRange<int>("Minimum Value %", (int)viewModel.ColorByRangeMin, 0, 100)
+            GridMinProperty = new ValueItemWithRange<int>("Minimum Value %", viewModel.ColorByRangeMin, 0, 100)
             {
                 Save =
                                           d =>
@@ -173,7 +173,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             };
             variableRangeGroup.Properties.Add(GridMinProperty);
 
-            GridMaxProperty = new ValueItemWithRange<int>("Maximum Value %", (int)viewModel.ColorByRangeMax, 0, 100)
+            GridMaxProperty = new ValueItemWithRange<int>("Maximum Value %", viewModel.ColorByRangeMax, 0, 100)
             {
                 Save =
                                           d =>
@@ -212,7 +212,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             if (viewModel.GridType != GeoGridType.Classic)
             {
                 // Border percent is limited to 0..50.
-                var gridBorderPercent = new ValueItemWithRange<int>("Grid Border Percent", (int)viewModel.PercentBuffer, 0, 50)
+                var gridBorderPercent = new ValueItemWithRange<int>("Grid Border Percent", viewModel.PercentBuffer, 0, 50)
                 {
                     Save = d => viewModel.PercentBuffer = d
                 };

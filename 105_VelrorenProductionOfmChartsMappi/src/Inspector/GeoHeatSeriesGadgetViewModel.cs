@@ -142,7 +142,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
 
             // Point size is limited to 1..48; the current radius is truncated to int, e.g. 6.7
             // shows as 6.
-            var pointSize = new ValueItemWithRange<int>("Point Size", (int)viewModel.DefaultRadius, 1, 48) { Save = d => viewModel.DefaultRadius = d };
+            var pointSize = new ValueItemWithRange<int>("Point Size", viewModel.DefaultRadius, 1, 48) { Save = d => viewModel.DefaultRadius = d };
             styleGroup.Properties.Add(pointSize);
             // Yes/No list stored as a string and converted back to bool on save.
             var splitOverlaps = PropertyHelper.CreateYesNoList("Split Overlaps", viewModel.SplitOverlaps);

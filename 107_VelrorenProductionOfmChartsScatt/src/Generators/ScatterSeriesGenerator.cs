@@ -304,7 +304,7 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Generators
                     };
 
                     var hairLine =
-                        xmDataChart.Series.FirstOrDefault(x => (string) GetTagString(x) == "crosshairX") as
+                        xmDataChart.Series.FirstOrDefault(x => GetTagString(x) == "crosshairX") as
                             ScatterLineSeries;
                     if (hairLine == null)
                     {
@@ -363,7 +363,7 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Generators
                     };
 
                     var hairLine =
-                        xmDataChart.Series.FirstOrDefault(x => (string) GetTagString(x) == "crosshairY") as
+                        xmDataChart.Series.FirstOrDefault(x => GetTagString(x) == "crosshairY") as
                             ScatterLineSeries;
                     if (hairLine == null)
                     {
@@ -407,14 +407,14 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Generators
                 // When the crosshair is hidden, both tagged lines are removed. They are recreated
                 // the next time it becomes visible.
                 var hairLine =
-                    xmDataChart.Series.FirstOrDefault(x => (string) GetTagString(x) == "crosshairX") as
+                    xmDataChart.Series.FirstOrDefault(x => GetTagString(x) == "crosshairX") as
                         ScatterLineSeries;
                 if (hairLine != null)
                 {
                     xmDataChart.Series.Remove(hairLine);
                 }
                 hairLine =
-                    xmDataChart.Series.FirstOrDefault(x => (string) GetTagString(x) == "crosshairY") as
+                    xmDataChart.Series.FirstOrDefault(x => GetTagString(x) == "crosshairY") as
                         ScatterLineSeries;
                 if (hairLine != null)
                 {
