@@ -940,7 +940,7 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 
 		private void DockManagerOnActivePaneChanged(object sender, RoutedPropertyChangedEventArgs<ContentPane> e)
 		{
-			IDockControl dockControl = ((ContentPane)e.NewValue)?.Content as IDockControl;
+			IDockControl dockControl = e.NewValue?.Content as IDockControl;
 			if (dockControl == null)
 			{
 				return;
