@@ -513,7 +513,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
         {
             // The getter checks MethodPlan, but it reads the Arps plan from the forecast model.
             // The setter, by contrast, requires ForecastModel.ArpsPlan.
-            get => (this.MethodPlan as ArpsForecastPlan) != null ? ((ArpsForecastPlan)this.forecastModel.ArpsPlan).BValueType : default;
+            get => (this.MethodPlan as ArpsForecastPlan) != null ? this.forecastModel.ArpsPlan.BValueType : default;
             set
             {
                 if (this.ForecastModel?.ArpsPlan == null)
@@ -521,7 +521,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                     return;
                 }
 
-                ((ArpsForecastPlan)this.forecastModel.ArpsPlan).BValueType = value;
+                this.forecastModel.ArpsPlan.BValueType = value;
                 // There is no same-value check, so assigning the current limit still marks the
                 // template dirty.
                 this.UpdateForecastPlan();
@@ -534,7 +534,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
         /// </summary>
         public DiValueLimit DiLimit
         {
-            get => (this.MethodPlan as ArpsForecastPlan) != null ? ((ArpsForecastPlan)this.forecastModel.ArpsPlan).DiValueType : default;
+            get => (this.MethodPlan as ArpsForecastPlan) != null ? this.forecastModel.ArpsPlan.DiValueType : default;
             set
             {
                 if (this.ForecastModel?.ArpsPlan == null)
@@ -542,7 +542,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                     return;
                 }
 
-                ((ArpsForecastPlan)this.forecastModel.ArpsPlan).DiValueType = value;
+                this.forecastModel.ArpsPlan.DiValueType = value;
                 this.UpdateForecastPlan();
                 this.OnPropertyChanged(nameof(this.DiLimit));
             }
