@@ -1,5 +1,5 @@
 // The unit engine behind the Impl wrappers, written as managed code. Its catalogs are built from
-// the reference catalog content (see Impl/SpecTranslator.2.cs); a unit converts to the SI unit of
+// the reference catalog content (see Impl/SpecTranslator.Translate.cs); a unit converts to the SI unit of
 // its dimension as value * Scale + Offset.
 namespace Velroren.Units
 {
