@@ -31,9 +31,9 @@ private unsafe void release()
 }
 
 [HandleProcessCorruptedStateExceptions]
-protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 {
- if (A_0)
+ if (disposing)
  { release(); }
  else 
  {
