@@ -100,15 +100,15 @@ public class ResultVariableSettingsModel : IDisposable
 		}
 		else
 		{
-			System.Collections.Generic.List<ResultVariableInfo> list = (from newItem in variables
+			System.Collections.Generic.List<ResultVariableInfo> added = (from newItem in variables
 				where !readOnlyList.Contains(newItem, comparer)
 				select newItem).ToList();
-			System.Collections.Generic.List<ResultVariableInfo> list2 = readOnlyList.Except(variables, comparer).ToList();
-			list2.ForEach(delegate(ResultVariableInfo o)
+			System.Collections.Generic.List<ResultVariableInfo> removed = readOnlyList.Except(variables, comparer).ToList();
+			removed.ForEach(delegate(ResultVariableInfo o)
 			{
 				resultVariables.Remove(o);
 			});
-			list.ForEach(resultVariables.Add);
+			added.ForEach(resultVariables.Add);
 		}
 		if (resultVariableDefinition == null)
 		{

@@ -44,16 +44,15 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 			this._inputElement = inputElement;
 			this.DragObserver = new AnonymousObserver<IMouseDragEventTranslator>(delegate(IMouseDragEventTranslator start)
 			{
-				bool flag = start.Start.Button != MouseButton.Right;
-				if (!flag)
+				if (start.Start.Button == MouseButton.Right)
 				{
 					start.Install(new ContextMenuBehavior.ContextMenuDrag(this));
 				}
 			});
 			this.Observer = new AnonymousObserver<IMouseButtonEventInfo>(delegate(IMouseButtonEventInfo info)
 			{
-				bool flag = info.Button != MouseButton.Right || this._dragging;
-				if (!flag)
+				bool ignored = info.Button != MouseButton.Right || this._dragging;
+				if (!ignored)
 				{
 					this.SetSelections(info);
 					this.SetContextMenu();
@@ -89,11 +88,9 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 		private void ConvertItems(object item, ToolStripItemCollection parent, ContextMenuStrip root)
 		{
 			MenuItem menuItem = item as MenuItem;
-			bool flag = menuItem != null;
-			if (flag)
+			if (menuItem != null)
 			{
-				bool flag2 = this.Omitted.Contains(menuItem.Name);
-				if (!flag2)
+				if (!this.Omitted.Contains(menuItem.Name))
 				{
 					parent.Add(this.Convert(menuItem, root));
 				}
@@ -101,8 +98,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 			else
 			{
 				Separator separator = item as Separator;
-				bool flag3 = separator != null;
-				if (flag3)
+				if (separator != null)
 				{
 					CustomToolStripSeparator customToolStripSeparator = new CustomToolStripSeparator();
 					customToolStripSeparator.AutoSize = false;
@@ -119,20 +115,17 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 			customToolStripMenuItem.ShortcutKeyDisplayString = source.InputGestureText;
 			customToolStripMenuItem.Text = source.Header.ToString();
 			customToolStripMenuItem.ImageTransparentColor = Color.Fuchsia;
-			bool flag = source.ToolTip != null;
-			if (flag)
+			if (source.ToolTip != null)
 			{
 				customToolStripMenuItem.ToolTipText = source.ToolTip.ToString();
 			}
 			Image image = source.Icon as Image;
-			bool flag2 = image != null;
-			if (flag2)
+			if (image != null)
 			{
 				customToolStripMenuItem.Image = this._resourceService.GetBitmap(image.Source as BitmapSource);
 			}
 			customToolStripMenuItem.Tag = source;
-			bool flag3 = source.Command != null;
-			if (flag3)
+			if (source.Command != null)
 			{
 				ToolStripMenuItemCommandBridge.CreateInstance(root, customToolStripMenuItem, source.Command, source.CommandParameter, this._inputElement);
 			}
@@ -145,8 +138,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 
 		private void SetContextMenu()
 		{
-			bool flag = this._cms != null;
-			if (!flag)
+			if (this._cms == null)
 			{
 				this._cms = new ContextMenuStrip();
 				this._cms = new ContextMenuStrip(new Container());
@@ -160,8 +152,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 		{
 			List<DurableId> list = new List<DurableId>();
 			list.AddRange(this._stateService.InputContext);
-			bool flag = !list.Any<DurableId>() && this._networkDurableId != null && this._networkDurableId != DurableId.Empty;
-			if (flag)
+			if (!list.Any<DurableId>() && this._networkDurableId != null && this._networkDurableId != DurableId.Empty)
 			{
 				list.Add(this._networkDurableId);
 			}
@@ -184,8 +175,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 			bool isKeyDown = this._keyboard.IsKeyDown(Key.LeftShift) || this._keyboard.IsKeyDown(Key.RightShift);
 			DurableId item = this.GetItem((from x in info.PickedItems
 			select x.ItemId).FirstOrDefault<Id>());
-			bool flag = item == null || item == DurableId.Empty;
-			if (flag)
+			if (item == null || item == DurableId.Empty)
 			{
 				this._stateService.SetInputContext(Enumerable.Empty<DurableId>(), this);
 			}
@@ -197,12 +187,12 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 				if (isClusterChecked)
 				{
 					IEnumerable<Equipment> allMembers = this._clusterEngine.GetClusters(new[] { item }.Select(FacadeAccessor.Resolve<Equipment>), new EquipmentConnectionProvider()).SelectMany((IGeographicCluster<Equipment> x) => x.GetAllMembers<Equipment>());
-					List<Equipment> list2 = allMembers.ToList<Equipment>();
-					IEnumerable<Connection> enumerable = from x in list2
+					List<Equipment> members = allMembers.ToList<Equipment>();
+					IEnumerable<Connection> enumerable = from x in members
 					from c in x.GetConnections()
 					where c.IsLink
 					select c;
-					list.AddRange(list2.Select((Equipment x) => x.DurableId).Concat(from c in enumerable
+					list.AddRange(members.Select((Equipment x) => x.DurableId).Concat(from c in enumerable
 					select c.DurableId).Distinct<DurableId>());
 				}
 				else
@@ -210,11 +200,9 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 					list.Add(item);
 				}
 				source = list;
-				bool flag2 = source.Any((DurableId e) => !this._stateService.InputContext.Contains(e));
-				if (flag2)
+				if (source.Any((DurableId e) => !this._stateService.InputContext.Contains(e)))
 				{
-					bool flag3 = isKeyDown;
-					if (flag3)
+					if (isKeyDown)
 					{
 						list.AddRange(this._stateService.InputContext);
 					}
@@ -226,9 +214,9 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 		private DurableId GetItem(Id m)
 		{
 			DurableId result;
-			bool flag = !this._visualDictionary.TryGetDurableId(m, out result);
+			bool notFound = !this._visualDictionary.TryGetDurableId(m, out result);
 			DurableId result2;
-			if (flag)
+			if (notFound)
 			{
 				result2 = DurableId.Empty;
 			}

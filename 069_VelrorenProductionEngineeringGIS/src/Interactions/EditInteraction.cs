@@ -33,17 +33,17 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 
 		private static bool ShouldIgnore(ModelItem source)
 		{
-			bool flag = source is Connection;
+			bool isConnection = source is Connection;
 			bool result;
-			if (flag)
+			if (isConnection)
 			{
 				result = true;
 			}
 			else
 			{
 				Equipment equipment = source as Equipment;
-				bool flag2 = equipment != null;
-				result = (flag2 && equipment.GetConnections().Any((Connection c) => c.IsLink));
+				bool isEquipment = equipment != null;
+				result = (isEquipment && equipment.GetConnections().Any((Connection c) => c.IsLink));
 			}
 			return result;
 		}
@@ -51,12 +51,11 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 		private void Edit_Facility(Id m)
 		{
 			DurableId id;
-			bool flag = !this._visualDictionary.TryGetDurableId(m, out id);
-			if (!flag)
+			if (this._visualDictionary.TryGetDurableId(m, out id))
 			{
 				ModelItem modelItem = id.Resolve<ModelItem>();
-				bool flag2 = this._settingsModel.IsClusterChecked && EditInteraction.ShouldIgnore(modelItem);
-				if (!flag2)
+				bool ignored = this._settingsModel.IsClusterChecked && EditInteraction.ShouldIgnore(modelItem);
+				if (!ignored)
 				{
 					this._viewService.ShowActiveContextView(modelItem, null);
 				}

@@ -22,8 +22,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 
 		public bool Execute(IMouseEventInfo info)
 		{
-			bool flag = this._preCreateAction != null;
-			if (flag)
+			if (this._preCreateAction != null)
 			{
 				this._preCreateAction();
 			}

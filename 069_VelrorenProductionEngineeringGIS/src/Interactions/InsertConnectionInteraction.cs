@@ -32,9 +32,9 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 
 		public bool CanEndWithPort(IImmutableList<Coordinates2D<ModelCT>> points, IConnectionEndpoint from, IConnectionEndpoint to)
 		{
-			bool flag = from == null || from.Node == default(Id);
+			bool noStartNode = from == null || from.Node == default(Id);
 			bool result;
-			if (flag)
+			if (noStartNode)
 			{
 				result = this.CanStartWithPort(to);
 			}
@@ -67,15 +67,13 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 		public void End(IImmutableList<Coordinates2D<ModelCT>> points, IConnectionEndpoint from, IConnectionEndpoint to, IDisposable finishedMarker)
 		{
 			var points2 = this.ConvertPoints(points);
-			bool flag = !points2.Any<GeographicPoint>();
-			if (flag)
+			if (!points2.Any<GeographicPoint>())
 			{
 				finishedMarker.Dispose();
 			}
 			else
 			{
-				bool flag2 = this._preCreateAction != null;
-				if (flag2)
+				if (this._preCreateAction != null)
 				{
 					this._preCreateAction();
 				}

@@ -120,12 +120,12 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
 
         private void LocateNetwork()
         {
-            double num;
-            double num2;
-            double num3;
-            double num4;
-            this.GetInnerViewBounds(out num, out num2, out num3, out num4);
-            this.presentationService.LogicalToGeographic(this.network, num, num2, num3, num4);
+            double minX;
+            double minY;
+            double maxX;
+            double maxY;
+            this.GetInnerViewBounds(out minX, out minY, out maxX, out maxY);
+            this.presentationService.LogicalToGeographic(this.network, minX, minY, maxX, maxY);
             this.CloseLocateDialog();
         }
 
@@ -150,12 +150,12 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
 
         private void RelocateNetwork()
         {
-            double num;
-            double num2;
-            double num3;
-            double num4;
-            this.GetInnerViewBounds(out num, out num2, out num3, out num4);
-            this.presentationService.RelocateNetwork(this.network, num, num2, num3, num4);
+            double minX;
+            double minY;
+            double maxX;
+            double maxY;
+            this.GetInnerViewBounds(out minX, out minY, out maxX, out maxY);
+            this.presentationService.RelocateNetwork(this.network, minX, minY, maxX, maxY);
             this.canvas.ToggleIconification(true, null);
         }
 
