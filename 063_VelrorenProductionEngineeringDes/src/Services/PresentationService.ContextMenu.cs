@@ -17,14 +17,11 @@ namespace Velroren.Production.Engineering.Desktop.Services
     {
         private IEnumerable<object> BuildContextMenu(ModelItem item, string displayName, PresentationCommandSpecification specification)
         {
-            ModelItem obj = item;
             List<object> list = new List<object>();
-            ModelItemType type = GetType(obj);
-            bool flag2 = type == ModelItemType._UNDEFINED;
-            if (flag2)
+            ModelItemType type = GetType(item);
+            if (type == ModelItemType._UNDEFINED)
             {
-                bool flag3 = !specification.ExcludeFind;
-                if (flag3)
+                if (!specification.ExcludeFind)
                 {
                     list.Add(new MenuItem
                     {
@@ -78,11 +75,9 @@ namespace Velroren.Production.Engineering.Desktop.Services
             }
             else
             {
-                bool flag4 = specification.AllowEdit;
-                if (flag4)
+                if (specification.AllowEdit)
                 {
-                    bool flag5 = type != ModelItemType.Segment;
-                    if (flag5)
+                    if (type != ModelItemType.Segment)
                     {
                         list.Add(new MenuItem
                         {
@@ -94,32 +89,30 @@ namespace Velroren.Production.Engineering.Desktop.Services
                                 Source = ImageKey.EditOptions.ToImageSource(ImageSizes.Size16)
                             },
                             Command = Velroren.Production.Engineering.UI.Commands.Edit,
-                            CommandParameter = obj
+                            CommandParameter = item
                         });
                     }
-                    bool flag6 = type == ModelItemType.Reservoir || type == ModelItemType.Pipe || (type == ModelItemType.Junction && (obj as Junction).TreatAsSource) || type == ModelItemType.PhysicalProcess;
-                    if (flag6)
+                    if (type == ModelItemType.Reservoir || type == ModelItemType.Pipe || (type == ModelItemType.Junction && (item as Junction).TreatAsSource) || type == ModelItemType.PhysicalProcess)
                     {
                         list.Add(new MenuItem
                         {
                             Name = "mCmdFluidCatalog",
                             ToolTip = string.Format(CoreStrings.FluidCatalog_Tooltip, displayName),
-                            Header = string.Format("{0} - {1}", CoreStrings.FluidModelWithEllipses, this.GetFluidDisplayName(obj as Equipment)),
+                            Header = string.Format("{0} - {1}", CoreStrings.FluidModelWithEllipses, this.GetFluidDisplayName(item as Equipment)),
                             Icon = new Image
                             {
                                 Source = this.GetFluidImageSource()
                             },
                             Command = Velroren.Production.Engineering.Views.Fluid.Commands.LaunchFluidManagerCommand,
-                            CommandParameter = obj
+                            CommandParameter = item
                         });
                     }
                     IList<PresentationCommand> items = (from info in this.commandDescriptors
-                    where info.SupportedType == GetType(obj) && info.Section == 0
+                    where info.SupportedType == GetType(item) && info.Section == 0
                     select info).ToArray<PresentationCommand>();
-                    AddMenuItems(obj, list, items, false, specification);
+                    AddMenuItems(item, list, items, false, specification);
                 }
-                bool flag7 = list.Count > 0;
-                if (flag7)
+                if (list.Count > 0)
                 {
                     list.Add(new Separator());
                 }
@@ -130,16 +123,14 @@ namespace Velroren.Production.Engineering.Desktop.Services
                         break;
                     default:
                         {
-                            bool flag8 = specification.AllowClipboardOptions;
-                            if (obj is WellHead)
+                            bool allowClipboard = specification.AllowClipboardOptions;
+                            if (item is WellHead)
                             {
-                                flag8 = (specification.AllowClipboardOptions && !this.IsAdvanceWellOnSingleBranch);
+                                allowClipboard = (specification.AllowClipboardOptions && !this.IsAdvanceWellOnSingleBranch);
                             }
-                            bool flag9 = flag8;
-                            if (flag9)
+                            if (allowClipboard)
                             {
-                                bool hasPasteContainer = specification.HasPasteContainer;
-                                if (hasPasteContainer)
+                                if (specification.HasPasteContainer)
                                 {
                                     list.Add(new MenuItem
                                     {
@@ -204,49 +195,42 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
         private string GetFluidDisplayName(Equipment equipment)
         {
-            bool flag = equipment == null;
             string result;
-            if (flag)
+            if (equipment == null)
             {
                 result = string.Empty;
             }
             else
             {
                 IFluidSource ifluidSource = equipment as IFluidSource;
-                bool flag2 = false;
+                bool hasMultipleFluids = false;
                 Velroren.Production.Engineering.Model.StandardDomain.Model model = equipment.Network?.Model;
-                bool flag3 = ifluidSource == null;
-                if (flag3)
+                if (ifluidSource == null)
                 {
-                    bool flag4 = equipment is WellHead;
-                    if (flag4)
+                    if (equipment is WellHead)
                     {
                         WellHead wellHead = equipment as WellHead;
-                        flag2 = wellHead.HasMultipleFluids();
+                        hasMultipleFluids = wellHead.HasMultipleFluids();
                         ifluidSource = wellHead.DefaultBorehole?.GetInflows().FirstOrDefault<FluidLink>();
                     }
                     else
                     {
-                        bool flag5 = equipment is Junction;
-                        if (flag5)
+                        if (equipment is Junction)
                         {
                             Junction junction = equipment as Junction;
-                            bool treatAsSource = junction.TreatAsSource;
-                            if (treatAsSource)
+                            if (junction.TreatAsSource)
                             {
                                 ifluidSource = junction.SimpleSource;
                             }
                         }
                     }
                 }
-                bool flag6 = ifluidSource != null && model != null;
-                if (flag6)
+                if (ifluidSource != null && model != null)
                 {
                     Fluid associatedFluid = ifluidSource.GetAssociatedFluid(model);
-                    bool flag7 = associatedFluid != null;
-                    if (flag7)
+                    if (associatedFluid != null)
                     {
-                        result = string.Format("({0})", flag2 ? CoreStrings.DotDotDot : associatedFluid.Name);
+                        result = string.Format("({0})", hasMultipleFluids ? CoreStrings.DotDotDot : associatedFluid.Name);
                     }
                     else
                     {

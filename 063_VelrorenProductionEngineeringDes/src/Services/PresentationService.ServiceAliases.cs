@@ -18,12 +18,12 @@ namespace Velroren.Production.Engineering.Desktop.Services
             new GeographicClusterEngine<Equipment>(new EquipmentClusterRules());
 
         // The cluster engine and the item, connection and layout services, under the names the other parts of this class read them by.
-        private static IGeographicClusterEngine<Equipment> wxr9irkn9b85m => ClusterEngine;
+        private static IGeographicClusterEngine<Equipment> clusterEngine => ClusterEngine;
 
         private IPresentationModelItemService modelItemService => presentationModelItemService;
 
         private IPresentationConnectionService connectionService => presentationConnectionService;
 
-        private IPresentationLayoutService fpj646_jxlhcyz6g5t575nu5te => presentationLayoutService;
+        private IPresentationLayoutService layoutService => presentationLayoutService;
     }
 }

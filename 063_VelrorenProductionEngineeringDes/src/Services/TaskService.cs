@@ -237,8 +237,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             if (wellHead == null)
                 return;
             var newItem = s.Data as string;
-            var flag = newItem != null;
-            if (flag)
+            if (newItem != null)
             {
                 if (wellHead.IsASwitchFromConventionalToAdvanced(newItem) || wellHead.IsASwitchFromAdvancedToConventional(newItem))
                 {
