@@ -109,16 +109,16 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                 SetStream(o, fieldIndex, stream);
                 return;
             }
-            if (!m_UncommittedUpdated.TryGetValue(o, out var value2)) {
-                value2 = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-                m_UncommittedUpdated.Add(o, value2);
+            if (!m_UncommittedUpdated.TryGetValue(o, out var uncommittedFields)) {
+                uncommittedFields = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                m_UncommittedUpdated.Add(o, uncommittedFields);
             }
-            value2[fieldIndex] = value;
-            if (!m_Updated.TryGetValue(o, out var value3)) {
-                value3 = new TransactedObjectValues();
-                m_Updated.Add(o, value3);
+            uncommittedFields[fieldIndex] = value;
+            if (!m_Updated.TryGetValue(o, out var transactedValues)) {
+                transactedValues = new TransactedObjectValues();
+                m_Updated.Add(o, transactedValues);
             }
-            value3[fieldIndex] = value;
+            transactedValues[fieldIndex] = value;
             if (o is DataObject dataObject) {
                 dataObject.OnValueChange(fieldIndex, value, DataChangeReason.Set);
             }
@@ -170,13 +170,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             // Scalar updates are checked before buffered streams, so a scalar value set for the
             // same field wins. When neither holds the field, found is false and the caller must
             // read the value elsewhere.
-            if (m_Updated.TryGetValue(o, out var value) && value.TryGetValue(fieldIndex, out var value2)) {
+            if (m_Updated.TryGetValue(o, out var values) && values.TryGetValue(fieldIndex, out var fieldValue)) {
                 found = true;
-                return value2;
+                return fieldValue;
             }
-            if (m_StreamUpdates.TryGetValue(o, out var value3) && value3.TryGetValue(fieldIndex, out var value4)) {
+            if (m_StreamUpdates.TryGetValue(o, out var streams) && streams.TryGetValue(fieldIndex, out var stream)) {
                 found = true;
-                return value4;
+                return stream;
             }
             found = false;
             return null;
@@ -192,24 +192,24 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             IScavengerService service = NuSystem.GetService<IScavengerService>();
             try {
                 service?.Pause();
-                List<OdtTransactionItem> list = new List<OdtTransactionItem>(m_UncommittedCreated.Count);
+                List<OdtTransactionItem> created = new List<OdtTransactionItem>(m_UncommittedCreated.Count);
                 if (m_UncommittedCreated.Count > 0) {
                     foreach (KeyValuePair<DurableId, IDictionaryObjectEx> item in m_UncommittedCreated) {
-                        list.Add(new OdtTransactionItem(item.Value, m_UncommittedUpdated[item.Value], null));
+                        created.Add(new OdtTransactionItem(item.Value, m_UncommittedUpdated[item.Value], null));
                     }
                 }
-                List<OdtTransactionItem> list2 = new List<OdtTransactionItem>(m_UncommittedUpdated.Count);
+                List<OdtTransactionItem> updated = new List<OdtTransactionItem>(m_UncommittedUpdated.Count);
                 if (m_UncommittedUpdated.Count > 0) {
                     foreach (KeyValuePair<IDictionaryObjectEx, IDictionary<string, object>> item2 in m_UncommittedUpdated) {
                         // Objects created in this round already carry their fields in the create
                         // item, so they are left out of the update list to avoid writing them
                         // twice.
                         if (!m_UncommittedCreated.ContainsKey(item2.Key.DurableId)) {
-                            list2.Add(new OdtTransactionItem(item2.Key, m_UncommittedUpdated[item2.Key]));
+                            updated.Add(new OdtTransactionItem(item2.Key, m_UncommittedUpdated[item2.Key]));
                         }
                     }
                 }
-                List<OdtTransactionItem> list3 = new List<OdtTransactionItem>(m_UncommittedDeleted.Count);
+                List<OdtTransactionItem> deleted = new List<OdtTransactionItem>(m_UncommittedDeleted.Count);
                 if (m_UncommittedDeleted.Count > 0) {
                     foreach (KeyValuePair<DurableId, IDictionaryObjectEx> item3 in m_UncommittedDeleted) {
                         OdtTransactionItem odtTransactionItem = new OdtTransactionItem(item3.Value);
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                                 odtTransactionItem.Fields[item4.Key] = item4.Value;
                             }
                         }
-                        list3.Add(odtTransactionItem);
+                        deleted.Add(odtTransactionItem);
                     }
                 }
                 // The uncommitted maps are cleared before the store call. If it throws, those
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                 m_UncommittedDeleted.Clear();
                 // The full accept also passes the whole-transaction maps and the streams, with the
                 // final flag true. The partial variants pass null for these.
-                m_Parent.DoTransaction(this, list, list2, list3, m_Created, m_Updated, m_StreamUpdates, m_Deleted, shouldBatch, true);
+                m_Parent.DoTransaction(this, created, updated, deleted, m_Created, m_Updated, m_StreamUpdates, m_Deleted, shouldBatch, true);
                 // Reached only on success. On failure, Abandon disposes the streams and clears
                 // this map.
                 m_StreamUpdates.Clear();
@@ -269,21 +269,21 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             IScavengerService service = NuSystem.GetService<IScavengerService>();
             try {
                 service?.Pause();
-                List<OdtTransactionItem> list = new List<OdtTransactionItem>(m_UncommittedCreated.Count);
+                List<OdtTransactionItem> created = new List<OdtTransactionItem>(m_UncommittedCreated.Count);
                 if (m_UncommittedCreated.Count > 0) {
                     foreach (KeyValuePair<DurableId, IDictionaryObjectEx> item in m_UncommittedCreated) {
-                        list.Add(new OdtTransactionItem(item.Value, m_UncommittedUpdated[item.Value], null));
+                        created.Add(new OdtTransactionItem(item.Value, m_UncommittedUpdated[item.Value], null));
                     }
                 }
-                List<OdtTransactionItem> list2 = new List<OdtTransactionItem>(m_UncommittedUpdated.Count);
+                List<OdtTransactionItem> updated = new List<OdtTransactionItem>(m_UncommittedUpdated.Count);
                 if (m_UncommittedUpdated.Count > 0) {
                     foreach (KeyValuePair<IDictionaryObjectEx, IDictionary<string, object>> item2 in m_UncommittedUpdated) {
                         if (!m_UncommittedCreated.ContainsKey(item2.Key.DurableId)) {
-                            list2.Add(new OdtTransactionItem(item2.Key, m_UncommittedUpdated[item2.Key]));
+                            updated.Add(new OdtTransactionItem(item2.Key, m_UncommittedUpdated[item2.Key]));
                         }
                     }
                 }
-                List<OdtTransactionItem> list3 = new List<OdtTransactionItem>(m_UncommittedDeleted.Count);
+                List<OdtTransactionItem> deleted = new List<OdtTransactionItem>(m_UncommittedDeleted.Count);
                 if (m_UncommittedDeleted.Count > 0) {
                     foreach (KeyValuePair<DurableId, IDictionaryObjectEx> item3 in m_UncommittedDeleted) {
                         OdtTransactionItem odtTransactionItem = new OdtTransactionItem(item3.Value);
@@ -292,13 +292,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                                 odtTransactionItem.Fields[item4.Key] = item4.Value;
                             }
                         }
-                        list3.Add(odtTransactionItem);
+                        deleted.Add(odtTransactionItem);
                     }
                 }
                 m_UncommittedCreated.Clear();
                 m_UncommittedUpdated.Clear();
                 m_UncommittedDeleted.Clear();
-                m_Parent.DoTransaction(this, list, list2, list3, null, null, null, null, shouldBatch, false);
+                m_Parent.DoTransaction(this, created, updated, deleted, null, null, null, null, shouldBatch, false);
             }
             catch (OdtTransactionException ex) {
                 Abandon();
@@ -331,9 +331,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             IScavengerService service = NuSystem.GetService<IScavengerService>();
             try {
                 service?.Pause();
-                List<OdtTransactionItem> list = new List<OdtTransactionItem>(m_UncommittedCreated.Count);
-                List<OdtTransactionItem> list2 = new List<OdtTransactionItem>(m_UncommittedUpdated.Count);
-                List<OdtTransactionItem> list3 = new List<OdtTransactionItem>(m_UncommittedDeleted.Count);
+                List<OdtTransactionItem> created = new List<OdtTransactionItem>(m_UncommittedCreated.Count);
+                List<OdtTransactionItem> updated = new List<OdtTransactionItem>(m_UncommittedUpdated.Count);
+                List<OdtTransactionItem> deleted = new List<OdtTransactionItem>(m_UncommittedDeleted.Count);
                 foreach (IDictionaryObjectEx dataObject in dataObjects) {
                     if (dataObject == null) continue;
                     DurableId durableId = dataObject.DurableId;
@@ -341,20 +341,20 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                     // check below is separate, so one object can produce both a create or update
                     // item and a delete item.
                     if (m_UncommittedCreated.ContainsKey(durableId)) {
-                        list.Add(new OdtTransactionItem(dataObject, m_UncommittedUpdated[dataObject], null));
+                        created.Add(new OdtTransactionItem(dataObject, m_UncommittedUpdated[dataObject], null));
                         m_UncommittedCreated.Remove(durableId);
                         m_UncommittedUpdated.Remove(dataObject);
                     }
                     else if (m_UncommittedUpdated.ContainsKey(dataObject)) {
-                        list2.Add(new OdtTransactionItem(dataObject, m_UncommittedUpdated[dataObject]));
+                        updated.Add(new OdtTransactionItem(dataObject, m_UncommittedUpdated[dataObject]));
                         m_UncommittedUpdated.Remove(dataObject);
                     }
                     if (m_UncommittedDeleted.ContainsKey(durableId)) {
-                        list3.Add(new OdtTransactionItem(dataObject));
+                        deleted.Add(new OdtTransactionItem(dataObject));
                         m_UncommittedDeleted.Remove(durableId);
                     }
                 }
-                m_Parent.DoTransaction(this, list, list2, list3, null, null, null, null, shouldBatch, false);
+                m_Parent.DoTransaction(this, created, updated, deleted, null, null, null, null, shouldBatch, false);
             }
             catch (OdtTransactionException ex) {
                 Abandon();
