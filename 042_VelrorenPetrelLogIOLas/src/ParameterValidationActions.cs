@@ -1616,14 +1616,14 @@ namespace Velroren.Petrel.Log.IO.Las
                     else
                     {
                         // The bracket text must be an integer, and the name must end right after
-                        // ']'. "AMP[3]" gives arg2 = 6 − 5 = 1 and passes; "AMP[3]X" gives 2 and
+                        // ']'. "AMP[3]" gives tailLength = 6 − 5 = 1 and passes; "AMP[3]X" gives 2 and
                         // fails.
                         string number = mnemonic.Substring(start + 1, end - start - 1);
-                        Int32 arg2 = mnemonic.Length - end;
+                        Int32 tailLength = mnemonic.Length - end;
 
                         if (ValidationHelper.IsInteger(number, string.Empty))
                         {
-                            if (arg2 > 1)
+                            if (tailLength > 1)
                             {
                                 result = false;
                             }
