@@ -37,8 +37,7 @@ namespace Velroren.Production.Engineering.ESPDesign
         {
             // Only a change to the design production rate affects this step. Any other property
             // change leaves the chart as it is.
-            bool flag = propertyNames.Any((string n) => n == "DesignProductionRate");
-            if (!flag)
+            if (!propertyNames.Any((string n) => n == "DesignProductionRate"))
             {
                 return;
             }
@@ -67,21 +66,21 @@ namespace Velroren.Production.Engineering.ESPDesign
         /// </summary>
         private static double GetMaxPressureValue(ChartAreaDefinition chart)
         {
-            SeriesDefinition seriesDefinition = chart.Series.FirstOrDefault((SeriesDefinition s) => s.Title.Equals(CoreStrings.Outflow));
-            SeriesDefinition seriesDefinition2 = chart.Series.FirstOrDefault((SeriesDefinition s) => s.Title.Equals(CoreStrings.Inflow));
-            double num = double.NaN;
-            double num2 = double.NaN;
-            if (seriesDefinition != null && seriesDefinition.MaxValueIsANumber())
+            SeriesDefinition outflowSeries = chart.Series.FirstOrDefault((SeriesDefinition s) => s.Title.Equals(CoreStrings.Outflow));
+            SeriesDefinition inflowSeries = chart.Series.FirstOrDefault((SeriesDefinition s) => s.Title.Equals(CoreStrings.Inflow));
+            double outflowMax = double.NaN;
+            double inflowMax = double.NaN;
+            if (outflowSeries != null && outflowSeries.MaxValueIsANumber())
             {
-                num = seriesDefinition.GetMaximumYValue();
+                outflowMax = outflowSeries.GetMaximumYValue();
             }
-            if (seriesDefinition2 != null && seriesDefinition2.MaxValueIsANumber())
+            if (inflowSeries != null && inflowSeries.MaxValueIsANumber())
             {
-                num2 = seriesDefinition2.GetMaximumYValue();
+                inflowMax = inflowSeries.GetMaximumYValue();
             }
             // Any comparison with NaN is false. So whenever either value is NaN, the second value
             // (inflow) is returned.
-            return (num >= num2) ? num : num2;
+            return (outflowMax >= inflowMax) ? outflowMax : inflowMax;
         }
         private static ChartAreaDefinition CreateNodalChart(ESPDesignResult result, IImplESPDesignResultSink espDesignResultSink)
         {
