@@ -1469,12 +1469,11 @@ namespace Velroren.Production.Engineering.LogicalNetwork
         /// </summary>
         private void FilterAnnotations(IGoCollection collection)
         {
-            // The names are the reverse of their meaning: the first flag is true when any item is
-            // not an annotation, and the second when any item is. Annotations are only removed
-            // when both kinds are present, so a selection made only of annotations is kept.
-            bool noAnnotations = collection.Any(x => x is not GoAnnotationObject);
-            bool onlyAnnotations = collection.Any(x => x is GoAnnotationObject);
-            if (noAnnotations && onlyAnnotations)
+            // Annotations are only removed when both kinds are present, so a selection made only of
+            // annotations is kept.
+            bool hasOtherItems = collection.Any(x => x is not GoAnnotationObject);
+            bool hasAnnotations = collection.Any(x => x is GoAnnotationObject);
+            if (hasOtherItems && hasAnnotations)
             {
                 var onlyAnnotation = collection.Where(x => x is GoAnnotationObject).ToList();
                 // We found that the selection is all over the place, so we are selecting the pure ones, that has no child attached
