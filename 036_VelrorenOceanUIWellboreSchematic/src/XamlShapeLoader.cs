@@ -471,25 +471,25 @@ namespace Velroren.Ocean.UI.WellboreSchematic.Stencils
                 XDocument xlDoc = XDocument.Load(filename);
                 if (xlDoc != null)
                 {
-                    var query = xlDoc.Root.Elements("Icon").Where(elem => ParseStencilName(elem.Attribute("Stencil").Value) == ParseStencilName(x.StencilName) && elem.Attribute("Shape").Value == x.Name);
-                    string str1 = "zzz";
-                    foreach (var item in query)
+                    var xQuery = xlDoc.Root.Elements("Icon").Where(elem => ParseStencilName(elem.Attribute("Stencil").Value) == ParseStencilName(x.StencilName) && elem.Attribute("Shape").Value == x.Name);
+                    string xIndex = "zzz";
+                    foreach (var item in xQuery)
                     {
-                        str1 = item.Attribute("Index") == null ? "zzz" : item.Attribute("Index").Value;
+                        xIndex = item.Attribute("Index") == null ? "zzz" : item.Attribute("Index").Value;
                     }
-                    if (str1.Trim() == string.Empty)
-                        str1 = "zzz";
+                    if (xIndex.Trim() == string.Empty)
+                        xIndex = "zzz";
 
-                    var query1 = xlDoc.Root.Elements("Icon").Where(elem => ParseStencilName(elem.Attribute("Stencil").Value) == ParseStencilName(y.StencilName) && elem.Attribute("Shape").Value == y.Name);
-                    string str2 = "zzz";
-                    foreach (var item in query1)
+                    var yQuery = xlDoc.Root.Elements("Icon").Where(elem => ParseStencilName(elem.Attribute("Stencil").Value) == ParseStencilName(y.StencilName) && elem.Attribute("Shape").Value == y.Name);
+                    string yIndex = "zzz";
+                    foreach (var item in yQuery)
                     {
-                        str2 = item.Attribute("Index") == null ? "zzz" : item.Attribute("Index").Value;
+                        yIndex = item.Attribute("Index") == null ? "zzz" : item.Attribute("Index").Value;
                     }
-                    if (str2.Trim() == string.Empty)
-                        str2 = "zzz";
+                    if (yIndex.Trim() == string.Empty)
+                        yIndex = "zzz";
 
-                    return str1.CompareTo(str2);
+                    return xIndex.CompareTo(yIndex);
                 }
             }
 
