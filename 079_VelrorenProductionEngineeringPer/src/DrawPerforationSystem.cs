@@ -308,25 +308,25 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             {
                 drawingContext.DrawRectangle(formationBrush, _solidPen, new Rect(xEndposition, currentYPosition, width, height));
             }
-            FormattedText text2 =
+            FormattedText formationText =
                 TextWrapper.CreateFormattedText("Undamaged formation", System.Globalization.CultureInfo.CurrentCulture,
                     System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
-            drawingContext.DrawText(text2, new Point(offsetPosition, currentYPosition));
+            drawingContext.DrawText(formationText, new Point(offsetPosition, currentYPosition));
             currentYPosition -= 17;
             if (_colourInfo.TryGetValue("damage", out var damageBrush))
             {
                 drawingContext.DrawRectangle(damageBrush, _solidPen, new Rect(xEndposition, currentYPosition, width, height));
             }
-            FormattedText text3 =
+            FormattedText damageText =
                 TextWrapper.CreateFormattedText("Damaged zone", System.Globalization.CultureInfo.CurrentCulture,
                     System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
-            drawingContext.DrawText(text3, new Point(offsetPosition, currentYPosition));
+            drawingContext.DrawText(damageText, new Point(offsetPosition, currentYPosition));
             currentYPosition -= 17;
             drawingContext.DrawRectangle(Brushes.Red, _solidPen, new Rect(xEndposition, currentYPosition, width, height));
-            FormattedText text4 =
+            FormattedText perforationText =
                 TextWrapper.CreateFormattedText("Perforation", System.Globalization.CultureInfo.CurrentCulture,
                     System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
-            drawingContext.DrawText(text4, new Point(offsetPosition, currentYPosition));
+            drawingContext.DrawText(perforationText, new Point(offsetPosition, currentYPosition));
         }
         #endregion
         #region Helper Methods
@@ -748,13 +748,13 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                     tPoint.X = tPoint.X - 27;
                     drawingContext.DrawText(text, tPoint);
 
-                    FormattedText text2 =
+                    FormattedText keyText =
                         TextWrapper.CreateFormattedText(entry.Key, System.Globalization.CultureInfo.CurrentCulture,
                             System.Windows.FlowDirection.LeftToRight, new Typeface("Arial Narrow"), 10, Brushes.Black);
-                    text2.TextAlignment = TextAlignment.Left;
+                    keyText.TextAlignment = TextAlignment.Left;
                     tPoint = entry.Value;
                     tPoint.Y = tPoint.Y - 6;
-                    drawingContext.DrawText(text2, tPoint);
+                    drawingContext.DrawText(keyText, tPoint);
                 }
                 else
                 {
