@@ -19,8 +19,7 @@ namespace Velroren.Production.Engineering.Results.WellOptimizer
             var systemAnalysisResult = new SystemAnalysisResult(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>(), 0);
             // First throws if the workspace has no WellOptimizerOperation for this study.
             var operation = WorkspaceDataRoot.Current.Model.Operations.OfType<WellOptimizerOperation>().First(o => o.Study == taskExecution.Study);
-            var _viewModels = new Collection<Common.ViewModel> { new WellOptimizerResultsViewModel(taskExecution, operation) };
-            return _viewModels;
+            return new Collection<Common.ViewModel> { new WellOptimizerResultsViewModel(taskExecution, operation) };
         }
     }
 }

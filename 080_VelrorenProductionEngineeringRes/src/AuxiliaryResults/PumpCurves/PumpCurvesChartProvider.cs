@@ -156,11 +156,11 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults.PumpCurves
             var yAxisMeasurement = midSpeedData.YAxisMeasurement;
 
 
-            foreach (var result1 in curveData.SpeedCurves)
+            foreach (var speedCurve in curveData.SpeedCurves)
             {
-                var freq = EspCurvesHelper.GetDoubleFromTitle(result1.Label);
+                var freq = EspCurvesHelper.GetDoubleFromTitle(speedCurve.Label);
              
-                result.Add(CreateTitleSeries(result1, freq, xAxisMeasurement, yAxisMeasurement));
+                result.Add(CreateTitleSeries(speedCurve, freq, xAxisMeasurement, yAxisMeasurement));
             }
 
             var minSeries = CreateEffSeries(xAxisName,

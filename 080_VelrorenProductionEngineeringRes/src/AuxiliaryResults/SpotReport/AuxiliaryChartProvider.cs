@@ -96,12 +96,12 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults.SpotReport
 			{
 				// Temperature and pressure are plotted on the first line's axes, so the first line
 				// is assumed to have temperature on X and pressure on Y.
-				string parameterDisplayName = list.First().XData.Parameter.Name;
-				string parameterDisplayName2 = list.First().YData.Parameter.Name;
-				string unitMeasurement = list.First().XData.Parameter.UnitMeasurement;
-				string unitMeasurement2 = list.First().YData.Parameter.UnitMeasurement;
-				list.Add(ConstructPtOnSpotReport(parameterDisplayName, parameterDisplayName2, unitMeasurement, unitMeasurement2));
-				list.Add(ConstructPtProfileSeries(parameterDisplayName, parameterDisplayName2, unitMeasurement, unitMeasurement2));
+				string xParameterDisplayName = list.First().XData.Parameter.Name;
+				string yParameterDisplayName = list.First().YData.Parameter.Name;
+				string xUnitMeasurement = list.First().XData.Parameter.UnitMeasurement;
+				string yUnitMeasurement = list.First().YData.Parameter.UnitMeasurement;
+				list.Add(ConstructPtOnSpotReport(xParameterDisplayName, yParameterDisplayName, xUnitMeasurement, yUnitMeasurement));
+				list.Add(ConstructPtProfileSeries(xParameterDisplayName, yParameterDisplayName, xUnitMeasurement, yUnitMeasurement));
 			}
 			return list;
 		}
@@ -140,18 +140,18 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults.SpotReport
 						// added for them gets no style settings.
 						if (series.SeriesStyle.ChartType == ChartTypeEnum.Area)
 						{
-							List<double> list = series.XData.ToList();
-							List<double> list2 = series.YData.ToList();
+							List<double> xValues = series.XData.ToList();
+							List<double> yValues = series.YData.ToList();
 							// A trailing NaN pair is dropped so it does not become a polygon
 							// vertex. Only the last pair is checked, and an empty series would
 							// throw on Last().
-							if (list.Last().IsNaN() && list2.Last().IsNaN())
+							if (xValues.Last().IsNaN() && yValues.Last().IsNaN())
 							{
-								int index = list.Count;
-								list.RemoveAt(index - 1);
-								list2.RemoveAt(index - 1);
+								int index = xValues.Count;
+								xValues.RemoveAt(index - 1);
+								yValues.RemoveAt(index - 1);
 							}
-							Velroren.Production.Engineering.UI.Chart.Shapes.PolygonDefinition item = new Velroren.Production.Engineering.UI.Chart.Shapes.PolygonDefinition(_chartDefinition.PrimaryAxis, _chartDefinition.SecondaryAxis, list.ToArray(), list2.ToArray(), Colors.Black, series.SeriesStyle.Color)
+							Velroren.Production.Engineering.UI.Chart.Shapes.PolygonDefinition item = new Velroren.Production.Engineering.UI.Chart.Shapes.PolygonDefinition(_chartDefinition.PrimaryAxis, _chartDefinition.SecondaryAxis, xValues.ToArray(), yValues.ToArray(), Colors.Black, series.SeriesStyle.Color)
 							{
 								BeforeDraw = true
 							};
