@@ -248,10 +248,10 @@ namespace Velroren.Production.Engineering.Simulation.Biz
             }
             // The old value is formatted before ValueHasSymbol is set, so only the new value
             // carries the unit symbol.
-            object obj = from.Convert(oldValue, null, null, null);
+            object oldText = from.Convert(oldValue, null, null, null);
             from.ValueHasSymbol = true;
-            object obj2 = from.Convert(newValue, null, null, null);
-            ContextCoreLogger.Info(string.Format(CoreStrings.ModelCalibration_ValueChangedInfo, propertyDisplayName, obj, obj2), taskTitle, Logger.LogCategories.NoUpdates);
+            object newText = from.Convert(newValue, null, null, null);
+            ContextCoreLogger.Info(string.Format(CoreStrings.ModelCalibration_ValueChangedInfo, propertyDisplayName, oldText, newText), taskTitle, Logger.LogCategories.NoUpdates);
         }
 
         private void DisableGlobalHeatTransfer()
@@ -286,9 +286,9 @@ namespace Velroren.Production.Engineering.Simulation.Biz
             StringBuilder result = new StringBuilder();
             // Every "PSTFile" item from every output-file result of the last task is joined line
             // by line, so several files compare as one text.
-            foreach (Result result2 in resultService.GetResults(lastTask, "SimulationOutputFileResultType"))
+            foreach (Result outputFileResult in resultService.GetResults(lastTask, "SimulationOutputFileResultType"))
             {
-                foreach (BinaryDataItem binaryDataItem in from dataItem in resultService.GetDataItems(result2).OfType<BinaryDataItem>()
+                foreach (BinaryDataItem binaryDataItem in from dataItem in resultService.GetDataItems(outputFileResult).OfType<BinaryDataItem>()
                                                           where dataItem.Name == "PSTFile"
                                                           select dataItem)
                 {
