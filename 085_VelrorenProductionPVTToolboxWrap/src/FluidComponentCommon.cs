@@ -325,9 +325,9 @@ namespace Velroren.Production.PVTToolboxWrapper
     /// <summary>
     /// Release runs only when this is called with true, which happens from Dispose().
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         EndFluidComponent();
       }
@@ -420,9 +420,9 @@ namespace Velroren.Production.PVTToolboxWrapper
           
           
     }
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         EndComponentLibrary();
       }

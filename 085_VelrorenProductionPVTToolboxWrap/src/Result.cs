@@ -183,10 +183,10 @@ namespace Velroren.Production.PVTToolboxWrapper
         GC.KeepAlive(this);
         return rv;
     }
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // Native release happens only on the disposing path, which is reached through Dispose().
-      if (A_0)
+      if (disposing)
       {
         EndBlackOilTuningControls();
       }
@@ -259,9 +259,9 @@ namespace Velroren.Production.PVTToolboxWrapper
         // mode being the first field of the native layout.
         return *(int *)m_BlackOilTuningPropertyResults;
     }
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         EndBlackOilTuningPropertyResults();
       }
@@ -331,9 +331,9 @@ namespace Velroren.Production.PVTToolboxWrapper
     public unsafe Velroren.PVTToolbox.Common.BlackOilTuningResults* GetNativePointer(){
         return m_BlackOilTuningResults ;
     }
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         EndBlackOilTuningResults();
       }
@@ -477,9 +477,9 @@ namespace Velroren.Production.PVTToolboxWrapper
           
           
     }
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         EndResult();
       }
@@ -578,9 +578,9 @@ namespace Velroren.Production.PVTToolboxWrapper
     public unsafe Velroren.PVTToolbox.Model.BlackOilTuner* GetNativePointer(){
         return m_BlackOilTuner ;
     }
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         EndBlackOilTuner();
       }
