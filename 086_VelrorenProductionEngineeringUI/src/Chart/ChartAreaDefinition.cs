@@ -709,14 +709,14 @@ namespace Velroren.Production.Engineering.UI.Chart
       // This is raised on every axis change, because any axis property can change which axes count
       // as valid Y axes.
       this.OnPropertyChanged((Expression<Func<object>>) (() => this.CanHaveSameScale));
-      bool flag1 = changedProperty == Expressions.GetPropertyName((Expression<Func<object>>) (() => axis.PrimaryParameter)) || changedProperty == Expressions.GetPropertyName((Expression<Func<object>>) (() => axis.SecondaryParameters));
-      bool flag2 = changedProperty == Expressions.GetPropertyName((Expression<Func<object>>) (() => axis.IsChecked));
-      bool flag3 = changedProperty == Expressions.GetPropertyName((Expression<Func<object>>) (() => axis.PrimaryParameterUnit));
+      bool parametersChanged = changedProperty == Expressions.GetPropertyName((Expression<Func<object>>) (() => axis.PrimaryParameter)) || changedProperty == Expressions.GetPropertyName((Expression<Func<object>>) (() => axis.SecondaryParameters));
+      bool checkedChanged = changedProperty == Expressions.GetPropertyName((Expression<Func<object>>) (() => axis.IsChecked));
+      bool unitChanged = changedProperty == Expressions.GetPropertyName((Expression<Func<object>>) (() => axis.PrimaryParameterUnit));
       // A unit change on a Y axis turns shared scaling off, since the grouping by unit no longer
       // holds.
-      if (flag3 && axis.IsYAxis && this.IsSameScale)
+      if (unitChanged && axis.IsYAxis && this.IsSameScale)
         this.IsSameScale = false;
-      if (flag2)
+      if (checkedChanged)
       {
         this.UpdateSeriesVisibility(axis);
         if (!this.IsSameScale)
@@ -725,14 +725,14 @@ namespace Velroren.Production.Engineering.UI.Chart
       }
       else
       {
-        if (flag1)
+        if (parametersChanged)
         {
-          foreach (AxisDefinition axis1 in this.Axes.Where<AxisDefinition>((Func<AxisDefinition, bool>) (a => a.IsYAxis)))
-            this.UpdateSeriesVisibility(axis1);
+          foreach (AxisDefinition yAxis in this.Axes.Where<AxisDefinition>((Func<AxisDefinition, bool>) (a => a.IsYAxis)))
+            this.UpdateSeriesVisibility(yAxis);
         }
         // The field is read here instead of the property, because reading IsSameScale has no side
         // effects but setting it would reset or recompute the scales.
-        if (!flag1 || !this.CanHaveSameScale || !this._isSameScale)
+        if (!parametersChanged || !this.CanHaveSameScale || !this._isSameScale)
           return;
         this.SameScale();
       }
@@ -762,26 +762,26 @@ namespace Velroren.Production.Engineering.UI.Chart
         // Y axes are grouped by unit, and only groups of two or more share a scale. Axes in other
         // units keep their own range.
         Dictionary<string, HashSet<AxisDefinition>> dictionary = new Dictionary<string, HashSet<AxisDefinition>>();
-        foreach (AxisDefinition validYaxi in this.ValidYAxes)
+        foreach (AxisDefinition validYAxis in this.ValidYAxes)
         {
-          string primaryParameterUnit = validYaxi.PrimaryParameterUnit;
+          string primaryParameterUnit = validYAxis.PrimaryParameterUnit;
           if (!dictionary.ContainsKey(primaryParameterUnit))
             dictionary[primaryParameterUnit] = new HashSet<AxisDefinition>();
-          dictionary[primaryParameterUnit].Add(validYaxi);
+          dictionary[primaryParameterUnit].Add(validYAxis);
         }
         foreach (KeyValuePair<string, HashSet<AxisDefinition>> keyValuePair in dictionary.Where<KeyValuePair<string, HashSet<AxisDefinition>>>((Func<KeyValuePair<string, HashSet<AxisDefinition>>, bool>) (k => k.Value.Count > 1)))
         {
           HashSet<AxisDefinition> value = keyValuePair.Value;
           // Axes whose series give no minimum or maximum are left out of the combined range. A
           // group is only changed when at least one minimum and one maximum exist.
-          List<double> list1 = value.Select<AxisDefinition, double?>((Func<AxisDefinition, double?>) (a => a.CalcMinFromSeries())).Where<double?>((Func<double?, bool>) (d => d.HasValue)).Select<double?, double>((Func<double?, double>) (d => d.Value)).ToList<double>();
-          List<double> list2 = value.Select<AxisDefinition, double?>((Func<AxisDefinition, double?>) (a => a.CalculateMaxFromSeries())).Where<double?>((Func<double?, bool>) (d => d.HasValue)).Select<double?, double>((Func<double?, double>) (d => d.Value)).ToList<double>();
-          if (list2.Any<double>() && list1.Any<double>())
+          List<double> minimums = value.Select<AxisDefinition, double?>((Func<AxisDefinition, double?>) (a => a.CalcMinFromSeries())).Where<double?>((Func<double?, bool>) (d => d.HasValue)).Select<double?, double>((Func<double?, double>) (d => d.Value)).ToList<double>();
+          List<double> maximums = value.Select<AxisDefinition, double?>((Func<AxisDefinition, double?>) (a => a.CalculateMaxFromSeries())).Where<double?>((Func<double?, bool>) (d => d.HasValue)).Select<double?, double>((Func<double?, double>) (d => d.Value)).ToList<double>();
+          if (maximums.Any<double>() && minimums.Any<double>())
           {
             foreach (AxisDefinition axis in value)
             {
-              double minimum = list1.Min();
-              double maximum = list2.Max();
+              double minimum = minimums.Min();
+              double maximum = maximums.Max();
               // Every axis in a unit group gets the smallest minimum and the largest maximum of
               // the group. For example, axes spanning 0 to 10 and 5 to 20 in the same unit both
               // become 0 to 20.
@@ -797,8 +797,8 @@ namespace Velroren.Production.Engineering.UI.Chart
       this.Suspend();
       using (this.SuspendPropertyChangedUpdate(new Action(this.ResumeCalculation)))
       {
-        foreach (AxisDefinition validYaxi in this.ValidYAxes)
-          validYaxi.ResetSameScale();
+        foreach (AxisDefinition validYAxis in this.ValidYAxes)
+          validYAxis.ResetSameScale();
       }
     }
 
