@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Views
   public class CompressorCurveDataViewModel : DomainObjectPropertyBagViewModel<CompressorCurveData>
   {
     private CompressorCatalogData _catalogData;
-    private double hf;
+    private double headFactor;
     private double speed;
 
     public CompressorCurveDataViewModel(CompressorCurveData modelItem, CompressorCatalogData catalogData)
@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Views
       _catalogData = catalogData;
       // Head factor and speed are captured once here, so later catalog edits are not picked up by
       // this instance.
-      hf = double.IsNaN(_catalogData.HeadFactor)
+      headFactor = double.IsNaN(_catalogData.HeadFactor)
         ? 1.0
         : _catalogData.HeadFactor;
       speed = double.IsNaN(_catalogData.OperatingSpeed)
@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Views
           return double.NaN;
         }
 
-        return this.DataSource.GetOperationHead(speed, _catalogData.BaseSpeed, 1.0, hf);
+        return this.DataSource.GetOperationHead(speed, _catalogData.BaseSpeed, 1.0, headFactor);
       }
     }
 

@@ -550,8 +550,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
         public string ValidationPropertyError(string propertyName)
         {
             // A property with no recorded issue yields an empty string, meaning no error.
-            string r = _propertyErrors.ContainsKey(propertyName) ? _propertyErrors[propertyName] : string.Empty;
-            return r;
+            return _propertyErrors.ContainsKey(propertyName) ? _propertyErrors[propertyName] : string.Empty;
         }
 
         protected virtual void ValidationService_ValidationCompleted(object sender, ValidateArgs e)

@@ -42,21 +42,21 @@ namespace Velroren.Production.Engineering.Views.Well
                
                 // The first measurement problem stops validation; row checks run only for
                 // measurements that passed.
-                var result1 = WellTrajectoryValidator.ValidateMeasurements(dataSource, null, null);
-                if (result1 != null)
+                var measurementIssue = WellTrajectoryValidator.ValidateMeasurements(dataSource, null, null);
+                if (measurementIssue != null)
                 {
-                    return new ValidationResult(false, result1.Message);
+                    return new ValidationResult(false, measurementIssue.Message);
                 }
 
                 // Ideal surveys skip the row check.
                 if(dataSource.SurveyType != DeviationSurveyType.VerticalDeviation)
                 {
-                    var result2 = WellHeadValidator.ValidateDeviationSurveyRowsExist(viewModel.Borehole.WellHead, null, null, null);
-                    if (result2 != null && result2.Any())
+                    var rowIssues = WellHeadValidator.ValidateDeviationSurveyRowsExist(viewModel.Borehole.WellHead, null, null, null);
+                    if (rowIssues != null && rowIssues.Any())
                     {
                         // Every missing-row problem is joined, one per line, into a single message
                         // for the editing screen.
-                        var message = string.Join(Environment.NewLine, result2.Select(x => x.Message));
+                        var message = string.Join(Environment.NewLine, rowIssues.Select(x => x.Message));
                         return new ValidationResult(false, message);
                     }
                 }

@@ -64,14 +64,14 @@ namespace Velroren.Production.Engineering.Views.Well
                 _skinSupportMappings.Add(key, list);
             }
             _fluidLinkTypeMappings = new Dictionary<FluidLinkType, List<PointCompletionType>>();
-            List<PointCompletionType> list2 = new List<PointCompletionType>();
-            list2.Add(PointCompletionType.OpenHole);
-            list2.Add(PointCompletionType.OpenHoleGravelPack);
-            _fluidLinkTypeMappings.Add(FluidLinkType.OpenHole, list2);
-            List<PointCompletionType> list3 = new List<PointCompletionType>();
-            list3.Add(PointCompletionType.Perforated);
-            list3.Add(PointCompletionType.GravelPackedAndPerforated);
-            _fluidLinkTypeMappings.Add(FluidLinkType.Perforation, list3);
+            List<PointCompletionType> openHoleTypes = new List<PointCompletionType>();
+            openHoleTypes.Add(PointCompletionType.OpenHole);
+            openHoleTypes.Add(PointCompletionType.OpenHoleGravelPack);
+            _fluidLinkTypeMappings.Add(FluidLinkType.OpenHole, openHoleTypes);
+            List<PointCompletionType> perforationTypes = new List<PointCompletionType>();
+            perforationTypes.Add(PointCompletionType.Perforated);
+            perforationTypes.Add(PointCompletionType.GravelPackedAndPerforated);
+            _fluidLinkTypeMappings.Add(FluidLinkType.Perforation, perforationTypes);
         }
 
         /// <summary>

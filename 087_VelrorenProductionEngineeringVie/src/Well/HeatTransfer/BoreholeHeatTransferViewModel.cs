@@ -246,12 +246,12 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 			PropertyInfo property = GetType().GetProperty("WellHeadAmbientTemperature");
 			if (property != null)
 			{
-				PropertySpec item2 = new PropertySpec("WellHeadAmbientTemperature", typeof(double))
+				PropertySpec ambientTemperatureSpec = new PropertySpec("WellHeadAmbientTemperature", typeof(double))
 				{
 					Info = property,
 					AssociatedObject = this
 				};
-				base.ObjectProperties.Add(item2);
+				base.ObjectProperties.Add(ambientTemperatureSpec);
 			}
 			DeleteSelectedItemsCommand = new RelayCommand(DeleteSelectedItems, CanDeleteSelectedItems);
 			RegisterSubscription(new CollectionChangedSubscription(base.DataSource.GeoSurveys, GeothermalSurveys_CollectionChanged));
