@@ -979,34 +979,34 @@ namespace Velroren.Production.Gis.Data
 		/// </summary>
 		private Extent GetExtent()
 		{
-			double x1 = double.PositiveInfinity;
-			double x2 = double.NegativeInfinity;
-			double y1 = double.PositiveInfinity;
-			double y2 = double.NegativeInfinity;
+			double minX = double.PositiveInfinity;
+			double maxX = double.NegativeInfinity;
+			double minY = double.PositiveInfinity;
+			double maxY = double.NegativeInfinity;
 			ICoordinateSystem crs = Crs;
 			foreach (Junction junction in _junctionsTable.Values) {
 				ShapeRecord record = junction.Value as ShapeRecord;
 				IShape shape = record.GetValue(record.ShapeField) as IShape;
 				Point point = shape  as Point;
 				if (point != null) {
-					double x11 = point.X;
-					double y11 = point.Y;
-					if (x11 > x2 ){
-						x2 = x11;
+					double x = point.X;
+					double y = point.Y;
+					if (x > maxX ){
+						maxX = x;
 					}
-					if (x11 < x1){
-						x1 = x11;
+					if (x < minX){
+						minX = x;
 					}
-					if (y11 > y2){
-						y2 = y11;
+					if (y > maxY){
+						maxY = y;
 					}
-					if (y11 < y1) {
-						y1 = y11;
+					if (y < minY) {
+						minY = y;
 					}
 				}
 				
 			}
-			return new Extent(crs,x1,y1,x2,y2);
+			return new Extent(crs,minX,minY,maxX,maxY);
 		}
 		
 		public NetworkSet SelectionSet {

@@ -241,20 +241,20 @@ namespace Velroren.Production.Gis.Data
                     object valueProvided = record.GetValue(field);
                     // This record resolves the field by name, so records built from different
                     // field objects still compare field by field.
-                    object value2 = this.GetValue(field);
+                    object ownValue = this.GetValue(field);
 
                     // Two nulls count as equal. Exactly one null counts as a mismatch.
-                    if ((valueProvided == null) && (value2 == null))
+                    if ((valueProvided == null) && (ownValue == null))
                     {
                         continue;
                     }
                     else
                     {
-                        if ((valueProvided != null) && (value2 != null))
+                        if ((valueProvided != null) && (ownValue != null))
                         {
                             // Values compare with their own Equals, so whether two shapes match
                             // depends on the shape types.
-                            if (!valueProvided.Equals(value2))
+                            if (!valueProvided.Equals(ownValue))
                             {
                                 return false;
                             }

@@ -397,7 +397,7 @@ namespace Velroren.Production.Gis.Data
             IField field = first.ShapeField;
             // Both records must hold point shapes in their shape fields. A missing shape value
             // makes the ShapeType read throw NullReferenceException.
-            object s1 = (object)first.GetValue(field) as IShape;            
+            object s1 = first.GetValue(field) as IShape;            
             IShape shape1 = s1 as IShape;            
             if ((shape1.ShapeType == ShapeType.POINT) || (shape1.ShapeType == ShapeType.POINT3D))
             {
@@ -407,7 +407,7 @@ namespace Velroren.Production.Gis.Data
                 // The second record is read through its own shape field, which may be a different
                 // field from the first record's.
                 field = second.ShapeField;
-                object s2 = (object)second.GetValue(field) as IShape;
+                object s2 = second.GetValue(field) as IShape;
                 IShape shape2 = s2 as IShape;
                 
                 if ((shape2.ShapeType == ShapeType.POINT) || (shape2.ShapeType == ShapeType.POINT3D))
