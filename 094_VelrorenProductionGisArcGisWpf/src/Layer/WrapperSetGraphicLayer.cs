@@ -4252,8 +4252,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             {
                 _maptipFromCallBackSet = show;
             }
-            bool ret = GraphicLayerUtilities.SetMapTipVisibilityWorkAround(this, _mapTip, show);
-            return ret;
+            return GraphicLayerUtilities.SetMapTipVisibilityWorkAround(this, _mapTip, show);
         }
 
         public bool ValidExtent

@@ -35,12 +35,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
     /// </summary>
     internal partial class Map : IMap
     {
-        private EventHandler<EventArgs> ax, ay, bb, bf;
-        private EventHandler<ShapeEventArgs> az, ba;
-        private EventHandler<ValueEventArgs<object>> bc, bd;
-        private EventHandler<HyperLinkEventArgs> be;
-        private EventHandler<ValueEventArgs<MapSubType>> bg;
-        private EventHandler<ValueEventArgs<String>> bh;
+        private EventHandler<EventArgs> _mapResized, _mapAfterDraw, _mapMouseMove, _mapCrsChanged;
+        private EventHandler<ShapeEventArgs> _mapMouseDown, _mapMouseUp;
+        private EventHandler<ValueEventArgs<object>> _mapKeyDown, _mapKeyUp;
+        private EventHandler<HyperLinkEventArgs> _mapHyperLink;
+        private EventHandler<ValueEventArgs<MapSubType>> _mapModeChanged;
+        private EventHandler<ValueEventArgs<String>> _mapDoubleClick;
 
         #region Event
 
@@ -51,8 +51,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<EventArgs> OnMapResized
         {
-            add { ax += value; }
-            remove { ax -= value; }
+            add { _mapResized += value; }
+            remove { _mapResized -= value; }
         }
 
         private void _esriMap_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -67,7 +67,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
             // The handler is copied to a local first, so an unsubscribe on another thread between
             // the null check and the call cannot cause a null invocation. The other raise methods
             // in this class follow the same pattern.
-            EventHandler<EventArgs> handler = ax;
+            EventHandler<EventArgs> handler = _mapResized;
             if (handler != null) handler(this, args);
         }
 
@@ -80,13 +80,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<EventArgs> OnMapAfterDraw
         {
-            add { ay += value; }
-            remove { ay -= value; }
+            add { _mapAfterDraw += value; }
+            remove { _mapAfterDraw -= value; }
         }
 
         internal virtual void RaiseMapAfterDrawEvent(EventArgs args)
         {
-            EventHandler<EventArgs> handler = ay;
+            EventHandler<EventArgs> handler = _mapAfterDraw;
             if (handler != null) handler(this, args);
         }
 
@@ -99,14 +99,14 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<ShapeEventArgs> OnMapMouseDown
         {
-            add { az += value; }
-            remove { az -= value; }
+            add { _mapMouseDown += value; }
+            remove { _mapMouseDown -= value; }
         }
 
         /// <inheritdoc />
         public virtual void RaiseMapMouseDownEvent(ShapeEventArgs args)
         {
-            EventHandler<ShapeEventArgs> handler = az;
+            EventHandler<ShapeEventArgs> handler = _mapMouseDown;
             if (handler != null) handler(this, args);
         }
 
@@ -119,14 +119,14 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<ShapeEventArgs> OnMapMouseUp
         {
-            add { ba += value; }
-            remove { ba -= value; }
+            add { _mapMouseUp += value; }
+            remove { _mapMouseUp -= value; }
         }
 
         /// <inheritdoc />
         public virtual void RaiseMapMouseUpEvent(ShapeEventArgs args)
         {
-            EventHandler<ShapeEventArgs> handler = ba;
+            EventHandler<ShapeEventArgs> handler = _mapMouseUp;
             if (handler != null) handler(this, args);
         }
 
@@ -139,14 +139,14 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<EventArgs> OnMapMouseMove
         {
-            add { bb += value; }
-            remove { bb -= value; }
+            add { _mapMouseMove += value; }
+            remove { _mapMouseMove -= value; }
         }
 
         /// <inheritdoc />
         public virtual void RaiseMapMouseMoveEvent(EventArgs args)
         {
-            EventHandler<EventArgs> handler = bb;
+            EventHandler<EventArgs> handler = _mapMouseMove;
             if (handler != null) handler(this, args);
         }
 
@@ -159,13 +159,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<ValueEventArgs<object>> OnMapKeyDown
         {
-            add { bc += value; }
-            remove { bc -= value; }
+            add { _mapKeyDown += value; }
+            remove { _mapKeyDown -= value; }
         }
 
         internal virtual void RaiseMapKeyDownEvent(ValueEventArgs<Object> args)
         {
-            EventHandler<ValueEventArgs<Object>> handler = bc;
+            EventHandler<ValueEventArgs<Object>> handler = _mapKeyDown;
             if (handler != null) handler(this, args);
         }
 
@@ -178,13 +178,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<ValueEventArgs<Object>> OnMapKeyUp
         {
-            add { bd += value; }
-            remove { bd -= value; }
+            add { _mapKeyUp += value; }
+            remove { _mapKeyUp -= value; }
         }
 
         internal virtual void RaiseMapKeyUpEvent(ValueEventArgs<Object> args)
         {
-            EventHandler<ValueEventArgs<Object>> handler = bd;
+            EventHandler<ValueEventArgs<Object>> handler = _mapKeyUp;
             if (handler != null) handler(this, args);
         }
 
@@ -197,14 +197,14 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<HyperLinkEventArgs> OnMapHyperLink
         {
-            add { be += value; }
-            remove { be -= value; }
+            add { _mapHyperLink += value; }
+            remove { _mapHyperLink -= value; }
         }
 
         /// <inheritdoc />
         public virtual void RaiseMapHyperLinkEvent(HyperLinkEventArgs args)
         {
-            EventHandler<HyperLinkEventArgs> handler = be;
+            EventHandler<HyperLinkEventArgs> handler = _mapHyperLink;
             if (handler != null) handler(this, args);
         }
 
@@ -217,8 +217,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<EventArgs> OnMapCrsChanged
         {
-            add { bf += value; }
-            remove { bf -= value; }
+            add { _mapCrsChanged += value; }
+            remove { _mapCrsChanged -= value; }
         }
 
         #endregion
@@ -230,13 +230,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<ValueEventArgs<MapSubType>> OnMapModeChanged
         {
-            add { bg += value; }
-            remove { bg -= value; }
+            add { _mapModeChanged += value; }
+            remove { _mapModeChanged -= value; }
         }
 
         internal virtual void RaiseMapModeChangedEvent(ValueEventArgs<MapSubType> args)
         {
-            EventHandler<ValueEventArgs<MapSubType>> handler = bg;
+            EventHandler<ValueEventArgs<MapSubType>> handler = _mapModeChanged;
             if (handler != null) handler(this, args);
         }
 
@@ -249,13 +249,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         /// </summary>
         public event EventHandler<ValueEventArgs<String>> OnMapDoubleClick
         {
-            add { bh += value; }
-            remove { bh -= value; }
+            add { _mapDoubleClick += value; }
+            remove { _mapDoubleClick -= value; }
         }
 
         internal virtual void RaiseMapDoubleClickEvent(ValueEventArgs<String> args)
         {
-            EventHandler<ValueEventArgs<String>> handler = bh;
+            EventHandler<ValueEventArgs<String>> handler = _mapDoubleClick;
             if (handler != null) handler(this, args);
         }
 

@@ -590,7 +590,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
 
     internal virtual void RaiseMapCrsChangedEvent(object sender, EventArgs args)
     {
-      EventHandler<EventArgs> ev = bf;
+      EventHandler<EventArgs> ev = _mapCrsChanged;
       if (ev != null) ev(sender, args);
     }
 

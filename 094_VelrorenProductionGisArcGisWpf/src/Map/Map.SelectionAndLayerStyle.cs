@@ -379,8 +379,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         public int GetLayerIndex(object layer, out int maxIndex)
         {
             // maxIndex receives the highest internal index so callers can bound moves by index.
-            int ret = MapUtilities.GetInternalLayerIndex(_esriMap, layer, out maxIndex);
-            return ret;
+            return MapUtilities.GetInternalLayerIndex(_esriMap, layer, out maxIndex);
         }
 
         /// <summary>

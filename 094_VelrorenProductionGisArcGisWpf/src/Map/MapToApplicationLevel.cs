@@ -330,7 +330,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         #region IMap - Interface implementations
 
         private System.EventHandler<StringEventArgs> MapLayerAddedFailed, MapLayerDeleted;
-        private System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> bs, bt;
+        private System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> MapLayerVisibilityChanged, MapLayerChanged;
 
         public event System.EventHandler<StringEventArgs> OnMapLayerAddedFailed
         {
@@ -346,21 +346,21 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
 
         public event System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> OnMapLayerVisibilityChanged
         {
-            add { bs += value; }
-            remove { bs -= value; }
+            add { MapLayerVisibilityChanged += value; }
+            remove { MapLayerVisibilityChanged -= value; }
         }
 
         public event System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> OnMapLayerChanged
         {
-            add { bt += value; }
-            remove { bt -= value; }
+            add { MapLayerChanged += value; }
+            remove { MapLayerChanged -= value; }
         }
 
         #endregion
 
         public virtual void RaiseMapLayerVisibilityChangedEvent(ValueEventArgs<Velroren.Production.Gis.Data.Tuple> args)
         {
-            System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> handler = bs;
+            System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> handler = MapLayerVisibilityChanged;
             if (handler != null)
             {
                 handler(this, args);
@@ -369,7 +369,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
 
         public virtual void RaiseMapLayerPropertyChangedEvent(ValueEventArgs<Velroren.Production.Gis.Data.Tuple> args)
         {
-            System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> handler = bt;
+            System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> handler = MapLayerChanged;
             if (handler != null)
             {
                 handler(this, args);

@@ -182,10 +182,10 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
             }
             // An extent is refused only when it is not inside the constraint and Equals, at
             // tolerance 0.1, does not class it as Disjoint from the constraint.
-            bool flag1 = _constrainedExtent.Contains(extent);
-            bool flag2 = _constrainedExtent.Equals(extent, 0.1) == Extent.ExtentEqualType.Disjoint;
+            bool isInside = _constrainedExtent.Contains(extent);
+            bool isDisjoint = _constrainedExtent.Equals(extent, 0.1) == Extent.ExtentEqualType.Disjoint;
 
-            if (!flag1 && !flag2)
+            if (!isInside && !isDisjoint)
             {
                 return false;
             }
@@ -1939,7 +1939,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
             // collection; see GetLayerIndex(Map, int).
             int currentIndex = GetLayerIndex(esriMap, olayer);
             int newIndex = GetLayerIndex(esriMap, userIndex);
-            int index2 = newIndex;
+            int targetIndex = newIndex;
             // When the layer at the target has a label layer, the target is clamped below the
             // system graphic layers so that the label can still go above it.
             if (esriMap.Layers[newIndex] is ILabelableSetLayer)
@@ -1950,33 +1950,33 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
                 Object labelGraphicLayer = labelableSetLayer.LabelLayer;
                 if (labelGraphicLayer != null)
                 {
-                    index2 = newIndex;
-                    if (index2 > topIndex)
+                    targetIndex = newIndex;
+                    if (targetIndex > topIndex)
                     {
-                        index2 = topIndex;
+                        targetIndex = topIndex;
                     }
                 }
             }
-            if (currentIndex != index2)
+            if (currentIndex != targetIndex)
             {
-                esriMap.Layers.Move(currentIndex, index2);
+                esriMap.Layers.Move(currentIndex, targetIndex);
                 // After the move, the label layer of a moved labelable layer is put one place
                 // above the target, clamped in the same way.
                 if (olayer is ILabelableSetLayer)
                 {
                     // Move the label layer just above its layer
-                    ILabelableSetLayer labelableSetLayer = esriMap.Layers[index2] as ILabelableSetLayer;
+                    ILabelableSetLayer labelableSetLayer = esriMap.Layers[targetIndex] as ILabelableSetLayer;
                     Object labelGraphicLayer = labelableSetLayer.LabelLayer;
                     if (labelGraphicLayer != null)
                     {
                         currentIndex = GetLayerIndex(esriMap, labelGraphicLayer);
                         int topIndex = FindTopLayerIndex(esriMap, false);
-                        index2 = newIndex + 1;
-                        if (index2 > topIndex)
+                        targetIndex = newIndex + 1;
+                        if (targetIndex > topIndex)
                         {
-                            index2 = topIndex;
+                            targetIndex = topIndex;
                         }
-                        esriMap.Layers.Move(currentIndex, index2);
+                        esriMap.Layers.Move(currentIndex, targetIndex);
                     }
                 }
             }
