@@ -71,14 +71,14 @@ namespace Velroren.Production.Engineering.Shell.Services
 
             set
             {
-                IEnginePathProviderService service2 = this;
-                if (service2.EngineDirectory != value)
+                IEnginePathProviderService provider = this;
+                if (provider.EngineDirectory != value)
                 {
                     this.m_Solver = string.Empty;
                     var service = ServiceDirectory.GetService<ISettingsService>();
                     if (service != null)
                     {
-                        if (service2.DefaultEngineDirectory == value)
+                        if (provider.DefaultEngineDirectory == value)
                         {
                             service.DeleteValue("EngineDirectory");
                         }
@@ -182,13 +182,13 @@ namespace Velroren.Production.Engineering.Shell.Services
             get
             {
                 string path = ((IEnginePathProviderService)this).EngineHostDirectory;
-                string str2 = Path.Combine(path, "PIPESIM.exe");
-                if (!Path.IsPathRooted(str2))
+                string engineHostPath = Path.Combine(path, "PIPESIM.exe");
+                if (!Path.IsPathRooted(engineHostPath))
                 {
-                    str2 = !string.IsNullOrWhiteSpace(path) ? Path.Combine(path, "PIPESIM.exe") : Path.GetFullPath("PIPESIM.exe");
+                    engineHostPath = !string.IsNullOrWhiteSpace(path) ? Path.Combine(path, "PIPESIM.exe") : Path.GetFullPath("PIPESIM.exe");
                 }
 
-                return str2;
+                return engineHostPath;
             }
         }
 
@@ -229,40 +229,40 @@ namespace Velroren.Production.Engineering.Shell.Services
                     return string.Empty;
                 }
 
-                var str = ConfigurationManager.AppSettings["PsmExecMinVersion"];
-                if (!string.IsNullOrWhiteSpace(str))
+                var minVersionText = ConfigurationManager.AppSettings["PsmExecMinVersion"];
+                if (!string.IsNullOrWhiteSpace(minVersionText))
                 {
-                    var strArray = str.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
-                    var str2 = Convert.ToString(key.GetValue("VersionMajor"));
-                    if (string.IsNullOrWhiteSpace(str2))
+                    var minVersionParts = minVersionText.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
+                    var installedVersionText = Convert.ToString(key.GetValue("VersionMajor"));
+                    if (string.IsNullOrWhiteSpace(installedVersionText))
                     {
                         return string.Empty;
                     }
 
-                    var strArray2 = str2.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
-                    for (var index = 0; index < Math.Min(strArray2.Length, strArray.Length); index++)
+                    var installedVersionParts = installedVersionText.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
+                    for (var index = 0; index < Math.Min(installedVersionParts.Length, minVersionParts.Length); index++)
                     {
-                        if (!int.TryParse(strArray2[index], out int x) || !int.TryParse(strArray[index], out int num3))
+                        if (!int.TryParse(installedVersionParts[index], out int installedVersionPart) || !int.TryParse(minVersionParts[index], out int minVersionPart))
                         {
                             return string.Empty;
                         }
 
-                        if (x < num3)
+                        if (installedVersionPart < minVersionPart)
                         {
                             return string.Empty;
                         }
 
-                        if (x > num3)
+                        if (installedVersionPart > minVersionPart)
                         {
                             break;
                         }
                     }
                 }
 
-                var str3 = Convert.ToString(key.GetValue("HomeDir"));
-                if (!string.IsNullOrWhiteSpace(str3))
+                var homeDir = Convert.ToString(key.GetValue("HomeDir"));
+                if (!string.IsNullOrWhiteSpace(homeDir))
                 {
-                    var directoryName = Path.GetDirectoryName(str3);
+                    var directoryName = Path.GetDirectoryName(homeDir);
                     if (!string.IsNullOrWhiteSpace(directoryName))
                     {
                         return Path.Combine(directoryName, "PCWin64", "bin", "mpiexec.exe");
@@ -306,13 +306,13 @@ namespace Velroren.Production.Engineering.Shell.Services
 
             set
             {
-                IEnginePathProviderService service2 = this;
-                if (service2.EngineOutputDirectory != value)
+                IEnginePathProviderService provider = this;
+                if (provider.EngineOutputDirectory != value)
                 {
                     var service = ServiceDirectory.GetService<ISettingsService>();
                     if (service != null)
                     {
-                        if (service2.DefaultEngineOutputDirectory == value)
+                        if (provider.DefaultEngineOutputDirectory == value)
                         {
                             service.DeleteValue("EngineOutputDirectory");
                         }

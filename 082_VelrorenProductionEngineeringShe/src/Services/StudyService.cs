@@ -113,8 +113,8 @@ namespace Velroren.Production.Engineering.Shell.Services
                 do
                 {
                     assumed = handler;
-                    EventHandler<EventArgs<IList<string>>> value2 = (EventHandler<EventArgs<IList<string>>>)Delegate.Combine(assumed, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.studyDeleted, value2, assumed);
+                    EventHandler<EventArgs<IList<string>>> combined = (EventHandler<EventArgs<IList<string>>>)Delegate.Combine(assumed, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.studyDeleted, combined, assumed);
                 }
                 while ((object)handler != (object)assumed);
             }
@@ -126,8 +126,8 @@ namespace Velroren.Production.Engineering.Shell.Services
                 do
                 {
                     assumed = handler;
-                    EventHandler<EventArgs<IList<string>>> value2 = (EventHandler<EventArgs<IList<string>>>)Delegate.Remove(assumed, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.studyDeleted, value2, assumed);
+                    EventHandler<EventArgs<IList<string>>> remaining = (EventHandler<EventArgs<IList<string>>>)Delegate.Remove(assumed, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.studyDeleted, remaining, assumed);
                 }
                 while ((object)handler != (object)assumed);
             }
@@ -145,8 +145,8 @@ namespace Velroren.Production.Engineering.Shell.Services
                 do
                 {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Combine(assumed, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.currentStudyChanged, value2, assumed);
+                    EventHandler<EventArgs> combined = (EventHandler<EventArgs>)Delegate.Combine(assumed, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.currentStudyChanged, combined, assumed);
                 }
                 while ((object)handler != (object)assumed);
             }
@@ -158,8 +158,8 @@ namespace Velroren.Production.Engineering.Shell.Services
                 do
                 {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Remove(assumed, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.currentStudyChanged, value2, assumed);
+                    EventHandler<EventArgs> remaining = (EventHandler<EventArgs>)Delegate.Remove(assumed, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.currentStudyChanged, remaining, assumed);
                 }
                 while ((object)handler != (object)assumed);
             }
@@ -177,8 +177,8 @@ namespace Velroren.Production.Engineering.Shell.Services
                 do
                 {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Combine(assumed, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.studiesChanged, value2, assumed);
+                    EventHandler<EventArgs> combined = (EventHandler<EventArgs>)Delegate.Combine(assumed, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.studiesChanged, combined, assumed);
                 }
                 while ((object)handler != (object)assumed);
             }
@@ -190,8 +190,8 @@ namespace Velroren.Production.Engineering.Shell.Services
                 do
                 {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Remove(assumed, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.studiesChanged, value2, assumed);
+                    EventHandler<EventArgs> remaining = (EventHandler<EventArgs>)Delegate.Remove(assumed, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.studiesChanged, remaining, assumed);
                 }
                 while ((object)handler != (object)assumed);
             }
