@@ -62,8 +62,7 @@ namespace Velroren.Production.Ofm.Api.PlugIn
             // The non-generic enumerator forwards to the typed one, so both enumerate the same
             // items.
             Contract.Ensures(Contract.Result<IEnumerator>() != null);
-            IEnumerator retVal = this.GetEnumerator();
-            return retVal;
+            return this.GetEnumerator();
         }
 
     }
