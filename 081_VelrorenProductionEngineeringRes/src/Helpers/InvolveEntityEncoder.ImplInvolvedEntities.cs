@@ -41,8 +41,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.Helpers
             var entitiesStr = entities.Select(entity => string.Join(SemiColumnSignSeparator, new string[] {
                 ((INuIdentifiable)entity).DurableId.Instance, entity.EntityId, entity.EntityType })
                 );
-            var final = string.Join(PlusSignSeparator, entitiesStr);
-            return final;
+            return string.Join(PlusSignSeparator, entitiesStr);
         }
         public IEnumerable<IImplInvolvedEntity> Decode(IImplResult cachedResult, string involvedEntityStr)
         {
