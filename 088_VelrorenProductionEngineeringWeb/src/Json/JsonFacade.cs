@@ -44,8 +44,7 @@ namespace Velroren.Production.Engineering.WebApi.Json
         public static string MakeJson(object obj)
         {
             // Uses Newtonsoft's default settings, with no custom converters or formatting.
-            string ret = JsonConvert.SerializeObject(obj);
-            return ret;
+            return JsonConvert.SerializeObject(obj);
         }
     }
 }

@@ -337,9 +337,9 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             
             // Tries the wellhead and fluid segments first, in that order, and only those present
             // in the link. Otherwise it falls back to the generic identifier extraction.
-            foreach (string text in allowedResourceNames.Where(link.Contains))
+            foreach (string resourceName in allowedResourceNames.Where(link.Contains))
             {
-                IFallibleOption<IdTypePair> result = Controllers.Helpers.Utility.ExtractDomainObjectFromHttpRequest(_status, httpRequestMessage, text.Replace("=", ""), HttpStatusCode.NotFound);
+                IFallibleOption<IdTypePair> result = Controllers.Helpers.Utility.ExtractDomainObjectFromHttpRequest(_status, httpRequestMessage, resourceName.Replace("=", ""), HttpStatusCode.NotFound);
                 result.ThrowIfFailed();
                 if (result.IsSome)
                 {
@@ -351,9 +351,9 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             if (!isFoundDomainObject)
             {
-                IFallibleOption<IdTypePair> result2 = Controllers.Helpers.Utility.ExtractIdentifierFromHttpRequest(_status, httpRequestMessage);
-                result2.ThrowIfFailed();
-                idTypePair = result2.Value;
+                IFallibleOption<IdTypePair> identifierResult = Controllers.Helpers.Utility.ExtractIdentifierFromHttpRequest(_status, httpRequestMessage);
+                identifierResult.ThrowIfFailed();
+                idTypePair = identifierResult.Value;
             }
 
             IStrictOption<IOdtDictionary> strictOption = _provider.GetModelDomainObject(idTypePair.Type, idTypePair.Id);

@@ -162,8 +162,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             var retExists = dictionary.ContainsKey(operation.GetType());
             if (retExists)
             {
-                var ret = dictionary[operation.GetType()];
-                return ret;
+                return dictionary[operation.GetType()];
             }
             else
             {

@@ -158,8 +158,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
             // the link cannot be formed.
             var link = urlHelper.ToRelativeLink("AccessSimulation");
 
-            var tmp = string.Format("{0}?{1}={2}", link, "id", id);
-            return tmp;
+            return string.Format("{0}?{1}={2}", link, "id", id);
         }
 
         #endregion

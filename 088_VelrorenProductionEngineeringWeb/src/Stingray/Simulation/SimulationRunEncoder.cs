@@ -14,8 +14,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
   {
     public SimulateResponseResource Get(Guid g, IUrlHelper urlHelper)
     {
-      var r = new SimulateResponseResource(g.ToString(), "Simulation queued for running", urlHelper);
-      return r;
+      return new SimulateResponseResource(g.ToString(), "Simulation queued for running", urlHelper);
     }
   }
 }
