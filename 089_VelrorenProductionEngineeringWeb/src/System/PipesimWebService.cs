@@ -115,8 +115,7 @@ namespace Velroren.Production.Engineering.WebApiClient.System
         public IStrictOption<IModelSettingsResponse> GetModelSettings(IStatus status)
         {
             var resource = new ModelSettingsResource(NetworkFacade);
-            var result = resource.Execute(_metadata, status);
-            return result;
+            return resource.Execute(_metadata, status);
         }
 
         public void SetModelSettings(IStatus status, IModelSettingsRequest modelSettingsRequest)
@@ -254,8 +253,7 @@ namespace Velroren.Production.Engineering.WebApiClient.System
         {
 
             var container = new FindResource(this, request, NetworkFacade);
-            var result = container.Execute( _metadata, status);
-            return result;
+            return container.Execute( _metadata, status);
         }
 
         private IStrictOption<INodePatchResponse> PatchRequestFactory(ClientPatch clientPatch, IStatus status)
