@@ -289,7 +289,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
 
             if (item == null) return false;
 
-            Tab tabItem = item.Items.OfType<Tab>().FirstOrDefault(item1 => item1.Label.Equals(tab.ToString(), StringComparison.CurrentCultureIgnoreCase));
+            Tab tabItem = item.Items.OfType<Tab>().FirstOrDefault(candidate => candidate.Label.Equals(tab.ToString(), StringComparison.CurrentCultureIgnoreCase));
 
             if (tabItem == null || _ribbon == null) return false;
 
