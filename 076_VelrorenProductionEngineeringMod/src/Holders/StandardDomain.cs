@@ -1453,7 +1453,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string wellOptimizerOperation = "wellOptimizerOperation";
     }
 
-    // Used in CalibrationCollectionSeabedImplAccessor.FactoryAndPartMapping.cs, csharp_file_02.cs.
+    // Used in CalibrationCollectionSeabedImplAccessor.FactoryAndPartMapping.cs, CalibrationCollectionSeabedImplAccessor.QueryProcessor.cs.
     internal static partial class EntityWithPartNames
     {
         internal const string CalibrationCollection_part0 = "CalibrationCollection_part0";
