@@ -1,6 +1,7 @@
 // Written for the build: the members that the parts of FluidLinkSeabedImpl name and that none of
 // them holds. The parts come from several versions of the class; the loaders, caches and uncache
-// methods they share stand under the names of FluidLinkSeabedImpl.6/.7/.8/.9.cs. What is left is
+// methods they share stand under the names of FluidLinkSeabedImpl.DeleteAndFluidCollections.cs,
+// .Loading.cs, .CompletionModelCollection.cs and .CacheHandling.cs. What is left is
 // written here: the queries of the referenced fluids and of the collections owned by the link
 // (rows whose owner type and owner key columns, as the owned object's FluidLink setter writes
 // them, are the link's), and the handlers that drop a cache when its object is deleted.
