@@ -269,7 +269,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
     partial class ResultsHelper
     {
-        // Scrambled members of the result parsers (ResultsHelper.VisualizationFiles.cs, .SystemResults.cs, .BranchMapsAndStoreOnWorkflow.cs, .NetworkResults.cs). The equipment type codes
+        // Members of the result parsers (ResultsHelper.VisualizationFiles.cs, .SystemResults.cs, .BranchMapsAndStoreOnWorkflow.cs, .NetworkResults.cs). The equipment type codes
         // that the engine gives the well heads, junctions and pumps of a branch were hidden strings;
         // they stand here under the names the parsers compare with.
         private static readonly global::System.Collections.Concurrent.ConcurrentDictionary<int, string> OceanMeasurementCache = new global::System.Collections.Concurrent.ConcurrentDictionary<int, string>();
