@@ -661,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = this.Model;
                 if (criteria.TabularDataItem.Operator == PredicateOperator.IS_NULL)
                 {
-                    return 
+                    return
                       StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(
                           entity.GetAttribute(ArrayDimensionSeabedImpl.ms_TabularDataItemColumn),
@@ -670,7 +670,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.TabularDataItem.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    return 
+                    return
                       StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(
                           entity.GetAttribute(ArrayDimensionSeabedImpl.ms_TabularDataItemColumn),

@@ -30,7 +30,7 @@ namespace  Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.BoundaryNode.Operator == PredicateOperator.IS_NULL)
                 {
-                    return 
+                    return
                         AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
                             AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
@@ -47,7 +47,7 @@ namespace  Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.BoundaryNode.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    return 
+                    return
                         AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
                             AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
