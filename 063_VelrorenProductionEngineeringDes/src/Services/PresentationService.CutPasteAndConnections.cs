@@ -112,14 +112,14 @@ namespace Velroren.Production.Engineering.Desktop.Services
             {
                 if (removedShownItemsList.Any())
                 {
-                    transaction.Add(new DeleteAction(removedShownItemsList.ToArray(), clusterEngine, true));
+                    transaction.Add(new DeleteAction(removedShownItemsList.ToArray(), ClusterEngine, true));
                 }
 
                 Model.StandardDomain.Model currentWorkspaceModel = DataHelper.GetCurrentWorkspaceModel();
                 var moveAction = pasteArgs.SourceViewType != ViewType.LogicalView
                     //For paste location, we could rely on use the targetItem's location, or manually set
                     //the whole tree's local location according to `pasteArgs.TargetLocation` a.k.a current mouse location
-                    ? (IDomainAction)new GeographicMoveAction(itemIds, pasteArgs.TargetLocation, clusterEngine) //Use dslGeoCoordinate to move
+                    ? (IDomainAction)new GeographicMoveAction(itemIds, pasteArgs.TargetLocation, ClusterEngine) //Use dslGeoCoordinate to move
                     : (IDomainAction)new LogicalMoveAction(currentWorkspaceModel.DefaultNetwork, itemIds, itemIds, pasteArgs.TargetLocation); //Use logical loc
                 transaction.Add(moveAction);
 
@@ -131,7 +131,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         {
             using (var transaction = new DomainRuleBatch())
             {
-                transaction.Add(new DeleteAction(itemIds, clusterEngine, modelItemService, deleteLinkedConnectors));
+                transaction.Add(new DeleteAction(itemIds, ClusterEngine, modelItemService, deleteLinkedConnectors));
                 transaction.Commit();
             }
         }
@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
         public bool Disconnect(DurableId item1Droid, DurableId item2Droid)
         {
-            DisconnectAction disconnectAction = new DisconnectAction(item1Droid, item2Droid, clusterEngine, true);
+            DisconnectAction disconnectAction = new DisconnectAction(item1Droid, item2Droid, ClusterEngine, true);
             using (DomainRuleBatch ruleEngine = new DomainRuleBatch())
             {
                 ruleEngine.Add(disconnectAction);

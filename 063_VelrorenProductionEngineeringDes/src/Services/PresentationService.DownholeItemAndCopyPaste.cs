@@ -251,7 +251,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             IMoveActionFactory moveActionFactory;
             if (pasteArgs.SourceViewType == ViewType.GeographicView)
             {
-                moveActionFactory = new GeographicMoveActionFactory(clusterEngine);
+                moveActionFactory = new GeographicMoveActionFactory(ClusterEngine);
             }
             else
             {

@@ -17,13 +17,9 @@ namespace Velroren.Production.Engineering.Desktop.Services
         private static readonly IGeographicClusterEngine<Equipment> ClusterEngine =
             new GeographicClusterEngine<Equipment>(new EquipmentClusterRules());
 
-        // The cluster engine and the item, connection and layout services, under the names the other parts of this class read them by.
-        private static IGeographicClusterEngine<Equipment> clusterEngine => ClusterEngine;
-
+        // The item and connection services, under the names the other parts of this class read them by.
         private IPresentationModelItemService modelItemService => presentationModelItemService;
 
         private IPresentationConnectionService connectionService => presentationConnectionService;
-
-        private IPresentationLayoutService layoutService => presentationLayoutService;
     }
 }

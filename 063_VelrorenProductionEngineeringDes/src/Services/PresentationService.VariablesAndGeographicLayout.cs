@@ -294,7 +294,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             using (var batch = new DomainRuleBatch((object)marker))
             {
                 var equipment = item.Resolve<Equipment>();
-                batch.Add(new Desktop.Services.Presentation.Actions.ChangeSchematicNodeLocationAction(equipment, schematicPoint, clusterEngine));
+                batch.Add(new Desktop.Services.Presentation.Actions.ChangeSchematicNodeLocationAction(equipment, schematicPoint, ClusterEngine));
                 batch.Commit();
             }
         }
@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             using (var batch = new DomainRuleBatch((object)marker))
             {
                 var equipment = item.Resolve<Equipment>();
-                batch.Add(new Desktop.Services.Presentation.Actions.ChangePhysicalNodeLocationAction(equipment, physicalPoint, clusterEngine));
+                batch.Add(new Desktop.Services.Presentation.Actions.ChangePhysicalNodeLocationAction(equipment, physicalPoint, ClusterEngine));
                 batch.Commit();
             }
         }
@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         {
             using (var batch = new DomainRuleBatch())
             {
-                batch.Add(new Desktop.Services.Presentation.Actions.RelocateAction(network, clusterEngine, minx, miny, maxx, maxy));
+                batch.Add(new Desktop.Services.Presentation.Actions.RelocateAction(network, ClusterEngine, minx, miny, maxx, maxy));
                 batch.Commit();
             }
         }
@@ -405,7 +405,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         {
             using (var batch = new DomainRuleBatch())
             {
-                batch.Add(new Desktop.Services.Presentation.Actions.LogicalToGeographicAction(network, clusterEngine, minx, miny, maxx, maxy));
+                batch.Add(new Desktop.Services.Presentation.Actions.LogicalToGeographicAction(network, ClusterEngine, minx, miny, maxx, maxy));
                 batch.Commit();
             }
         }
@@ -441,39 +441,39 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
         public void GetGeographicClusterExtent(Network network, out Point minExtent, out Point maxExtent)
         {
-            layoutService.GetGeographicClusterExtent(network, out minExtent, out maxExtent);
+            presentationLayoutService.GetGeographicClusterExtent(network, out minExtent, out maxExtent);
         }
 
         public void GetGeographicClusterExtent(IEnumerable<DurableId> itemIds, out Point minExtent, out Point maxExtent)
         {
-            layoutService.GetGeographicClusterExtent(itemIds, out minExtent, out maxExtent);
+            presentationLayoutService.GetGeographicClusterExtent(itemIds, out minExtent, out maxExtent);
         }
 
         public void GetGeographicClusterExtent(IEnumerable<Equipment> nodes,
             IEnumerable<Flowline> flowlines, out Point minExtent, out Point maxExtent)
         {
-            layoutService.GetGeographicClusterExtent(nodes, flowlines, out minExtent, out maxExtent);
+            presentationLayoutService.GetGeographicClusterExtent(nodes, flowlines, out minExtent, out maxExtent);
         }
 
         public void GetGeographicNonClusterExtent(Network network, out Point minExtent, out Point maxExtent)
         {
-            layoutService.GetGeographicNonClusterExtent(network, out minExtent, out maxExtent);
+            presentationLayoutService.GetGeographicNonClusterExtent(network, out minExtent, out maxExtent);
         }
 
         public void GetGeographicNonClusterWithoutInternalNodesExtent(Network network, out Point minExtent, out Point maxExtent)
         {
-            layoutService.GetGeographicNonClusterWithoutInternalNodesExtent(network, out minExtent, out maxExtent);
+            presentationLayoutService.GetGeographicNonClusterWithoutInternalNodesExtent(network, out minExtent, out maxExtent);
         }
 
         public void GetGeographicNonClusterExtent(IEnumerable<DurableId> itemIds, out Point minExtent, out Point maxExtent)
         {
-            layoutService.GetGeographicNonClusterExtent(itemIds, out minExtent, out maxExtent);
+            presentationLayoutService.GetGeographicNonClusterExtent(itemIds, out minExtent, out maxExtent);
         }
 
         public void GetGeographicNonClusterExtent(IEnumerable<Equipment> nodes,
             IEnumerable<Flowline> flowlines, out Point minExtent, out Point maxExtent)
         {
-            layoutService.GetGeographicNonClusterExtent(nodes, flowlines, out minExtent, out maxExtent);
+            presentationLayoutService.GetGeographicNonClusterExtent(nodes, flowlines, out minExtent, out maxExtent);
         }
         #endregion IPresentationService Members
 
@@ -494,7 +494,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
             // The last argument is true when the end is moving to a different node, or when no new
             // node is given at all.
-            disconnectAction = new Desktop.Services.Presentation.Actions.DisconnectAction(nodeId, connectionId, clusterEngine, newNodeId != nodeId);
+            disconnectAction = new Desktop.Services.Presentation.Actions.DisconnectAction(nodeId, connectionId, ClusterEngine, newNodeId != nodeId);
             return true;
         }
     }
