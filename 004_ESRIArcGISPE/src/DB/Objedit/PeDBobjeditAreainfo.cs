@@ -81,9 +81,9 @@ namespace ESRI.ArcGIS.PE.DB.Objedit {
                 string verb = "areainfo".ToUpper();
                 line += verb + ", ";
             }
-            // The field order here, macro, name, category, leaves out the type name that load
-            // reads at ip+1, so load and save do not take the same field list.
+            // The field order here, macro, type name, name, category, is the one load reads.
             line += PeDBobjeditUtils.toMacro (aip.mHdr.getType(), aip.mHdr.getCode(), opts) + field_separator +
+                PeUtils.typeToName(aip.mType) + field_separator +
                 "\"" + aip.mHdr.getName() + "\"" + field_separator +
                 "\"" + aip.mCategory + "\"" + end_line;
             return line;
