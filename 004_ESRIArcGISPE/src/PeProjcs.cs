@@ -727,9 +727,9 @@ namespace ESRI.ArcGIS.PE
                     parm[ii] = 0.0;
                 }
             }
-            // Angular slots are multiplied by the angular unit factor and slots 0, 1 and 15 by the
-            // linear factor, so callees receive base units. Missing slots were set to 0 above and
-            // stay 0 after scaling.
+            // Angular slots are multiplied by the angular unit factor and slots 0 and 1, and slot 15
+            // when it holds a height, by the linear factor, so callees receive base units. Missing
+            // slots were set to 0 above and stay 0 after scaling.
             parm[6] *= angFact;
             parm[2] *= angFact;
             parm[3] *= angFact;
@@ -740,7 +740,6 @@ namespace ESRI.ArcGIS.PE
             parm[11] *= angFact;
             parm[7] *= angFact;
             parm[14] *= angFact;
-            parm[15] *= linFact;
             parm[0] *= linFact;
             parm[1] *= linFact;
             if (mParameters[15]
