@@ -91,7 +91,7 @@ namespace Export2Catalog
 
                         export_templateXML(xml_path, this.dictNodes[(string)obj]);
                     }
-                    catch (ArgumentException)
+                    catch (Exception ex) when (ex is ArgumentException || ex is IOException || ex is UnauthorizedAccessException || ex is NotSupportedException)
                     {
                         MessageBox.Show("1) Check folder permissons.\n2) The folder name will be the graph Name, make sure that all the characters are correct.\n", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
@@ -573,11 +573,11 @@ namespace Export2Catalog
                         nonExported.Add(analysis);
                     }
                 }
-                catch (ArgumentException)
+                catch (Exception ex) when (ex is ArgumentException || ex is IOException || ex is UnauthorizedAccessException || ex is NotSupportedException)
                 {
-                    // Invalid path characters and names outside the catalog end up here. The item
-                    // joins neither list, so the summary after the loop does not count it, and the
-                    // loop goes on to the next item.
+                    // Invalid path characters, names outside the catalog and folders that cannot be
+                    // removed or written end up here. The item joins neither list, so the summary
+                    // after the loop does not count it, and the loop goes on to the next item.
                     error_message(1);
                 }
             }

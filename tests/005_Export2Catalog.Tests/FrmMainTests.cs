@@ -161,6 +161,22 @@ namespace Export2Catalog.Tests
         }
 
         [Fact]
+        public void Export_ReportsAFolderItCannotMake_AndGoesOnWithTheNext()
+        {
+            // A file, not a folder, already stands where the first analysis's folder goes.
+            File.WriteAllText(Path.Combine(catalog, "Oil Rate"), "not a folder");
+            Ui.Run(() =>
+            {
+                var form = Start(workspace);
+                Ui.Find<CheckBox>(form, "chkImages").Checked = false;
+                Ui.Click(form, "btnExport");
+                Assert.StartsWith("Error: 1) Check folder permissons.", Ui.Messages[0]);
+                Assert.True(File.Exists(Path.Combine(catalog, "Water Cut", "template.xml")));
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void CatalogFolder_IsKeptForTheNextRun()
         {
             Ui.Run(() =>
