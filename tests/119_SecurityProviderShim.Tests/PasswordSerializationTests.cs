@@ -1,12 +1,24 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Velroren.Production.Ofm.SecurityProviderInterfaces;
 using Velroren.Production.Ofm.SecurityProviderShim;
 using Xunit;
 
 namespace SecurityProviderShim.Tests
 {
+    [Serializable]
+    public class OtherSettings
+    {
+        public static bool Built;
+
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context) => Built = true;
+    }
+
     public class PasswordSerializationTests
     {
         private const string Workspace =
@@ -60,6 +72,22 @@ namespace SecurityProviderShim.Tests
             Assert.Null(OfmPasswordSerializationHelper.ReadSecurityPasswordFromOfmFile(NewWorkspaceFile()));
             Assert.Null(OfmPasswordSerializationHelper.ReadSecurityPasswordFromOfmFile("/nonexistent/x.ofm"));
             Assert.False(OfmPasswordSerializationHelper.WriteSecureConnectionToOfmFile("/nonexistent/x.ofm", new List<IConnectionDetail>()));
+        }
+
+        [Fact]
+        public void A_security_connection_holding_another_type_is_not_built()
+        {
+            string path = NewWorkspaceFile();
+            using (var stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, new OtherSettings());
+                var root = System.Xml.Linq.XElement.Load(path);
+                root.Add(new System.Xml.Linq.XElement("SecurityConnection", Convert.ToBase64String(stream.ToArray())));
+                root.Save(path);
+            }
+
+            Assert.Null(OfmPasswordSerializationHelper.ReadSecurityPasswordFromOfmFile(path));
+            Assert.False(OtherSettings.Built);
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security;
 using System.Xml;
@@ -157,7 +158,7 @@ namespace Velroren.Production.Ofm.SecurityProviderShim
                                 stream.Write(inValue, 0, readItems);
                             }
 
-                            var formatter = new BinaryFormatter();
+                            var formatter = new BinaryFormatter { Binder = new SecurityConnectionBinder() };
                             stream.Seek(0, SeekOrigin.Begin);
                             var deserialized = formatter.Deserialize(stream) as ISerializableSecurityConnection;
 
@@ -174,6 +175,22 @@ namespace Velroren.Production.Ofm.SecurityProviderShim
             }
             
             return connectionDetails;
+        }
+
+        /// <summary>
+        /// Lets only the security connection type be built from the file; any other type
+        /// throws, so the file reads as holding no connection details.
+        /// </summary>
+        private sealed class SecurityConnectionBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName != typeof(SerializableSecurityConnection).FullName)
+                {
+                    throw new SerializationException("Type is not allowed in a security connection: " + typeName);
+                }
+                return null;
+            }
         }
 
         /// <summary>
