@@ -40,15 +40,19 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             RefreshFlowpathHelper.RefreshFlowPath(optimizerOperation, provider);
             var engineSettings = EngineSettingsCreator.GetEngineSettings();
             engineSettings.WorkingDirectory = requestBody.Path;
+            // the folder is the client's own choice: files it held before the export, unchanged by it, are kept
+            var filesBefore = System.IO.Directory.Exists(requestBody.Path)
+                ? new System.IO.DirectoryInfo(requestBody.Path).GetFiles().ToDictionary(f => f.FullName, f => f.LastWriteTimeUtc)
+                : new System.Collections.Generic.Dictionary<string, DateTime>();
             OperationInput requestMessage;
             operationFileService.WriteOperationFile(optimizerOperation, engineSettings, out string openServerCode, out requestMessage, variablesToVary, boundaryPairs, status);
             if (requestBody.ExportOptionType == WellOptimizerOperation.ExportOptionsTypes.None)
             {
-                DeleteFiles(requestBody.Path, new string[] { ".json", ".binary" });
+                DeleteFiles(requestBody.Path, new string[] { ".json", ".binary" }, filesBefore);
             }
             if (requestBody.ExportFiles == false)
             {
-                DeleteFiles(requestBody.Path, new string[] { ".pst", ".tnt" });
+                DeleteFiles(requestBody.Path, new string[] { ".pst", ".tnt" }, filesBefore);
             }
 
             string encoded = requestMessage.RequestMessage;
@@ -56,7 +60,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             return FallibleOption.Some(optimizerRequestMessageResource);
         }
 
-        private void DeleteFiles(string folderPath, string[] fileExtensions)
+        private void DeleteFiles(string folderPath, string[] fileExtensions, System.Collections.Generic.IDictionary<string, DateTime> filesBefore)
         {
             try
             {
@@ -64,7 +68,9 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 foreach (var fileInfo in directoryInfo.GetFiles())
                 {
                     var fileExtension = System.IO.Path.GetExtension(fileInfo.Name).ToLower(); ;
-                    if (fileExtensions.Contains(fileExtension))
+                    DateTime writtenBefore;
+                    if (fileExtensions.Contains(fileExtension)
+                        && !(filesBefore.TryGetValue(fileInfo.FullName, out writtenBefore) && writtenBefore == fileInfo.LastWriteTimeUtc))
                     {
                         System.IO.File.Delete(fileInfo.FullName);
                     }
