@@ -369,17 +369,15 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                     var uri = new Uri(filename, UriKind.RelativeOrAbsolute);
                     if (uri.IsAbsoluteUri)
                     {
-                        filename = uri.AbsolutePath;
+                        filename = uri.LocalPath;
                     }
                     else
                     {
                         var currentPath = Environment.CurrentDirectory;
                         var fullPath = Path.Combine(currentPath, filename);
                         uri = new Uri(fullPath);
-                        filename = uri.AbsolutePath;
+                        filename = uri.LocalPath;
                     }
-
-                    filename = System.Web.HttpUtility.UrlDecode(filename);
                 }
                 catch (Exception e)
                 {
