@@ -109,13 +109,10 @@ namespace Velroren.Authentication.Cirrus
                     // claims.
                     var sauthToken = await ProvisioningService.GetSauthToken().ConfigureAwait(false);
 
-                    // The cached user is replaced before the context claims are added, so if
-                    // adding them fails, later callers still see a valid token and get a user
-                    // without those claims.
-                    ApplicationUser = await OpenIdService.GetApplicationUser(sauthToken).ConfigureAwait(false);
+                    // The cached user is replaced only once the context claims are added, so if
+                    // fetching or adding them fails, later callers fetch again.
+                    var applicationUser = await OpenIdService.GetApplicationUser(sauthToken).ConfigureAwait(false);
 
-                    // If this call fails after its retries, the cached user already holds the new
-                    // token but no context claims.
                     var context = await ProvisioningService.GetCurrentContext().ConfigureAwait(false);
 
                     try
@@ -123,20 +120,20 @@ namespace Velroren.Authentication.Cirrus
                         // Dictionary.Add throws if the token already carries a claim with the same
                         // name, and a null Account, Contract or Department throws too; both end in
                         // a ContextException.
-                        ApplicationUser.Claims.Add("billingAccountId", context.Account.BillingAccountId);
-                        ApplicationUser.Claims.Add("billingAccountName", context.Account.Name);
-                        ApplicationUser.Claims.Add("contractId", context.Contract.ContractId);
-                        ApplicationUser.Claims.Add("contractName", context.Contract.Name);
+                        applicationUser.Claims.Add("billingAccountId", context.Account.BillingAccountId);
+                        applicationUser.Claims.Add("billingAccountName", context.Account.Name);
+                        applicationUser.Claims.Add("contractId", context.Contract.ContractId);
+                        applicationUser.Claims.Add("contractName", context.Contract.Name);
                         // The data partition may be missing; its fields then become empty strings
                         // rather than failing.
-                        ApplicationUser.Claims.Add("dataPartitionId", context.DataPartition?.DataPartitionId ?? string.Empty);
-                        ApplicationUser.Claims.Add("dataPartitionName", context.DataPartition?.Name ?? string.Empty);
-                        ApplicationUser.Claims.Add("velrorenPartitionId", context.DataPartition?.VelrorenPartitionId ?? string.Empty);
-                        ApplicationUser.Claims.Add("endpointId", context.DataPartition?.EndpointId ?? string.Empty);
-                        ApplicationUser.Claims.Add("endpointName", context.DataPartition?.EndpointName ?? string.Empty);
-                        ApplicationUser.Claims.Add("instanceUrl", context.DataPartition?.Instance ?? string.Empty);
-                        ApplicationUser.Claims.Add("departmentId", context.Department.DepartmentId);
-                        ApplicationUser.Claims.Add("departmentName", context.Department.Name);
+                        applicationUser.Claims.Add("dataPartitionId", context.DataPartition?.DataPartitionId ?? string.Empty);
+                        applicationUser.Claims.Add("dataPartitionName", context.DataPartition?.Name ?? string.Empty);
+                        applicationUser.Claims.Add("velrorenPartitionId", context.DataPartition?.VelrorenPartitionId ?? string.Empty);
+                        applicationUser.Claims.Add("endpointId", context.DataPartition?.EndpointId ?? string.Empty);
+                        applicationUser.Claims.Add("endpointName", context.DataPartition?.EndpointName ?? string.Empty);
+                        applicationUser.Claims.Add("instanceUrl", context.DataPartition?.Instance ?? string.Empty);
+                        applicationUser.Claims.Add("departmentId", context.Department.DepartmentId);
+                        applicationUser.Claims.Add("departmentName", context.Department.Name);
                     }
                     catch (Exception ex)
                     {
@@ -145,6 +142,7 @@ namespace Velroren.Authentication.Cirrus
                         throw new ContextException(ex, context);
                     }
 
+                    ApplicationUser = applicationUser;
                     return ApplicationUser;
                 }
             }

@@ -166,9 +166,14 @@ namespace Velroren.Authentication.Cirrus.Tests
                 .Answer(UserPath + "sauth", "{\"sauthToken\":\"" + Token(Key, DateTime.UtcNow.AddHours(2)) + "\"}")
                 .Answer(UserPath + "context", "{\"account\":{\"billingAccountId\":\"b1\"},\"contract\":{\"contractId\":\"c1\"}}");
 
-            var ex = await Assert.ThrowsAsync<ContextException>(() => new CirrusTokenService(new HttpClient(vm)).GetUser());
+            var service = new CirrusTokenService(new HttpClient(vm));
+
+            var ex = await Assert.ThrowsAsync<ContextException>(() => service.GetUser());
             Assert.Equal("b1", ex.CurrentContext.Account.BillingAccountId);
             Assert.IsType<NullReferenceException>(ex.InnerException);
+
+            // The user without its context is not kept: the next call asks again and fails again.
+            await Assert.ThrowsAsync<ContextException>(() => service.GetUser());
         }
 
         [Fact]
