@@ -72,6 +72,19 @@ namespace Velroren.Ocean.Coordinates.Tests
         }
 
         [Fact]
+        public void ACatalogWithoutAServiceGivesTheAreaItHoldsForASystem()
+        {
+            ICoordinateReferenceSystem wgs84;
+            Assert.True(CoreSystem.GetService<ICoordinateService>().GetCoordinateReferenceSystem("EPSG:4326", out wgs84).IsOk());
+            IArea area = new Internal.AreaImpl("World", string.Empty, new AuthorityCode("EPSG", "1262"), null, null, null);
+            var catalog = new Internal.CatalogImpl("Local", null);
+            catalog.Add(area);
+            catalog.Add(new CoordinateReferenceSystemAreaAssociation(wgs84, area));
+
+            Assert.Same(area, catalog.GetArea(wgs84));
+        }
+
+        [Fact]
         public void ALocalTransformToSiGivesMetres()
         {
             IUnit foot = CoreSystem.GetService<IUnitService>().GetCatalog("OSDD").GetUnit("ft");

@@ -702,15 +702,13 @@ namespace Velroren.Ocean.Coordinates.Internal
 			if (!m_DontReEnter)
 			{
 				AreaAssociation areaAssociation = GetAreaAssociation(crs);
-				// Unlike the transform overload, this one needs a service before it even looks up
-				// the local area, so with no service it returns null.
-				if (areaAssociation != null && m_Service != null)
+				if (areaAssociation != null)
 				{
 					area = GetArea(areaAssociation.AreaIdentity);
 
 					// This actually means that we should trigger a service call to get the
 					// area.
-					if (area == null)
+					if (area == null && m_Service != null)
 					{
 						m_DontReEnter = true;
 						// The lookup by the area's identity is tried first, and the search using
