@@ -13,7 +13,8 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
     {
         /// <summary>
         /// Both parts are set only by the constructor and are never reassigned; the horizontal part
-        /// drives unit, projection and point conversion, the vertical part only the vertical unit.
+        /// drives unit, projection and point conversion, the vertical part only the vertical unit and
+        /// whether the system is vertical.
         /// </summary>
         private CoordinateReferenceSystemImpl m_HorizontalCRS;
         private CoordinateReferenceSystemImpl m_VerticalCRS;
@@ -145,8 +146,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
         {
             get
             {
-                // This reads IsVertical from the horizontal part, not from the vertical part.
-                return (m_HorizontalCRS != null) && m_HorizontalCRS.IsVertical;
+                return (m_VerticalCRS != null) && m_VerticalCRS.IsVertical;
             }
         } 
 
