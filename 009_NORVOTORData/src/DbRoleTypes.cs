@@ -14,7 +14,7 @@ namespace NORVOTOR.Data
         /// <summary>
         /// Compares against the enum member's name, so the match is exact and case-sensitive.
         /// </summary>
-        public static bool Equals(this DbRoleType roleType, string roleName)
+        public static bool EqualsRoleName(this DbRoleType roleType, string roleName)
         {
             return roleType.ToString() == roleName;
         }

@@ -42,6 +42,13 @@ namespace NORVOTOR.Data.Tests
         }
 
         [Fact]
+        public void ARoleTypeMatchesItsOwnNameExactly()
+        {
+            Assert.True(DbRoleType.Writer.EqualsRoleName("Writer"));
+            Assert.False(DbRoleType.Writer.EqualsRoleName("writer"));
+        }
+
+        [Fact]
         public void TheDatabaseChecksumOfATableIsTheOneComputedLocally()
         {
             _db.ExecuteNonQuery("CREATE TABLE Cases (CollectionID INTEGER, Name TEXT, SampleDate TEXT)");
