@@ -83,7 +83,7 @@ namespace Velroren.Petrel.Log.IO.Las
                                             description)
         {
             // Holds at most one index when built here; with no index, GetValuesByMainIndexValues
-            // fails on Indexes[0].
+            // finds no frames and returns null.
             this.m_IndexChannels = new List<IIndexChannel>();
             if (indexChannel != null)
             {
@@ -114,9 +114,9 @@ namespace Velroren.Petrel.Log.IO.Las
                 bool isIncreasingValue = this.Indexes.Count > 0 ? (this.Indexes[0].IsIncreasingIndex.HasValue ? this.Indexes[0].IsIncreasingIndex.Value : true) : true;
 
                 // Frame positions are looked up on the first index channel, which must be a
-                // ChannelInfo holding its own values.
-                long frameStartPosition = (this.Indexes[0] as ChannelInfo).GetIndexValuePositionInBuffer(startIndexValue, true, isIncreasingValue, out isTopIndexExactMatch);
-                long frameEndPosition = (this.Indexes[0] as ChannelInfo).GetIndexValuePositionInBuffer(stopIndexValue, false, isIncreasingValue, out isBottomIndexExactMatch);
+                // ChannelInfo holding its own values; without an index no frame matches.
+                long frameStartPosition = this.Indexes.Count > 0 ? (this.Indexes[0] as ChannelInfo).GetIndexValuePositionInBuffer(startIndexValue, true, isIncreasingValue, out isTopIndexExactMatch) : -1;
+                long frameEndPosition = this.Indexes.Count > 0 ? (this.Indexes[0] as ChannelInfo).GetIndexValuePositionInBuffer(stopIndexValue, false, isIncreasingValue, out isBottomIndexExactMatch) : -1;
 
                 // Any unmatched end, or a start after the end, returns null instead of a partial
                 // range.

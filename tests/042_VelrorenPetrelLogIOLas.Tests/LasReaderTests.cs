@@ -212,6 +212,14 @@ namespace Velroren.Petrel.Log.IO.Las.Tests
         }
 
         [Fact]
+        public void RangeQuery_OnAChannelWithoutIndex_FindsNoFrames()
+        {
+            Array values = new object[1];
+            Assert.Null(new DataChannelInfo().GetValuesByMainIndexValues(1669.5, 1669.875));
+            Assert.Equal(0, new DataChannelInfo().GetValuesByMainIndexValues(1669.5, 1669.875, ref values));
+        }
+
+        [Fact]
         public void WithoutTypeConversion_ValuesAreText_AndMissingOnesEmpty()
         {
             using (LasFiles files = new LasFiles())
