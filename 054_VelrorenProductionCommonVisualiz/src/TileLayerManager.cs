@@ -82,9 +82,10 @@ namespace Velroren.Production.Common.Visualization.Integration
             }
 
             // Querying the server runs on a task, so the caller gets the id before any driver
-            // exists. IsIdle tells when that work is finished.
-            _setBaseMapTask = Task.Factory.StartNew(
-                () =>
+            // exists. IsIdle tells when that work is finished. Each change waits for the one
+            // before it, so two changes neither install two drivers nor finish out of order.
+            _setBaseMapTask = (_setBaseMapTask ?? Task.FromResult(0)).ContinueWith(
+                previous =>
                 {
                     // The old driver is stopped first so that a base map whose server info has no
                     // URL leaves no tiles from the previous map.
@@ -152,17 +153,20 @@ namespace Velroren.Production.Common.Visualization.Integration
         {
             if (!_isDisposed & isDisposing)
             {
-                foreach (var tileDriver in _layerToTileDriver.Values)
+                lock (_layerToTileDriver)
                 {
-                    tileDriver.Uninstall();
-                }
+                    foreach (var tileDriver in _layerToTileDriver.Values)
+                    {
+                        tileDriver.Uninstall();
+                    }
 
-                foreach (var id in _layerToTileDriver.Keys)
-                {
-                    _layerRootManager.Remove(id);
-                }
+                    foreach (var id in _layerToTileDriver.Keys)
+                    {
+                        _layerRootManager.Remove(id);
+                    }
 
-                _layerToTileDriver.Clear();
+                    _layerToTileDriver.Clear();
+                }
                 _layerToMapService.Clear();
             }
 
@@ -209,17 +213,21 @@ namespace Velroren.Production.Common.Visualization.Integration
         }
 
         /// <summary>
-        /// Does nothing when the id has no running driver, so it is safe to repeat.
+        /// Does nothing when the id has no running driver, so it is safe to repeat. The drivers
+        /// are locked, as the base map task and the caller both start and stop them.
         /// </summary>
         private void StopDriver(Id id)
         {
-            if (!_layerToTileDriver.ContainsKey(id))
+            lock (_layerToTileDriver)
             {
-                return;
-            }
+                if (!_layerToTileDriver.ContainsKey(id))
+                {
+                    return;
+                }
 
-            _layerToTileDriver[id].Uninstall();
-            _layerToTileDriver.Remove(id);
+                _layerToTileDriver[id].Uninstall();
+                _layerToTileDriver.Remove(id);
+            }
         }
 
         /// <summary>
@@ -234,7 +242,10 @@ namespace Velroren.Production.Common.Visualization.Integration
                 tileDriver.Install(_canvas.EventHandlerHost);
                 // Starting again for the same id replaces the map entry without uninstalling the
                 // previous driver.
-                _layerToTileDriver[id] = tileDriver;
+                lock (_layerToTileDriver)
+                {
+                    _layerToTileDriver[id] = tileDriver;
+                }
             }
             catch (Exception e)
             {

@@ -158,6 +158,54 @@ namespace Velroren.Production.Common.Visualization.Integration.Tests
             }
         }
 
+        /// <summary>
+        /// The first map's server answers only once the second map has been asked for, or after
+        /// two seconds: the second change must still win, with no driver left on the first map.
+        /// </summary>
+        [Fact]
+        public void BaseMapChangedTwiceInARow_OnlyTheSecondMapFetchesTiles()
+        {
+            using (var first = new LocalMapServer())
+            using (var second = new LocalMapServer())
+            {
+                var secondAsked = new ManualResetEventSlim();
+                var canvas = new LayerCanvas();
+                using (var layers = new TileLayerManager(canvas, _model, new LayerRootManager(canvas), new Reporter()))
+                {
+                    layers.SetBaseMap(new SlowQuerier { Info = new ArcGisServerInfo { Url = first.Url }, Answer = () => secondAsked.Wait(2000) });
+                    layers.SetBaseMap(new SlowQuerier { Info = new ArcGisServerInfo { Url = second.Url }, Answer = secondAsked.Set });
+                    Assert.True(secondAsked.Wait(TimeSpan.FromSeconds(20)));
+
+                    var world = new Bounds<Coordinates2D<ModelCT>>(new Coordinates2D<ModelCT>(-World, -World), new Coordinates2D<ModelCT>(World, World));
+                    for (var i = 0; i < 100 && !second.Requests.Any(path => path.Contains("/tile/")); i++)
+                    {
+                        canvas.Host.Viewport.OnNext(new ViewPortChangedEventArg(new VisibleBounds(world, 156543.03392800014)));
+                        Thread.Sleep(200);
+                    }
+                    for (var i = 0; i < 5; i++)
+                    {
+                        canvas.Host.Viewport.OnNext(new ViewPortChangedEventArg(new VisibleBounds(world, 156543.03392800014)));
+                        Thread.Sleep(200);
+                    }
+
+                    Assert.Contains(second.Requests, path => path.Contains("/tile/"));
+                    Assert.DoesNotContain(first.Requests, path => path.Contains("/tile/"));
+                }
+            }
+        }
+
+        private sealed class SlowQuerier : IArcGisTileServerInfoQuerier
+        {
+            public ArcGisServerInfo Info;
+            public Action Answer;
+
+            public ArcGisServerInfo Query()
+            {
+                Answer();
+                return Info;
+            }
+        }
+
         [Fact]
         public void NewSelectionReplacesTheOldOne()
         {
