@@ -40,12 +40,12 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryTools
 
             if (NotEqualCondition != null)
             {
-                @where = "WHERE" + Space + NotEqualCondition.Construct;
+                @where += (where.Length == 0 ? "WHERE" + Space : " AND ") + NotEqualCondition.Construct;
             }
 
             if (InCondition != null)
             {
-                @where = "WHERE" + Space + InCondition.Construct;
+                @where += (where.Length == 0 ? "WHERE" + Space : " AND ") + InCondition.Construct;
             }
 
             var andConditions = string.Join(" AND ", GetAndConditions());
@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryTools
             var orConditions = string.Join(" OR ", GetOrConditions());
             if (!string.IsNullOrEmpty(andConditions))
             {
-                @where = "WHERE" + Space + andConditions;
+                @where += (where.Length == 0 ? "WHERE" + Space : " AND ") + andConditions;
             }
 
             if (string.IsNullOrEmpty(orConditions))
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryTools
                 return where;
             }
 
-            @where = string.IsNullOrEmpty(andConditions) ? "WHERE" + Space + orConditions : where + " AND " + orConditions;
+            @where = string.IsNullOrEmpty(where) ? "WHERE" + Space + orConditions : where + " AND " + orConditions;
             return @where;
         }
 
