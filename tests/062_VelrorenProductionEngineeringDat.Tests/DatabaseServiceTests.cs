@@ -308,11 +308,11 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.Tests
             clause.AddAndCondition(sqlite.NewAndCondition(sqlite.NewEqualCondition("Value", 2), sqlite.NewNotEqualCondition("Parent_Id", "'b'")));
             Assert.Equal("WHERE Value = 1 AND Value = 2 AND Parent_Id != 'b'", clause.Construct);
             clause.AddOrCondition(sqlite.NewOrCondition(sqlite.NewEqualCondition("Value", 3), sqlite.NewEqualCondition("Value", 4)));
-            Assert.Equal("WHERE Value = 1 AND Value = 2 AND Parent_Id != 'b' AND Value = 3 OR Value = 4", clause.Construct);
+            Assert.Equal("WHERE Value = 1 AND Value = 2 AND Parent_Id != 'b' AND (Value = 3 OR Value = 4)", clause.Construct);
             // An in condition with only or conditions keeps both.
             var inAndOr = new QueryTools.WhereClause { InCondition = sqlite.NewInCondition("Parent_Id", new[] { "'a'" }) };
             inAndOr.AddOrCondition(sqlite.NewOrCondition(sqlite.NewEqualCondition("Value", 3), sqlite.NewEqualCondition("Value", 4)));
-            Assert.Equal("WHERE Parent_Id IN ('a') AND Value = 3 OR Value = 4", inAndOr.Construct);
+            Assert.Equal("WHERE Parent_Id IN ('a') AND (Value = 3 OR Value = 4)", inAndOr.Construct);
         }
     }
 }

@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryTools
                 return where;
             }
 
-            @where = string.IsNullOrEmpty(where) ? "WHERE" + Space + orConditions : where + " AND " + orConditions;
+            @where = string.IsNullOrEmpty(where) ? "WHERE" + Space + orConditions : where + " AND (" + orConditions + ")";
             return @where;
         }
 
