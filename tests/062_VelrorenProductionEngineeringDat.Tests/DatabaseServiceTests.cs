@@ -314,5 +314,28 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.Tests
             inAndOr.AddOrCondition(sqlite.NewOrCondition(sqlite.NewEqualCondition("Value", 3), sqlite.NewEqualCondition("Value", 4)));
             Assert.Equal("WHERE Parent_Id IN ('a') AND (Value = 3 OR Value = 4)", inAndOr.Construct);
         }
+
+        [Fact]
+        public void Conditions_WriteDecimalValuesWithAPoint_UnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                using (var connection = CreateDatabase())
+                {
+                    Execute(connection, "CREATE TABLE Items(Value REAL); INSERT INTO Items VALUES (1.5), (2.5), (3.5)");
+                    var sqlite = new DbProviderFactoryServiceSqLite();
+                    var where = new QueryTools.WhereClause { EqualCondition = sqlite.NewEqualCondition("Value", 2.5) };
+                    Assert.Equal(new[] { 2.5 }, Rows(connection, "SELECT Value FROM Items " + where.Construct).Select(r => (double)r[0]).ToArray());
+                    where = new QueryTools.WhereClause { NotEqualCondition = sqlite.NewNotEqualCondition("Value", 2.5), InCondition = sqlite.NewInCondition("Value", new object[] { 1.5, 2.5 }) };
+                    Assert.Equal(new[] { 1.5 }, Rows(connection, "SELECT Value FROM Items " + where.Construct).Select(r => (double)r[0]).ToArray());
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }

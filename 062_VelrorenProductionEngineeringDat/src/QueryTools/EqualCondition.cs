@@ -1,5 +1,7 @@
 namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryTools
 {
+    using System.Globalization;
+
     using Velroren.Production.Engineering.CommonInterfaces.QueryInterfaces;
 
 
@@ -17,7 +19,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryTools
         {
             get
             {
-                return string.Format("{0} = {1}", ColumnName, this.Value);
+                return string.Format(CultureInfo.InvariantCulture, "{0} = {1}", ColumnName, this.Value);
             }
         }
     }

@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryTools
 {
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
 
     using Velroren.Production.Engineering.CommonInterfaces.QueryInterfaces;
@@ -47,7 +48,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryTools
         {
             var line = this.columnName;
             line += " IN (";
-            line += string.Join(",", values);
+            line += string.Join(",", values.Select(v => System.Convert.ToString(v, CultureInfo.InvariantCulture)));
             line += ")";
             return line;
         }
