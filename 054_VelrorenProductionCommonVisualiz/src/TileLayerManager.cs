@@ -168,6 +168,10 @@ namespace Velroren.Production.Common.Visualization.Integration
                     _layerToTileDriver.Clear();
                 }
                 _layerToMapService.Clear();
+
+                // A base map change still running installs its driver after this; that driver is
+                // stopped once the change ends.
+                _setBaseMapTask = _setBaseMapTask?.ContinueWith(previous => StopDriver(_baseMapId));
             }
 
             _isDisposed = true;

@@ -194,6 +194,30 @@ namespace Velroren.Production.Common.Visualization.Integration.Tests
             }
         }
 
+        [Fact]
+        public void BaseMapAnsweredAfterDispose_FetchesNoTiles()
+        {
+            using (var server = new LocalMapServer())
+            {
+                var disposed = new ManualResetEventSlim();
+                var canvas = new LayerCanvas();
+                var layers = new TileLayerManager(canvas, _model, new LayerRootManager(canvas), new Reporter());
+                layers.SetBaseMap(new SlowQuerier { Info = new ArcGisServerInfo { Url = server.Url, CanvasStyle = new CanvasStyle() }, Answer = () => disposed.Wait(20000) });
+                layers.Dispose();
+                disposed.Set();
+                Assert.True(SpinWait.SpinUntil(() => canvas.Style != null, TimeSpan.FromSeconds(20)));
+
+                var world = new Bounds<Coordinates2D<ModelCT>>(new Coordinates2D<ModelCT>(-World, -World), new Coordinates2D<ModelCT>(World, World));
+                for (var i = 0; i < 25 && !server.Requests.Any(path => path.Contains("/tile/")); i++)
+                {
+                    canvas.Host.Viewport.OnNext(new ViewPortChangedEventArg(new VisibleBounds(world, 156543.03392800014)));
+                    Thread.Sleep(200);
+                }
+
+                Assert.DoesNotContain(server.Requests, path => path.Contains("/tile/"));
+            }
+        }
+
         private sealed class SlowQuerier : IArcGisTileServerInfoQuerier
         {
             public ArcGisServerInfo Info;
