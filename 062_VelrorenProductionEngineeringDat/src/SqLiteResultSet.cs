@@ -230,7 +230,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite
             if (originalCommandTextSelectIndex >= 0)
             {
                 // Cut off everything before select
-                modifiedCommandText = "SELECT " + originalCommandText.Substring(originalCommandTextSelectIndex);
+                modifiedCommandText = originalCommandText.Substring(originalCommandTextSelectIndex);
 
                 var torderByTextSelectIndex = modifiedCommandText.ToUpper().IndexOf("ORDER BY", StringComparison.InvariantCulture);
                 if (torderByTextSelectIndex >= 0)

@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite
                 if (originalCommandTextSelectIndex >= 0)
                 {
                     // Cut off everything before select
-                    modifiedCommandText = "SELECT " + _command.CommandText.Substring(originalCommandTextSelectIndex);
+                    modifiedCommandText = _command.CommandText.Substring(originalCommandTextSelectIndex);
                 }
 
                 _command.CommandText = modifiedCommandText;

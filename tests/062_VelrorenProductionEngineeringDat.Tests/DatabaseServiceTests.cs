@@ -198,6 +198,21 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.Tests
                         Assert.Equal("A", resultSet.GetValue(name));
                     }
                 }
+
+                // A query is read for seeking on its own text, and for scrolling on the original text.
+                using (var command = _service.NewCommand("SELECT Name FROM Wells WHERE Id > 2", connection))
+                using (var resultSet = _service.ExecuteResultSetForSeek(command, ResultSetTypes.ReadOnly, "Wells"))
+                {
+                    Assert.True(resultSet.Read());
+                    Assert.Equal("C", resultSet.GetString(0));
+                }
+                using (var command = TableCommand(connection, "Wells"))
+                using (var resultSet = _service.ExecuteResultSetForScroll(command, ResultSetTypes.ReadOnly, "SELECT Id FROM Wells WHERE Name = 'A'"))
+                {
+                    Assert.True(resultSet.Read());
+                    Assert.Equal(1, resultSet.GetInt32(0));
+                    Assert.False(resultSet.Read());
+                }
             }
         }
 
