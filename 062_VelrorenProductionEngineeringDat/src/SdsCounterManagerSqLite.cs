@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite
 
             using (var cmd = Connection.CreateCommand())
             {
-                cmd.CommandText = "SELECT COUNT(*), NextId, Count FROM SQLITE_MASTER WHERE type = 'table' AND name = " + _tableName;
+                cmd.CommandText = "SELECT COUNT(*), NULL, NULL FROM SQLITE_MASTER WHERE type = 'table' AND name = '" + _tableName + "'";
 
                 using (var reader = cmd.ExecuteReader())
                 {

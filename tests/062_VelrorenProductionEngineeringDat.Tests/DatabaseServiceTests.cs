@@ -299,6 +299,15 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.Tests
             }
         }
 
+        [Fact]
+        public void GetNextIdAndCount_ReservesIdBlocksFromTheCounterTable()
+        {
+            using (var connection = CreateDatabase())
+            {
+                Assert.Equal(Tuple.Create(10001, 100), _service.GetNextIdAndCount(connection, 100, 0));
+            }
+        }
+
         private IEnumerable<string> Columns(IDbConnection connection, string table)
         {
             return Rows(connection, "PRAGMA table_info(" + table + ")").Select(r => (string)r[1]).ToArray();
