@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite
             {
                 string sqlCmd = nextIdToBeUpdated > values.Item1 ?
                     string.Format("UPDATE {0} SET NextId = {1}, Count = {2}", _tableName, nextIdToBeUpdated + idBlockSize, idBlockSize) :
-                    string.Format("UPDATE {0} SET Count = {1}", _tableName, idBlockSize);
+                    string.Format("UPDATE {0} SET NextId = NextId + Count, Count = {1}", _tableName, idBlockSize);
 
                 cmd.CommandText = sqlCmd;
                 cmd.ExecuteNonQuery();

@@ -305,6 +305,8 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.Tests
             using (var connection = CreateDatabase())
             {
                 Assert.Equal(Tuple.Create(10001, 100), _service.GetNextIdAndCount(connection, 100, 0));
+                // A new id pool starts at 0 and is given the block after the one already taken.
+                Assert.Equal(Tuple.Create(10101, 100), _service.GetNextIdAndCount(connection, 100, 0));
             }
         }
 
