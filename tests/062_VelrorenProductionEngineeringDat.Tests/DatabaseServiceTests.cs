@@ -300,6 +300,32 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.Tests
         }
 
         [Fact]
+        public void DropForeignKeys_RebuildsTheTableWithoutThem()
+        {
+            using (var connection = CreateDatabase())
+            {
+                var errors = new List<string>();
+                _service.DatabaseUpgrade.Upgrade((DbConnection)connection, new[]
+                {
+                    "CREATE TABLE Pump (\r\nId INTEGER PRIMARY KEY\r\n)",
+                    "CREATE TABLE Stage (\r\nId INTEGER NOT NULL\r\n,PumpId INTEGER\r\n)",
+                    "ALTER TABLE Stage ADD CONSTRAINT Stage_Pump_FK FOREIGN KEY (PumpId) REFERENCES Pump(Id)",
+                    "INSERT INTO Stage (Id, PumpId) VALUES (1, 7);",
+                    "CREATE TABLE Valve (\r\nId INTEGER NOT NULL\r\n,PumpId INTEGER\r\n)",
+                    "ALTER TABLE Valve ADD CONSTRAINT Valve_Pump_FK FOREIGN KEY (PumpId) REFERENCES Pump(Id)",
+                }, (message, exception) => errors.Add(message));
+                new DbProviderFactoryServiceSqLite().DeleteAllForeignKeys("Stage", connection, (message, exception) => errors.Add(message));
+                // A script drops the one foreign key, the last line of the table.
+                _service.DatabaseUpgrade.Upgrade((DbConnection)connection, new[] { "ALTER TABLE Valve DROP CONSTRAINT Valve_Pump_FK" }, (message, exception) => errors.Add(message));
+
+                Assert.Empty(errors);
+                Assert.DoesNotContain("FOREIGN KEY", Rows(connection, "SELECT sql FROM sqlite_master WHERE name = 'Stage'").Single()[0].ToString());
+                Assert.DoesNotContain("FOREIGN KEY", Rows(connection, "SELECT sql FROM sqlite_master WHERE name = 'Valve'").Single()[0].ToString());
+                Assert.Equal(new object[] { 1L, 7L }, Rows(connection, "SELECT * FROM Stage").Single());
+            }
+        }
+
+        [Fact]
         public void GetNextIdAndCount_ReservesIdBlocksFromTheCounterTable()
         {
             using (var connection = CreateDatabase())

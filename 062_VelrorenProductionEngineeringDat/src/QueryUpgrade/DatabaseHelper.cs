@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryUpgrade
 
                 if (isLastElementForeignKey)
                 {
-                    newTokens[newTokens.Count - 1] = newTokens[newTokens.Count - 1] + "/n)";
+                    newTokens[newTokens.Count - 1] = newTokens[newTokens.Count - 1] + "\r\n)";
                 }
                 queryTokens = newTokens;
             }
@@ -116,7 +116,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryUpgrade
             commandSb.AppendLine(@"PRAGMA foreign_keys=off;");
             commandSb.AppendLine(@"BEGIN TRANSACTION;");
             var tableCreationQuery = String.Join("\r\n", queryTokens);
-            tableCreationQuery += "\r\n)";
+            tableCreationQuery += ";";
             commandSb.AppendLine(tableCreationQuery);
             var columns = String.Join(",", columnsToKeep.ToArray());
             commandSb.AppendLine(@"INSERT INTO " + newTableName + @" SELECT " + columns + @" FROM " + tableName + @";");
@@ -200,7 +200,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryUpgrade
             commandSb.AppendLine(@"PRAGMA foreign_keys=off;");
             commandSb.AppendLine(@"BEGIN TRANSACTION;");
             var tableCreationQuery = string.Join("\r\n", queryTokens).Replace(";", "").Trim();
-            commandSb.AppendLine(isLastLine ? tableCreationQuery + "\r\n)" : tableCreationQuery + @";");
+            commandSb.AppendLine(isLastLine ? tableCreationQuery + "\r\n);" : tableCreationQuery + @";");
             var columns = String.Join(",", columnsToKeep);
             commandSb.AppendLine(@"INSERT INTO " + newTableName + @" SELECT " + columns + @" FROM " + tableName + @";");
             commandSb.AppendLine(@"DROP TABLE " + tableName + @";");
