@@ -296,6 +296,10 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.Tests
                 upgrade.Upgrade((DbConnection)connection, new[] { "DROP TABLE Stage;" }, (message, exception) => errors.Add(message));
                 Assert.False(_service.TableExists(connection, "Stage"));
                 Assert.Single(errors);
+
+                Execute(connection, "CREATE TABLE motif(Id INTEGER)");
+                upgrade.Upgrade((DbConnection)connection, new[] { "drop table if exists motif;" }, (message, exception) => errors.Add(message));
+                Assert.False(_service.TableExists(connection, "motif"));
             }
         }
 

@@ -279,7 +279,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryUpgrade
             }
 
             var commandText = string.Join(" ", queryCommand.CommandTokens);
-            commandText = commandText.Replace(TableName + ";", "");
+            commandText = commandText.Replace(TableName + ";", TableName);
             ExecuteCommand(commandText, connection);
         }
 
