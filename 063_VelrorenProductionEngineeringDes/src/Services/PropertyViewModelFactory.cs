@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             PropertySpec[] properties = _propertyCache.GetMetaData(item.GetType());
             PropertySpec propertySpec = properties.Single(p => p.Name == propertyName);
 
-            if (subscribeToUnitService)
+            if (subscribeToUnitService && propertySpec.UnitMeasurement != null)
             {
                 return new NumericPropertyViewModel<T>(item, propertySpec, _unitServiceSettings, propertyErrorCallBack, true);
             }
