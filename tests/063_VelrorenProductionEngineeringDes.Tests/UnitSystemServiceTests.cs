@@ -262,6 +262,23 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         }
 
         [Fact]
+        public void ASystemOfACatalogThatIsNotExtensibleIsExportedAndClonedWithNoMappings()
+        {
+            // The Ocean catalog's own systems are not extensible.
+            var system = Ocean.Core.CoreSystem.GetService<IUnitService>().GetCatalog("OSDD").Systems.First();
+            Assert.False(system is IExtensibleUnitSystem);
+            var memo = new UnitSystemMemo(system);
+
+            var stream = new MemoryStream();
+            memo.ExportToStream(stream);
+
+            var read = UnitSystemMemo.ImportFromStream(stream);
+            Assert.Equal(system.Name, read.Name);
+            Assert.Empty(read.Mappings);
+            Assert.Empty(((UnitSystemMemo)memo.Clone()).Mappings);
+        }
+
+        [Fact]
         public void ANameInUseGetsANumberAndBuiltInSystemsAreNotChanged()
         {
             var first = CreateFieldWithBar("Field bar");

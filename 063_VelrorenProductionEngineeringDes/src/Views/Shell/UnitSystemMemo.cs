@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
 
         public string ReferenceBaseName { get; set; }
 
-        public IDictionary<string, string> Mappings { get; set; }
+        public IDictionary<string, string> Mappings { get; set; } = new Dictionary<string, string>();
 
         public bool IsUserDefined { get; private set; }
 
