@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
             if (service != null)
                return service.GetValueOrDefault(string.Format("{0}{1}", GetType().Name, key), defaultValue);
          }
-         return default(T);
+         return defaultValue;
       }
 
       private void DockPanel_WindowDragging(object sender, RoutedEventArgs e)
