@@ -171,8 +171,8 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
         {
             this.RequiresSort = true;
             this.updateProperties = true;
-            this.OnPropertyChanged("DisplayName");
             this.UpdateProperties();
+            this.OnPropertyChanged("DisplayName");
             base.Refresh();
         }
 
