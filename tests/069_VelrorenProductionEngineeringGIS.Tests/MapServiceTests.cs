@@ -163,7 +163,10 @@ namespace Velroren.Production.Engineering.GISNetwork.Tests
                     string body;
                     if (path == "/arcgis/rest/info")
                     {
-                        body = "{\"currentVersion\":\"10.9\",\"authInfo\":{\"isTokenBasedSecurity\":true,\"tokenServicesUrl\":\"" + Url + "arcgis/tokens/\"}}";
+                        // As a server does, the info is JSON only when asked for with f=json; else it is a page.
+                        body = context.Request.QueryString["f"] == "json"
+                            ? "{\"currentVersion\":\"10.9\",\"authInfo\":{\"isTokenBasedSecurity\":true,\"tokenServicesUrl\":\"" + Url + "arcgis/tokens/\"}}"
+                            : "<html><body>Server information</body></html>";
                     }
                     else if (path == "/arcgis/tokens/generateToken" && context.Request.HttpMethod == "POST")
                     {

@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
         private string GetInfoUrlFromServerUrl()
         {
             var rootUrl = GetFolderUrlInServerUrl(_portalServerUrl);
-            return rootUrl + InfoUrlPath;
+            return rootUrl + InfoUrlPath + JsonHttpParameter;
         }
 
         /// <summary>
