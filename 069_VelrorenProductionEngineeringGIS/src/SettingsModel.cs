@@ -350,7 +350,7 @@ namespace Velroren.Production.Engineering.GISNetwork
         public void SelectBookmark(Bookmark bookmark)
         {
             var viewportCenter = MapUtilities.GetViewportCenter(bookmark.ToExtent());
-            ExtentChanged(this, new EventArgs<IExtent>(viewportCenter));
+            ExtentChanged?.Invoke(this, new EventArgs<IExtent>(viewportCenter));
         }
 
         public void ZoomIn()
