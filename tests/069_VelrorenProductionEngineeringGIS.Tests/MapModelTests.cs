@@ -17,6 +17,13 @@ namespace Velroren.Production.Engineering.GISNetwork.Tests
     public class MapModelTests
     {
         [Fact]
+        public void AnEnumPropertyValueIsReadBackAsItWasSet()
+        {
+            var property = new GeographicProperty<MapServiceClass>("Class");
+            Assert.Equal(MapServiceClass.KML, property.GetAs(property.SetAs(MapServiceClass.KML)));
+        }
+
+        [Fact]
         public void ABookmarkIsSelectedWhileNoMapListensToTheExtent()
         {
             // The map's conversions take the coordinate service the desktop starts; here the standalone one.

@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Services
         {
             if (typeof(T).IsEnum && typeof(T).GetEnumUnderlyingType() == typeof(Int32))
             {
-                return (T)Convert.ChangeType(value.Intrinsic.Integer, typeof(T));
+                return (T)Enum.ToObject(typeof(T), value.Intrinsic.Integer);
             }
 
             return (T)value.Object;
