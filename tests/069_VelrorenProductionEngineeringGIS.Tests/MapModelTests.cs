@@ -17,6 +17,13 @@ namespace Velroren.Production.Engineering.GISNetwork.Tests
     public class MapModelTests
     {
         [Fact]
+        public void CoordinateSystemsWithoutACodeAreEqualOnlyWhenTheirWktIs()
+        {
+            Assert.False(CoordinateSystem.AreEqual(new CoordinateSystem(0, "PROJCS[\"Field A\"]"), new CoordinateSystem(0, "PROJCS[\"Field B\"]")));
+            Assert.True(CoordinateSystem.AreEqual(new CoordinateSystem(0, "PROJCS[\"Field A\"]"), new CoordinateSystem(0, "PROJCS[\"Field A\"]")));
+        }
+
+        [Fact]
         public void AnEnumPropertyValueIsReadBackAsItWasSet()
         {
             var property = new GeographicProperty<MapServiceClass>("Class");

@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Data
                 return false;
             }
 
-            if (crs1.Code == crs2.Code)
+            if (crs1.Code == crs2.Code && (crs1.Code != UNKNOWNCODE || crs1.Wkt == crs2.Wkt))
             {
                 return true;
             }
