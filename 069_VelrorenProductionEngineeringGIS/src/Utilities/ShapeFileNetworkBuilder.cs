@@ -574,10 +574,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Utilities
                     points[pIndex, 1] = point.Y;
                 }
 
-                if (!shapeFileInWebMercatorSR)
-                {
-                    coordinateConversionService.ConvertFromProjectedToGeographic(ref points);
-                }
+                coordinateConversionService.ConvertFromProjectedToGeographic(ref points);
 
                 var vdm = new VincentyDistanceMeasurementService();
 
