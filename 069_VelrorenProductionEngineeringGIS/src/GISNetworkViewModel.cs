@@ -601,7 +601,7 @@ namespace Velroren.Production.Engineering.GISNetwork
 
                 this.RegisterTask(importTask);
 
-                importTask.ContinueWith(task => this.SetProgress(false, null), this.cancellationTokenSource.Token, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.Default)
+                importTask.ContinueWith(task => this.SetProgress(false, null), CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.Default)
                           .ContinueWith(task => this.ZoomToFitView());
 
             }
