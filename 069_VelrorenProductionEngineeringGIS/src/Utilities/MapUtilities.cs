@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Utilities
                     data1 = shapes;
                 }
 
-                coordOp = GetCrsCoordinateOperation(refSourceCrs, refTargetCrs, out message);
+                coordOp = message == null ? GetCrsCoordinateOperation(refSourceCrs, refTargetCrs, out message) : null;
                 if (coordOp != null)
                 {
                     ICoordinateSystem refCrs = GetMapCrsFromOceanCrsId(refTargetCrs.AuthorityCode.Code);
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Utilities
                 }
                 else
                 {
-                    coordOp = GetCrsCoordinateOperation(refTargetCrs, targetCrs, out message);
+                    coordOp = message == null ? GetCrsCoordinateOperation(refTargetCrs, targetCrs, out message) : null;
                     if (coordOp != null)
                     {
                         foreach (IShape shape in data2)
