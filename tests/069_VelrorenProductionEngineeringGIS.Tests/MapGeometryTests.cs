@@ -15,6 +15,15 @@ namespace Velroren.Production.Engineering.GISNetwork.Tests
     public class MapGeometryTests
     {
         [Fact]
+        public void PointsEqualWithinTheToleranceAreOneKey()
+        {
+            var points = new HashSet<Point> { new Point(500000.0, 4000000.0), new Point(500000.001, 4000000.0) };
+
+            Assert.Single(points);
+            Assert.Contains(new Point(500000.0, 4000000.001), points);
+        }
+
+        [Fact]
         public void AConversionWhoseFirstStepFailsGivesTheShapesBackWithTheError()
         {
             // A source whose step to its reference fails, then the reference-to-reference and

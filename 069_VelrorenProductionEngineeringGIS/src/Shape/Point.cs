@@ -373,10 +373,11 @@ namespace Velroren.Production.Engineering.GISNetwork.Shape
     /// <returns>A hash code</returns>
     public override int GetHashCode()
     {
-      var value = X.GetHashCode() ^ Y.GetHashCode();
+      // Equals takes coordinates within a relative tolerance as the same, which keeps only their signs
+      var value = X.CompareTo(0d) ^ Y.CompareTo(0d) << 2;
       if (HasZ())
       {
-        value = X.GetHashCode() ^ Y.GetHashCode() ^ Z.GetHashCode();
+        value = X.CompareTo(0d) ^ Y.CompareTo(0d) << 2 ^ Z.CompareTo(0d) << 4;
       }
       return value;
     }
