@@ -429,7 +429,7 @@ namespace Velroren.Production.Engineering.Desktop
             DispatcherUnhandledException -= OnDispatcherUnhandledException;
 
             if (
-                NuSystem.State !=
+                NuSystem.State ==
                 NuSystemState.NetworkPipesimError)
             {
                 return;
