@@ -35,6 +35,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
             if (surfaceLocation == null) { return Enumerable.Empty<IDomainRule>(); }
             // Longitude and latitude are copied straight across, so both views show the anchor at
             // the same point.
+            t.Lock(surfaceLocation);
             surfaceLocation.PhysicalLongitude = surfaceLocation.SchematicLongitude;
             surfaceLocation.PhysicalLatitude = surfaceLocation.SchematicLatitude;
 
