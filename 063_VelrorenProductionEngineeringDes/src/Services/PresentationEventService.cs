@@ -126,8 +126,8 @@ namespace Velroren.Production.Engineering.Desktop.Services
         /// <summary>
         /// The collection of subscription objects to clean up upon dispose.
         /// </summary>
-        private List<IDisposable>
-            _subscriptions = new List<IDisposable>();
+        private ConcurrentBag<IDisposable>
+            _subscriptions = new ConcurrentBag<IDisposable>();
 
         /// <summary>
         /// The only data source to use e.g., of published <see cref="Network"/>.
@@ -433,9 +433,8 @@ namespace Velroren.Production.Engineering.Desktop.Services
         private void DisposeCollections()
         {
             // Free all managed resources in the subscription collection
-            var subscriptions = Interlocked.Exchange(ref _subscriptions, new List<IDisposable>());
+            var subscriptions = Interlocked.Exchange(ref _subscriptions, new ConcurrentBag<IDisposable>());
             subscriptions.DisposeAll();
-            subscriptions.Clear();
         }
 
         /// <summary>
