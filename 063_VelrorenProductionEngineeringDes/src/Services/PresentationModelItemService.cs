@@ -591,7 +591,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 
             }
 
-            return null;
+            return Enumerable.Empty<ModelItem>();
         }
 
         #region Helper methods
