@@ -54,13 +54,13 @@ namespace Velroren.Production.Engineering.Model.Cloud.Tests
             File.WriteAllText(project, "network");
             Register(typeof(IProjectFilesService), new ProjectFiles { File = project });
             var status = new PipsModelStatusService();
-            status.OnModelOpenedFromModelManagement(new OpenModelMessage { Model = new ModelMessage { Id = "m-1", CaseName = "Base", CaseType = "pipesim-network" } }, new[] { project });
+            status.OnModelOpenedFromModelManagement(new OpenModelMessage { Model = new ModelMessage { Id = "m-1", Version = 3, CaseName = "Base", CaseType = "pipesim-network" } }, new[] { project });
             Register(typeof(IPipsModelStatusService), status);
             var webView = new WebView();
 
             new PublishService().Publish(webView, new PublishCaseMessage { CaseId = "c-1", CaseName = "Base", ProjectName = "North", PipProjectName = "North.pips", UploadSimulation = true });
 
-            Assert.Equal("m-1", webView.Data.ParentModelId);
+            Assert.Equal(new[] { "m-1", "3" }, new[] { webView.Data.ParentModelId, webView.Data.ModelVersionId });
             Assert.Equal("c-1", webView.Data.CaseId);
             Assert.True(webView.Data.UploadSimulation);
             var file = Assert.Single(webView.Data.Files);

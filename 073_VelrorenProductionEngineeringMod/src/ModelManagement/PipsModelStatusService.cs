@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement {
             CurrentCaseId = _openedModel.Model.CaseName;
             CurrentCaseType = _openedModel.Model.CaseType;
             ModelId = _openedModel.Model.Id;
-            ModelVersionId = _openedModel.Model.Id;
+            ModelVersionId = _openedModel.Model.Version.ToString();
         }
         
         private bool IsValidThumbnailFile(string file) 
