@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.GISNetwork.ViewModels
             StringBuilder sb = new StringBuilder();
             foreach (string layer in layers.Where(x => !String.IsNullOrEmpty(x.Trim())))
             {
-                sb.Append(layer.Trim() + ", ");
+                sb.Append(layer.Trim() + ",");
             }
 
             if (sb.Length > 0)
