@@ -273,9 +273,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
 
             if ((m_ForeignKeyIndexes != null) && (value is int) && m_ForeignKeyIndexes.TryGetValue(field, out fkIndex))
             {
-                // GetOrAdd makes bucket creation thread-safe, but List.Add itself is not guarded
-                // here.
-                fkIndex.GetOrAdd((int)value, x => new List<IDictionaryObjectEx>()).Add(obj);
+                // The add takes SyncRoot, as Filter does while it enumerates the buckets.
+                lock (SyncRoot)
+                {
+                    fkIndex.GetOrAdd((int)value, x => new List<IDictionaryObjectEx>()).Add(obj);
+                }
             }
 
             base.OnValueChange(obj, field, value);
