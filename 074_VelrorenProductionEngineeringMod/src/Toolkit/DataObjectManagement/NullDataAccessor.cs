@@ -77,13 +77,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 		                    switch ((FilterOperator) whereCriteria[i + 1])
 		                    {
 		                        case FilterOperator.Equal:
-		                            // The criterion value's Equals is called, so a null criterion
-		                            // value throws. Field values are read without triggering a
+		                            // A null criterion value is compared as DBNull, as the cache
+		                            // holds it. Field values are read without triggering a
 		                            // fetch.
-		                            matches = whereCriteria[i + 2].Equals(kv.Value.RawGetNoFetch((string) whereCriteria[i]));
+		                            matches = (whereCriteria[i + 2] ?? DBNull.Value).Equals(kv.Value.RawGetNoFetch((string) whereCriteria[i]));
 		                            break;
 		                        case FilterOperator.NotEqual :
-		                            matches = !whereCriteria[i + 2].Equals(kv.Value.RawGetNoFetch((string) whereCriteria[i]));
+		                            matches = !(whereCriteria[i + 2] ?? DBNull.Value).Equals(kv.Value.RawGetNoFetch((string) whereCriteria[i]));
 		                            break;
                             }
 		                }

@@ -2608,12 +2608,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 							{
 								// Cached values are compared with Equals on boxed values, so the
 								// types must match exactly; an int 5 does not equal a long 5. A
-								// null criterion value throws here.
-								jmatch = whereCriteria[j + 2].Equals(ido.RawGetNoFetch((string)whereCriteria[j]));
+								// null criterion value is compared as DBNull, as the cache holds it.
+								jmatch = (whereCriteria[j + 2] ?? DBNull.Value).Equals(ido.RawGetNoFetch((string)whereCriteria[j]));
 							}
 							else if (fop == FilterOperator.NotEqual)
 							{
-								jmatch = !whereCriteria[j + 2].Equals(ido.RawGetNoFetch((string)whereCriteria[j]));
+								jmatch = !(whereCriteria[j + 2] ?? DBNull.Value).Equals(ido.RawGetNoFetch((string)whereCriteria[j]));
 							}
 							// Operators other than Equal and NotEqual leave jmatch false, so such
 							// criteria exclude every cached object.
