@@ -280,6 +280,21 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
         }
 
         [Fact]
+        public void ReadWithANullCriterionGivesTheRowsWithoutAValue()
+        {
+            var named = CreateWell();
+            var accessor = (OdtDataAccessor)_source.DataAccessor;
+            IDictionaryObject unnamed;
+            using (var transaction = NuDataManager.NewTransaction())
+            {
+                unnamed = _source.Cache.CreateObject(Well, _source, new object[] { "Id", 8 });
+                transaction.Commit();
+            }
+            Assert.Same(unnamed, Assert.Single(accessor.Read(Well, _source, null, "Name", ObjectFilter.FilterOperator.Equal, null)));
+            Assert.Same(named, Assert.Single(accessor.Read(Well, _source, null, "Name", ObjectFilter.FilterOperator.NotEqual, null)));
+        }
+
+        [Fact]
         public void TransactionLeftUncommittedIsRolledBack()
         {
             var well = CreateWell();

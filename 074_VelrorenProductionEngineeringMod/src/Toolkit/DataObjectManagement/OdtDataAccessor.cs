@@ -2449,7 +2449,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 		{
 			IConditional queryCondition = null;
 
-			IList<IBinaryPredicate> preds = new List<IBinaryPredicate>(whereCriteria.Length / 3);
+			IList<IConditional> preds = new List<IConditional>(whereCriteria.Length / 3);
 
 			// Criteria come in triples of name, operator and value. {"Name", Equal, "A", "Id",
 			// NotEqual, 5} gives Name = 'A' AND Id <> 5, and a length that is not a multiple of 3
@@ -2466,10 +2466,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 					switch (argFilter)
 					{
 						case FilterOperator.Equal:
-							this.QueryFactory.CreatePredicate(attrOp, PredicateOperator.IS_NULL);
+							preds.Add(this.QueryFactory.CreatePredicate(attrOp, PredicateOperator.IS_NULL));
 							break;
 						case FilterOperator.NotEqual:
-							this.QueryFactory.CreatePredicate(attrOp, PredicateOperator.IS_NOT_NULL);
+							preds.Add(this.QueryFactory.CreatePredicate(attrOp, PredicateOperator.IS_NOT_NULL));
 							break;
 					}
 				}
