@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.DatabaseManager;
@@ -292,6 +293,18 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
             }
             Assert.Same(unnamed, Assert.Single(accessor.Read(Well, _source, null, "Name", ObjectFilter.FilterOperator.Equal, null)));
             Assert.Same(named, Assert.Single(accessor.Read(Well, _source, null, "Name", ObjectFilter.FilterOperator.NotEqual, null)));
+        }
+
+        [Fact]
+        public void TransactionErrorReadsBackWithItsObject()
+        {
+            var well = CreateWell();
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new OdtTransactionError(well, TransactionErrorTypes.ConcurrencyViolation, null));
+            stream.Position = 0;
+            var error = (OdtTransactionError)new BinaryFormatter().Deserialize(stream);
+            Assert.Same(well, error.DataObject);
+            Assert.True(error.IsConcurrencyViolation);
         }
 
         [Fact]

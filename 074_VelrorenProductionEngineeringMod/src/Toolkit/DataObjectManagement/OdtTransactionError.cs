@@ -103,6 +103,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 		/// </summary>
 		public virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 		{
+			info.AddValue("DataSourceId", m_DataObject.DurableId.Source);
 			info.AddValue("DurableId", m_DataObject.DurableId.ToString());
 			info.AddValue("MissingAttributes", this.m_MissingAttributes);
 			info.AddValue("OtherErrors", this.m_OtherErrors);
