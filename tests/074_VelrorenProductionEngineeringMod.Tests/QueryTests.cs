@@ -1,6 +1,8 @@
 using System;
 using System.Globalization;
 using System.Threading;
+using Velroren.Production.Engineering.CommonInterfaces;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using Moq;
@@ -8,8 +10,18 @@ using Xunit;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
 {
-    public class QueryTests
+    [Collection("NuSystem")]
+    public class QueryTests : SystemFixture
     {
+        [Fact]
+        public void TopValueLimitsAColumnListOnAServerDatabase()
+        {
+            ServiceDirectory.AddService(typeof(IDatabaseService), Mock.Of<IDatabaseService>());
+            var depth = new IOperand[] { new ValueOperand(new DataValue(QueryDataTypes.DOUBLE, 2500.5)) };
+            Assert.Equal("TOP 3 2500.5", new AttributeExpression(false, false, 3, depth).Sql);
+            Assert.Equal("DISTINCT TOP 3 2500.5", new AttributeExpression(false, true, 3, depth).Sql);
+        }
+
         [Fact]
         public void InsertWithANullValueIsNotReusedForTheNextValue()
         {

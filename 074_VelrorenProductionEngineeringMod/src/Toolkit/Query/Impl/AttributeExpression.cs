@@ -235,12 +235,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
       if (m_distinct)
       {
         strBuilder.Append("DISTINCT ");
-        // TOP is emitted only after DISTINCT; without DISTINCT, a positive top value writes no TOP
-        // for a column list.
-        if (CanAddTop)
-        {
-          strBuilder.Append("TOP " + m_topValue + " ");
-        }
+      }
+      // TOP follows DISTINCT when there is one, e.g. "DISTINCT TOP 5 A.x" or "TOP 5 A.x".
+      if (CanAddTop)
+      {
+        strBuilder.Append("TOP " + m_topValue + " ");
       }
 
       // Operands are joined by commas with no spaces, e.g. "A.x,A.y"; each must derive from
