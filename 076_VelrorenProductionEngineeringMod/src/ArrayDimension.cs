@@ -314,7 +314,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         /// <summary>
-        /// The Length of the double, string or time values
+        /// The Length of the double, string, boolean or time values
         /// </summary>
         public int Length
         {
@@ -324,6 +324,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     return DoubleValues.Length;
                 if (StringValues != null)
                     return StringValues.Length;
+                if (BooleanValues != null)
+                    return BooleanValues.Length;
                 return TimeValues != null ? TimeValues.Length : 0;
             }
         }
