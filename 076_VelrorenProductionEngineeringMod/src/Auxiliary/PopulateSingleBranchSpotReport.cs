@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Auxiliary
                         continue;
                     }
 
-                    var idPortion = result.Name.Substring(resultIndex + 1);
+                    var idPortion = result.Name.Substring(resultIndex + "_Curve_".Length);
                     int.TryParse(idPortion, out int id);
                     if (id != profile.Id)
                     {
