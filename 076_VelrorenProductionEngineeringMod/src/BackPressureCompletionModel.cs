@@ -56,6 +56,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			if (!IsGasCompletion) return;
 
+			var previousSlopeN = SlopeN;
+			var previousConstantC = ConstantC;
 			SlopeN = Double.NaN;
 			ConstantC = Double.NaN;
 
@@ -69,6 +71,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			var list = FluidLink.TestData.Where(x => x.IsDefined(IsGasCompletion, FluidLink, pressure, true)).ToList();
 			if (list.Count == 1)
 			{
+				// the one-point routine works from the terms the model held before the reset
+				SlopeN = previousSlopeN;
+				ConstantC = previousConstantC;
 				WellTestOnePointProccess(pressure, list[0]);
 			}
 			else if (list.Count > 1)
