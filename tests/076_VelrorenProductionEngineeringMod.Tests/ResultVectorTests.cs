@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Tests
         [Fact]
         public void ABooleanVectorReportsTheLengthOfItsValues()
         {
-            var impl = Mock.Of<IImplArrayDimension>(i => i.BooleanValues == new[] { true, false, true });
+            var impl = Mock.Of<IImplArrayDimension>(i => i.BooleanValues == new[] { true, false, true } && i.DoubleValues == null && i.StringValues == null);
             var vector = (ArrayDimension)Activator.CreateInstance(typeof(ArrayDimension), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { impl }, null);
 
             Assert.Equal(3, vector.Length);
