@@ -383,6 +383,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		static IModel ms_QueryModel = null;
 		static ISelectQuery ms_FindAllQuery = null;
 		static ISelectQuery ms_CompatibleRootPartQuery = null;
+		static IModel ms_CompatibleRootPartQueryModel = null;
 		
 		
 		private static ISelectQuery GetFindAllQuery(IModel metaModel, IStructuredQueryFactory sqf)
@@ -407,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		
 		private static ISelectQuery GetCompatibleRootPartQuery(IModel metaModel, IStructuredQueryFactory sqf)
 		{
-			if (ms_CompatibleRootPartQuery != null && metaModel == ms_QueryModel)
+			if (ms_CompatibleRootPartQuery != null && metaModel == ms_CompatibleRootPartQueryModel)
 			{
 				return ms_CompatibleRootPartQuery;
 			}
@@ -419,7 +420,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	
 			ms_CompatibleRootPartQuery = sqf.CreateSelectQuery(attrExprP, tableRef_61, 
 				sqf.CreateBinaryConditional(sqf.CreateBinaryPredicate((IOperand) sqf.CreateAttributeOperand(entity_61.GetAttribute("_____________CreateTime"), tableRef_61), PredicateOperator.EQUAL_TO, (IOperand) sqf.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "", 0)), LogicalOperator.AND, (IConditional) sqf.CreateBinaryPredicate((IOperand) sqf.CreateAttributeOperand(entity_61.GetAttribute("_______________NameID"), tableRef_61), PredicateOperator.EQUAL_TO, (IOperand) sqf.CreateParameterOperand(1, QueryDataTypes.INTEGER, "", 0))), null);
-			ms_QueryModel = metaModel;
+			ms_CompatibleRootPartQueryModel = metaModel;
 			return ms_CompatibleRootPartQuery;
 		}
 
