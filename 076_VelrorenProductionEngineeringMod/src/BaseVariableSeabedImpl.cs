@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <param name="visitor">The visitor.</param>
 		/// <param name="versionInfo">The version information stored in the new version.</param>
 		/// <param name="destinationDataSource">The destination data source.</param>
-		/// <returns>Always null.</returns>
+		/// <returns>The new version.</returns>
 		public override Infrastructure.Toolkit.Common.IVersionableImpl MakeNewVersion(Infrastructure.Toolkit.Common.DomainObjectImplVisitorBase visitor, string versionInfo, Infrastructure.Data.INuDataSource destinationDataSource)
 		{
 			var t_accessor = (BaseVariableAccessor)base.Accessor.Host.Admin.GetFacadeAccessor(this);
@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					t_target.Set(t_name, base.GetRootPart(Infrastructure.Toolkit.Common.EntityCreateOption.DO_NOT_CREATE).Get(t_name));
 				}
 			}
-			return null;
+			return t_newversion;
 		}
         #endregion Override methods
 		#region "structured attribute initialier methods"
