@@ -293,7 +293,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 rootPartNEW.Set(BoosterParameterBag.AttributeName.Id, GetRootPart(EntityCreateOption.DoNotCreate).Get(BoosterParameterBag.AttributeName.Id));
                 rootPartNEW.Set(BoosterParameterBag.AttributeId.ReverseRelationshipsModified, GetRootPart(EntityCreateOption.DoNotCreate).Get(BoosterParameterBag.AttributeId.ReverseRelationshipsModified));
             }
-            return null;
+            return newImplBoosterParameterBag;
         }
     }
     #endregion
