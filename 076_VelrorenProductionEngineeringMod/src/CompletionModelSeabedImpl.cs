@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 newRootPart.Set("", this.GetRootPart(EntityCreateOption.kvdDirty).Get(""));
                 newRootPart.Set("", this.GetRootPart(EntityCreateOption.kvdDirty).Get(""));
             }
-            return null;
+            return newVersion;
         }
     }
 }
