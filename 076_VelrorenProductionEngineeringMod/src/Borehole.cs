@@ -618,6 +618,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.FacadeAccessor.Delete(replacedConnection);
           transaction.Lock(SecondaryTubingWellString);
           SecondaryTubingWellString.OutletEquipment = WellHead;
+          transaction.Commit();
         }
       }
       
