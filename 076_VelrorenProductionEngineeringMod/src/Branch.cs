@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			Int32 indexOfWellheadOutletEquipment = this.Nodes.IndexOf(well.WellOutletEquipment);
 
-			if (indexOfWellheadOutletEquipment <= -1 || indexOfWellheadOutletEquipment >= this.Nodes.Count - 1) return this;
+			if (indexOfWellheadOutletEquipment <= 0 || indexOfWellheadOutletEquipment >= this.Nodes.Count - 1) return this;
 			return new Branch(this.Nodes.Take(indexOfWellheadOutletEquipment), this.Connections.Take(indexOfWellheadOutletEquipment - 1), this.FirstNodeIsPseudoJunction, false, true);
 		}
 
