@@ -525,7 +525,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="versionInfo">The version info.</param>
         /// <param name="destinationDataSource">The destinationDataSource.</param>
         ///<returns>
-        ///Always null.
+        ///The new version.
         ///</returns>
         public override IVersionableImpl MakeNewVersion(DomainObjectImplVisitorBase visitor, string versionInfo, INuDataSource destinationDataSource)
         {
@@ -552,7 +552,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 externalPartNewVersion.Set("VST", this.GetRootPart(EntityCreateOption.READ_ONLY).Get("VST"));
             }
 
-            return null;
+            return newVersion;
         }
     }
 }

@@ -575,7 +575,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 rootPart.Set("ID",            GetRootPart(EntityCreateOption.NULL_ON_NULL).Get("ID"));
             }
 
-            return null;
+            return versionedObject;
         }
     }
 }

@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 fieldEquipmentOutputImplRoot.Set(PropertyName.PbAL, GetRootPart(EntityCreateOption.DoNotCreate).Get(PropertyName.PbAL));
                 fieldEquipmentOutputImplRoot.Set(PropertyName.Comments, GetRootPart(EntityCreateOption.DoNotCreate).Get(PropertyName.Comments));
             }
-            return null;
+            return result;
 
         }
 

@@ -957,7 +957,7 @@ new IValueOperand[]{StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory
 				newRootPart.Set (ID_FLUID_LINK, GetRootPart (EntityCreateOption.DataObjectCreateOptionModel ).Get (ID_FLUID_LINK)) ;
 				newRootPart.Set (IMODEL_NUMBER, GetRootPart (EntityCreateOption.DataObjectCreateOptionModel ).Get (IMODEL_NUMBER)) ;
 			}
-			return null ;
+			return newVersion ;
 		}
 	}
 }

@@ -613,7 +613,7 @@ public abstract class MeasurementPointSeabedImpl : NamedItemSeabedImpl, IImplMea
 			attribute.Set("PROCESS_UNIT_ID", GetRootPart(EntityCreateOption.DontCreate).Get("PROCESS_UNIT_ID"));
 		}
 
-		return null;
+		return newImpl;
 	}
 
 	#endregion

@@ -316,7 +316,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 part.Set("WPK_ID", GetRootPart(EntityCreateOption.ReadOnly).Get("WPK_ID"));
             }
 
-            return null;
+            return modelPropertyModelPropertyImpl;
         }
     }
 }

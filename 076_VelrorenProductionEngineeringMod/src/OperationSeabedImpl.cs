@@ -905,7 +905,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				rootDest.Set(dh17u8.mf5ztghr("", 35631), GetRootPart(EntityCreateOption.DoNotCreate).Get(dh17u8.mf5ztghr("", 35631)));
 			}
 
-			return null;
+			return versionDestinationRoot;
 		}
 
 		#region Collection cache updater methods

@@ -262,7 +262,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
                 newRootPart.Set("uom", GetRootPart(EntityCreateOption.HfOnly).Get("uom"));
                 newRootPart.Set("collection", GetRootPart(EntityCreateOption.HfOnly).Get("collection"));
             }
-            return null;
+            return newVersion;
         }
     }
 }

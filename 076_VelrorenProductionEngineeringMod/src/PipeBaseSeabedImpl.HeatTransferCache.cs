@@ -182,7 +182,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 part.Set("CT_PKey", GetRootPart(EntityCreateOption.OnlyIfCached).Get("CT_PKey"));
                 part.Set("CT_Guid", GetRootPart(EntityCreateOption.OnlyIfCached).Get("CT_Guid"));
             }
-            return null;
+            return v;
         }
         #endregion
     }

@@ -642,7 +642,7 @@ public override IVersionableImpl MakeNewVersion(DomainObjectImplVisitorBase visi
 				
 				
 			}
-			return null;
+			return instance;
 		}
 	
 }

@@ -1377,7 +1377,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="visitor">An object that visits stuff.</param>
         /// <param name="versionInfo">The new version label.</param>
         /// <param name="destinationDataSource">The new version data source.</param>
-        /// <returns>Always null; the new version is created in the destination data source.</returns>
+        /// <returns>The new version, created in the destination data source.</returns>
         [ExcludeFromCodeCoverage]
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "2", Justification = "In generated code")]
         public override IVersionableImpl MakeNewVersion(
@@ -1422,7 +1422,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         GetRootPart(EntityCreateOption.IfIDNotZero).Get(PN_DP_TARGET));
                 }
             }
-            return null;
+            return newObject;
         }
 
         #endregion
