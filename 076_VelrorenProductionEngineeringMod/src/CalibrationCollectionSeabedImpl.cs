@@ -31,11 +31,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ConvertToCalibrationPointDataType(base.GetString(GetRootPart(EntityCreateOption.SkipIfNotExists), "Type"));
+				return ConvertToCalibrationPointDataType(base.GetString(GetRootPart(EntityCreateOption.SkipIfNotExists), "PointType"));
 			}
 			set
 			{
-				base.PutString(GetRootPart(EntityCreateOption.CreateIfNotExists), "Type", ConvertToString(value), false, 64);
+				base.PutString(GetRootPart(EntityCreateOption.CreateIfNotExists), "PointType", ConvertToString(value), false, 64);
 			}
 		}
 
