@@ -289,7 +289,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             // Optimization as property values don't change after loaded in cache and we are dealing with a shared data source
             if (GetCalibrationPointByReference != null && metaModel == GetMetaModel) return GetCalibrationPointByReference;
 
-            IEntityDefinition entityDefinition = metaModel.GetEntity(StandardDomain.Parties.Relationships.CalibrationPoints);
+            IEntityDefinition entityDefinition = metaModel.GetEntity(CalibrationCollection.EntityTypeName);
             ISimpleTableReference table_CalibrationPoint = qf.CreateSimpleTableReference(entityDefinition, StandardDomain.Parties.Relationships.CalibrationPoints);
 
             IAttributeExpression attributeExpression = qf.CreateAttributeExpression(false, false,
