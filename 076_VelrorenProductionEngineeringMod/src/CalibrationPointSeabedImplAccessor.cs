@@ -379,7 +379,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       IEntityDefinition entity = Model.GetEntity(@"CalibrationPoint");
       return new IOperand[] { 
-        StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(@"CalibrationPointVisible"), GetSimpleTableReference(@"SCABD_MAIN", entity)) };
+        StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(DatabaseCommon.PropertyNames.ID), GetSimpleTableReference(@"SCABD_MAIN", entity)) };
     }
 
       public override bool MakeQueryFromCriteria(AbstractQueryCriteria xcriteria, IList<IConditional> conditions, IList<IValueOperand> parameterBindings)
