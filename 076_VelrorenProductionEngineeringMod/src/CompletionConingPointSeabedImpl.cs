@@ -48,6 +48,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             PutString((IDictionaryObjectEx)GetRootPart(EntityCreateOption.CreateIfMissing), EncodedStrings.Decode("", 45923), ((object)((FluidLinkSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfMissing).Type).ToString());
             PutInt((IDictionaryObjectEx)GetRootPart(EntityCreateOption.CreateIfMissing), EncodedStrings.Decode("", 23687), GetInt((IDictionaryObject)((FluidLinkSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfMissing), EncodedStrings.Decode("", 1541)));
           }
+          else
+          {
+            PutString((IDictionaryObjectEx)GetRootPart(EntityCreateOption.CreateIfMissing), EncodedStrings.Decode("", 45923), null);
+            PutInt((IDictionaryObjectEx)GetRootPart(EntityCreateOption.CreateIfMissing), EncodedStrings.Decode("", 23687), null, false);
+          }
 
           if (fluidLink != null)
           {
