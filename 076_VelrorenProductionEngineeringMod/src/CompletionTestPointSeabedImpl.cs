@@ -46,6 +46,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     fluidLinkCache.Uncache(); if(value != null && value.IsGood) {
                         PutString(GetRootPart(EntityCreateOption.CreateNew), "fluidLink.className", ((FluidLinkSeabedImpl)value).GetRootPart(EntityCreateOption.CreateNew).Type.ToString());
                         PutInt(GetRootPart(EntityCreateOption.CreateNew), "fluidLink.k1", GetInt(((FluidLinkSeabedImpl)value).GetRootPart(EntityCreateOption.CreateNew), "k1"));
+                    } else {
+                        PutString(GetRootPart(EntityCreateOption.CreateNew), "fluidLink.className", null);
+                        PutInt(GetRootPart(EntityCreateOption.CreateNew), "fluidLink.k1", null, false);
                     }if(previousValue != null) {((FluidLinkSeabedImpl)previousValue).UncacheCompletionTestPoints(false); ((FluidLinkSeabedImpl)previousValue).RaiseCollectionChanged("CompletionTestPoint"); }if(value != null) {((FluidLinkSeabedImpl)value).UncacheCompletionTestPoints(false); ((FluidLinkSeabedImpl)value).RaiseCollectionChanged("CompletionTestPoint"); }fluidLinkCache.Update(value); } }
         }
         [UnitMeasurement("Gas_Flowrate")]
