@@ -291,6 +291,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
                 unnamed = _source.Cache.CreateObject(Well, _source, new object[] { "Id", 8 });
                 transaction.Commit();
             }
+            // A name the cache has not loaded is no null name.
+            named.Uncache();
             Assert.Same(unnamed, Assert.Single(accessor.Read(Well, _source, null, "Name", ObjectFilter.FilterOperator.Equal, null)));
             Assert.Same(named, Assert.Single(accessor.Read(Well, _source, null, "Name", ObjectFilter.FilterOperator.NotEqual, null)));
         }

@@ -2608,8 +2608,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 							{
 								// Cached values are compared with Equals on boxed values, so the
 								// types must match exactly; an int 5 does not equal a long 5. A
-								// null criterion value is compared as DBNull, as the cache holds it.
-								jmatch = (whereCriteria[j + 2] ?? DBNull.Value).Equals(ido.RawGetNoFetch((string)whereCriteria[j]));
+								// null criterion value is compared as DBNull, as the cache holds it;
+								// a field a stored object has not loaded is left to the database.
+								jmatch = (whereCriteria[j + 2] ?? DBNull.Value).Equals(ido.RawGetNoFetch((string)whereCriteria[j]))
+									&& (ido.IsNew || ((DataObject)ido).HasCachedField((string)whereCriteria[j]));
 							}
 							else if (fop == FilterOperator.NotEqual)
 							{
