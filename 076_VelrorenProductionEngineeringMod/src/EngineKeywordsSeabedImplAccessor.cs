@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if ( criteria.Keywords.Operator == PredicateOperator.IS_NULL || criteria.Keywords.Operator == PredicateOperator.IS_NOT_NULL )
 				{
-					predicate = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( tableReference.QueryEntity.GetAttribute( "TreeSearchPath" ), tableReference ), criteria.Keywords.Operator);
+					predicate = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( tableReference.QueryEntity.GetAttribute( "Keywords" ), tableReference ), criteria.Keywords.Operator);
 					return predicate;
 				}
 
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					if ( criteria.Keywords.IsCaseInsensitive )
 					{
 						predicate = StarfishQueryFactory.CreateBinaryPredicate(
-							StarfishQueryFactory.CreateScalarFunctionOperand( ScalarFunctionType.UPPER, StarfishQueryFactory.CreateAttributeOperand( tableReference.QueryEntity.GetAttribute( "TreeSearchPath" ), tableReference ) ),
+							StarfishQueryFactory.CreateScalarFunctionOperand( ScalarFunctionType.UPPER, StarfishQueryFactory.CreateAttributeOperand( tableReference.QueryEntity.GetAttribute( "Keywords" ), tableReference ) ),
 							 criteria.Keywords.Operator, 
 							 StarfishQueryFactory.CreateParameterOperand( parameterBindings.Count, QueryDataTypes.NVARCHAR, "0" ) );
 
@@ -333,7 +333,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					else
 					{
 						predicate = StarfishQueryFactory.CreateBinaryPredicate(
-							StarfishQueryFactory.CreateAttributeOperand( tableReference.QueryEntity.GetAttribute( "TreeSearchPath" ), tableReference ),
+							StarfishQueryFactory.CreateAttributeOperand( tableReference.QueryEntity.GetAttribute( "Keywords" ), tableReference ),
 							 criteria.Keywords.Operator, 
 							 StarfishQueryFactory.CreateParameterOperand( parameterBindings.Count, QueryDataTypes.NVARCHAR, "0" ) );
 
@@ -378,7 +378,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					const string tableAlias = "0";
 					ISimpleTableReference tableReference  =  GetSimpleTableReference( tableAlias, Model.GetEntity( "EngineKeywords" ) );
-					AddOrderingIfNotNone( StarfishQueryFactory.CreateAttributeOperand( tableReference.QueryEntity.GetAttribute( "TreeSearchPath" ), tableReference ), criteria.Keywords.Ordering, criteria.Keywords.OrderRank );
+					AddOrderingIfNotNone( StarfishQueryFactory.CreateAttributeOperand( tableReference.QueryEntity.GetAttribute( "Keywords" ), tableReference ), criteria.Keywords.Ordering, criteria.Keywords.OrderRank );
 				}
 
 				anyConditions = base.MakeQueryFromCriteria( xcriteria, conditions, parameterBindings );

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Moq;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
+using Xunit;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Tests
+{
+    /// <summary>A query on a property filters on the column that the accessor reads for that property.</summary>
+    public class AccessorCriteriaColumnTests
+    {
+        private static string ReadColumn(Type accessor, string property)
+        {
+            var args = new object[] { property, null, null };
+            accessor.GetMethod("GetPartAndAttributeForProperty", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(FormatterServices.GetUninitializedObject(accessor), args);
+            return ((IList<string>)args[2]).Single();
+        }
+
+        private static List<string> QueriedColumns(Type accessor, AbstractQueryCriteria criteria)
+        {
+            var columns = new List<string>();
+            var entity = new Mock<IEntityDefinition> { DefaultValue = DefaultValue.Mock };
+            entity.Setup(e => e.GetAttribute(It.IsAny<string>())).Callback<string>(columns.Add).Returns(() => Mock.Of<IAttributeDefinition>());
+            var model = new Mock<IModel> { DefaultValue = DefaultValue.Mock };
+            model.Setup(m => m.GetEntity(It.IsAny<string>())).Returns(entity.Object);
+            var processor = (AbstractQueryProcessor)Activator.CreateInstance(accessor.GetNestedType("QueryProcessor", BindingFlags.NonPublic), model.Object);
+            processor.MakeQueryFromCriteria(criteria, new List<IConditional>(), new List<IValueOperand>());
+            return columns;
+        }
+
+        [Fact]
+        public void KeywordsAreFilteredAndOrderedOnTheKeywordsColumn()
+        {
+            var criteria = new EngineKeywordsAccessor.QueryCriteria { Keywords = new QueryConstraint<string>("PVT") { Ordering = Ordering.Ascending } };
+
+            var keywords = ReadColumn(typeof(EngineKeywordsSeabedImplAccessor), "Keywords");
+
+            // One for the filter, one for the ordering.
+            Assert.Equal(2, QueriedColumns(typeof(EngineKeywordsSeabedImplAccessor), criteria).Count(c => c == keywords));
+        }
+    }
+}
