@@ -218,7 +218,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             else if ("PumpCatalogData".Equals(propertyName))
             {
                 partName = null;
-                attributeNames = new[] { "PumpId" };
+                attributeNames = new[] { "DeviceId" };
                 return true;
             }
             return base.GetPartAndAttributeForProperty(propertyName, out partName, out attributeNames);

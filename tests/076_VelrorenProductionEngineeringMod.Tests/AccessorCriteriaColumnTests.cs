@@ -42,5 +42,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Tests
             // One for the filter, one for the ordering.
             Assert.Equal(2, QueriedColumns(typeof(EngineKeywordsSeabedImplAccessor), criteria).Count(c => c == keywords));
         }
+
+        [Fact]
+        public void ThePumpCatalogIsFilteredOnTheColumnItIsReadFrom()
+        {
+            var criteria = new ESPDesignOperationAccessor.QueryCriteria { PumpCatalogData = QueryConstraint<ESPCatalogData>.IsNull() };
+
+            Assert.Contains(ReadColumn(typeof(ESPDesignOperationSeabedImplAccessor), "PumpCatalogData"), QueriedColumns(typeof(ESPDesignOperationSeabedImplAccessor), criteria));
+        }
     }
 }
