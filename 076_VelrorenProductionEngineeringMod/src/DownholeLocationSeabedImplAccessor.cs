@@ -27,6 +27,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private static ISelectQuery s_selectQuery1;
 
         /// <summary>For lazy initialization.</summary>
+        private static IModel s_metaModel1;
+
+        /// <summary>For lazy initialization.</summary>
         private static ISelectQuery s_selectQuery0;
 
         private static StringDataModelType s_dataModelType = new StringDataModelType("DownholeLocation");
@@ -276,7 +279,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static ISelectQuery getStarfishSelectQuery(IModel model, IStructuredQueryFactory factory)
         {
-            if (null != s_selectQuery1 && model == s_metaModel0)
+            if (null != s_selectQuery1 && model == s_metaModel1)
             {
                 return s_selectQuery1;
             }
@@ -285,7 +288,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             ISimpleTableReference table = factory.CreateSimpleTableReference(entityDef, "downholelocation");
             IAttributeExpression attrExpr = factory.CreateAttributeExpression(false, false, new[] { factory.CreateAttributeOperand(entityDef.GetAttribute("id"), table) });
             s_selectQuery1 = factory.CreateSelectQuery(attrExpr, table, factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entityDef.GetAttribute("subtype"), table), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "subtype", 0)), null);
-            s_metaModel0 = model;
+            s_metaModel1 = model;
             return s_selectQuery1;
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using Moq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -10,22 +11,24 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Tests
     {
         private static readonly Mock<IStructuredQueryFactory> Factory = new Mock<IStructuredQueryFactory> { DefaultValue = DefaultValue.Mock };
 
-        private static object Query(string method, IModel model)
+        private static object Query(Type accessor, string method, IModel model)
         {
-            return typeof(BoreholeGeothermalSurveySeabedImplAccessor).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { model, Factory.Object });
+            return accessor.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { model, Factory.Object });
         }
 
-        [Fact]
-        public void TheRootPartQueryIsRebuiltForANewMetamodelAfterTheFindAllQuery()
+        [Theory]
+        [InlineData(typeof(BoreholeGeothermalSurveySeabedImplAccessor), "GetCompatibleRootPartQuery", "GetFindAllQuery")]
+        [InlineData(typeof(DownholeLocationSeabedImplAccessor), "getStarfishSelectQuery0", "getStarfishSelectQuery")]
+        public void AQueryIsRebuiltForANewMetamodelAfterTheAccessorsOtherQuery(Type accessor, string query, string other)
         {
             Factory.Setup(f => f.CreateSelectQuery(It.IsAny<IAttributeExpression>(), It.IsAny<ITableReference>(), It.IsAny<IConditional>(), It.IsAny<IOrderSpecification[]>())).Returns(() => Mock.Of<ISelectQuery>());
             var first = new Mock<IModel> { DefaultValue = DefaultValue.Mock }.Object;
             var second = new Mock<IModel> { DefaultValue = DefaultValue.Mock }.Object;
 
-            var stale = Query("GetCompatibleRootPartQuery", first);
-            Query("GetFindAllQuery", second);
+            var stale = Query(accessor, query, first);
+            Query(accessor, other, second);
 
-            Assert.NotSame(stale, Query("GetCompatibleRootPartQuery", second));
+            Assert.NotSame(stale, Query(accessor, query, second));
         }
     }
 }
