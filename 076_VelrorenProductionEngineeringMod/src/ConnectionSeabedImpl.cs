@@ -523,7 +523,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				return __GetAssociatedParentsForNetwork;
 			}
 			
-			var entityDef = model.GetEntity("ConnectionSeabed");
+			var entityDef = model.GetEntity("Network");
             var tableRef = queryFactory.CreateSimpleTableReference(entityDef, "network");
             var colExpr = queryFactory.CreateAttributeExpression(false, false, 
 				new[] 
