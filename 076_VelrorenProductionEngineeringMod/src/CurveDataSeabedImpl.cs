@@ -315,7 +315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			if(s_selectQueryESPCatalogData__1 != null && model == s_cached_model)
 				return s_selectQueryESPCatalogData__1;
-			IEntityDefinition table = model.GetEntity( @"FieldConfigurationIS" );
+			IEntityDefinition table = model.GetEntity( @"BaseCatalogPumpSeabedDataObject" );
 			ISimpleTableReference fromTable = queryFactory.CreateSimpleTableReference( table, @"ESPCatalogData__1" );
 
 			IAttributeExpression ixp = queryFactory.CreateAttributeExpression( false, false, new IOperand [] {
