@@ -566,7 +566,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx deletedPart = (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx)(deletedObject);
 			
-			if ( ((deletedPart.State & PartStateEnum.MODIFIED) == PartStateEnum.MODIFIED) )
+			if ( ((deletedPart.State & PartState.Deleted) == PartState.Deleted) )
 			{
 				this.UncachePumpCatalogData(true);
 			}
