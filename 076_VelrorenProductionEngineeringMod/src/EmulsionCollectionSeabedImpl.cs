@@ -227,12 +227,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (null != GetRootPart(EntityCreateOption.DBCreate))
             {
                 IDictionaryObjectEx newRoot = result.GetRootPart(EntityCreateOption.Create);
-                ((IDictionaryObject)newRoot).Set("_XM6022", versionInfo);
                 ((IDictionaryObject)newRoot).Set("_XM4090", GetRootPart(EntityCreateOption.DBCreate).Get("_XM4090"));
                 ((IDictionaryObject)newRoot).Set("_XM1683", GetRootPart(EntityCreateOption.DBCreate).Get("_XM1683"));
                 ((IDictionaryObject)newRoot).Set("_XM6022", GetRootPart(EntityCreateOption.DBCreate).Get("_XM6022"));
                 ((IDictionaryObject)newRoot).Set("_XM5006", GetRootPart(EntityCreateOption.DBCreate).Get("_XM5006"));
                 ((IDictionaryObject)newRoot).Set("_XMRefOwn_XM5030", GetRootPart(EntityCreateOption.DBCreate).Get("_XMRefOwn_XM5030"));
+                ((IDictionaryObject)newRoot).Set("_XM6022", versionInfo);
             }
             return result;
         }
