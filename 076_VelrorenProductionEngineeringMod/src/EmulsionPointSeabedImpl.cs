@@ -221,7 +221,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return EmulsionPointSeabedImpl.ComputedTableSelectQuery;
             }
 
-            IEntityDefinition entity = model.GetEntity("EmulsionPoint");
+            IEntityDefinition entity = model.GetEntity(StandardDomain.EmulsionCollection.EntityTypeName);
             var tableRef = queryFactory.CreateSimpleTableReference(entity, "TableAlias");
             var attrExpression = queryFactory.CreateAttributeExpression(
                 false, false,
