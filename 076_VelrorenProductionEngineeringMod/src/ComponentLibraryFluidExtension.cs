@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 foreach (string component in from component in gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.A1111oqm].Keys
                                              where gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.Rssatg73937].Keys.Contains(component) && gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.M7479hjn_nuw8].Keys.Contains(component)
                                                                                                                                                           && gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.Teresart17096].Keys.Contains(component)
-                                             && (phaseAvailability.SuperCriticalPhase || gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.Ascfaxb8325].Keys.Contains(component))
+                                             && (!phaseAvailability.SuperCriticalPhase || gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.Ascfaxb8325].Keys.Contains(component))
                                              select component)
                 {
                     yield return new GfaComponent
@@ -365,7 +365,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 foreach (string component in from component in gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.A1111oqm].Keys
                                              where gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.M7479hjn_nuw8].Keys.Contains(component) && gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.Teresart17096].Keys.Contains(component)
-                                                     && (phaseAvailability.SuperCriticalPhase || gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.Ascfaxb8325].Keys.Contains(component))
+                                                     && (!phaseAvailability.SuperCriticalPhase || gfaPropertyToPhaseComponentList[PVToolboxSettings.mf5ztghr.Ascfaxb8325].Keys.Contains(component))
                                              select component)
                 {
                     yield return new GfaComponent
