@@ -916,7 +916,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
                     PVTServicesWrapper.Flash flash = new PVTServicesWrapper.Flash(pvtToolboxFlash);
 
-                    double userSaltWaterDensity = this.SaltWaterDensityType == SaltWaterDensityType.Density ? double.NaN : this.SaltWaterDensity;
+                    double userSaltWaterDensity = this.SaltWaterDensityType == SaltWaterDensityType.DefaultDensity ? double.NaN : this.SaltWaterDensity;
 
                     if (this.Model.SalinityModelType == SalinityModelType.IonAnalysis) {
                         var ionList = new List<double>() { SodiumIon,
