@@ -164,8 +164,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 case "HP": return "OperatingFrequencyIndex";
                 case "VB": return "HeadFactorIndex";
                 case "FLOW": return "FlowrateFactorIndex";
-                case "STAGES": return "StagesIndex";
-                case "FREQUENCY": return "Power";
+                case "STAGES": return "NumberStages";
+                case "FREQUENCY": return "OperatingFrequency";
             }
             return null;
         }
