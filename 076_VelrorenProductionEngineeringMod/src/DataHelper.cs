@@ -503,7 +503,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public static double DegreesToRadians(double degrees)
         {
-            return (float)(0.017453292519943295 * degrees);
+            return 0.017453292519943295 * degrees;
         }
 
         public static string ToInvariantCultureString(this double value)
