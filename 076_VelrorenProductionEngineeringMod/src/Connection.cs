@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (!startConnection.Any())
             {
                 List<int> availableStart = StartEquipment.Ports.Where(t => t != StartPort || StartPort == -1).ToList();
-                if (availableStart.Count != 1)
+                if (availableStart.Count != 1 || !endConnection.Any())
                 {
                     return false;
                 }
