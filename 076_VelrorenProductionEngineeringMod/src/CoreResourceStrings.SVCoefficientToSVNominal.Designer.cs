@@ -318,11 +318,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Critical pressure ratio. Valve option only..
+        ///   Looks up a localized string similar to Fracture width..
         /// </summary>
         public static string SV_Fracture_width {
             get {
-                return ResourceManager.GetString("SV_Critical_pressure_ratio", resourceCulture);
+                return ResourceManager.GetString("SV_Fracture_width", resourceCulture);
             }
         }
         
