@@ -165,11 +165,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Valve discharge coefficient..
+        ///   Looks up a localized string similar to Drainage radius..
         /// </summary>
         public static string SV_Drainage_radius {
             get {
-                return ResourceManager.GetString("SV_Discharge_coefficient", resourceCulture);
+                return ResourceManager.GetString("SV_Drainage_radius", resourceCulture);
             }
         }
         
