@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public async void Dispose()
         {
-           if (_lazyEngineServiceClient.IsValueCreated)
+           if (_lazyEngineServiceClient?.IsValueCreated == true)
            {
                 var _engineService = await _lazyEngineServiceClient.Value;
                 _engineService.Terminate();
