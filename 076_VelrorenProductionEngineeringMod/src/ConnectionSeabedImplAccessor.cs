@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IEntityDefinition entity0 = Model.GetEntity(EntityNames.ENTITY_CONNECTION);
 				IEntityDefinition entity1 = Model.GetEntity(EntityNames.ENTITY_NETWORKELEMENT);
 				ISimpleTableReference strTableReference0 = GetSimpleTableReference(AttributeNames.ATTRIBUTE_ID, entity0);
-				ISimpleTableReference strTableReference1 = GetSimpleTableReference(AttributeNames.ATTRIBUTE_ID, entity1);
+				ISimpleTableReference strTableReference1 = GetSimpleTableReference("ec1PT1009", entity1);
 				ISimpleTableReference staTableReference3 = GetSimpleTableReference("ec1PT1009", entity1);
 				IModel iModel0 = Model;
 				if (criteria.EndEquipment.Operator == PredicateOperator.IS_NULL)
@@ -414,7 +414,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IEntityDefinition entity0 = Model.GetEntity(EntityNames.ENTITY_CONNECTION);
 				IEntityDefinition entity1 = Model.GetEntity(EntityNames.ENTITY_NETWORKELEMENT);
 				ISimpleTableReference strTableReference0 = GetSimpleTableReference(AttributeNames.ATTRIBUTE_ID, entity0);
-				ISimpleTableReference strTableReference1 = GetSimpleTableReference(AttributeNames.ATTRIBUTE_ID, entity1);
+				ISimpleTableReference strTableReference1 = GetSimpleTableReference("ec1PT1010", entity1);
 				ISimpleTableReference staTableReference3 = GetSimpleTableReference("ec1PT1010", entity1);
 				IModel iModel0 = Model;
 				if (criteria.StartEquipment.Operator == PredicateOperator.IS_NULL)
