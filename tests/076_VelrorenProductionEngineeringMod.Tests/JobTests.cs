@@ -74,5 +74,31 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void ImportingAWellOpensItsFileAndStopsAtTheUnbuiltTableNames()
+        {
+            // The desktop's well import (063 WellImportService) hands the well's SQLite file to the importer,
+            // which opens it through 062 to clear the tables an import must not bring; the type-to-table
+            // map it then reads is filled by no built class.
+            var file = Path.Combine(Path.GetTempPath(), "well-" + Guid.NewGuid().ToString("N") + ".db");
+            using (var connection = ServiceDirectory.GetService<IDatabaseService>().NewConnection("Data Source=" + file))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = "CREATE TABLE Well (Id INTEGER)";
+                command.ExecuteNonQuery();
+            }
+
+            try
+            {
+                var e = Assert.Throws<NullReferenceException>(() => new Export.WellImporter(file));
+                Assert.Contains(e.StackTrace.Split('\n'), frame => frame.Contains("RemoveUnwantedTables.PrepareDatabaseForImport"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -14,7 +14,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export.FixImportW
         public RemoveUnwantedTables([NotNull]string fromPath)
         {
             _databaseService = ServiceDirectory.GetService<IDatabaseService>();
-            OleDbConnection = _databaseService.NewConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + fromPath + ";User Id=admin;Password=;");
+            OleDbConnection = _databaseService.NewConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + fromPath + ";User Id=admin;");
             try
             {
                 OleDbConnection.Open();
