@@ -4,6 +4,10 @@ using System.Xml.Linq;
 using Velroren.Production.Ofm.Charts.Mapping.Wms;
 using Xunit;
 
+// OfmType fills its static per-type member cache on first construction, without a lock; both
+// test classes construct OfmTypes, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Velroren.Production.Ofm.Charts.Mapping.Tests
 {
     /// <summary>
